@@ -1,0 +1,7 @@
+namespace WebPay
+{
+    public partial class FindPwd
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace WebPay.Manage
+{
+    public partial class Logout
+    {
+        protected System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,11 @@
+namespace WebPay.Pman
+{
+    public partial class DayCount
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox StimeBox;
+        protected global::System.Web.UI.WebControls.TextBox EtimeBox;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.Repeater GridView1;
+    }
+}

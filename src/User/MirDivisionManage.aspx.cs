@@ -1,0 +1,129 @@
+namespace WebPay.User
+{
+    using AdUnion.Web;
+    using OKXR.Common;
+    using OKXR.Payment;
+    using System;
+    using System.Data;
+    using System.Data.SqlClient;
+    using System.Web;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+
+    public class MirDivisionManage : UserBasePage
+    {
+        protected HtmlForm form1;
+        protected DropDownList ddlmgroup;
+        protected HtmlInputCheckBox chkIsShow;
+        protected Repeater Repeater1;
+        protected Button btnsort;
+        protected Button Button1;
+        public string _url = string.Empty;
+
+        protected void BindData()
+        {
+            DataTable dt = null;
+            dt = MirDivisionFactory.GetMDbyGmidtypelike(base.UserId, "c");
+            dt.Columns.Add("mirstuas");
+            foreach (DataRow row in dt.Rows)
+            {
+                row["mirstuas"] = "2.gif";
+            }
+            this.Repeater1.DataSource = dt;
+            this.Repeater1.DataBind();
+        }
+
+        protected void btndel_Click(object sender, EventArgs e)
+        {
+            string str = base.Request.Form["ischecked"];
+            if (string.IsNullOrEmpty(str))
+            {
+                return;
+            }
+            foreach (string str3 in str.Split(new char[] { ',' }))
+            {
+                MirDivisionFactory.DeleteMDbyid(int.Parse(str3));
+            }
+            base.Response.Write("<script>alert('批量删除成功');location.href='MirDivisionManage.aspx';</script>");
+        }
+
+        protected void btnsort_Click(object sender, EventArgs e)
+        {
+            DataTable mDbyGmid = null;
+            int num = int.Parse(this.ddlmgroup.SelectedValue);
+            if (num > 0)
+            {
+                mDbyGmid = MirDivisionFactory.GetMdbyGID(num);
+            }
+            else
+            {
+                mDbyGmid = MirDivisionFactory.GetMDbyGmid(base.UserId);
+            }
+            foreach (DataRow row in mDbyGmid.Rows)
+            {
+                int result = 0;
+                int.TryParse(base.Request.Form["txt" + row["MD_ID"].ToString()].ToString(), out result);
+                string cmdText = "update Mirdivision set MD_Sort = @MD_Sort where MD_ID = @MD_ID";
+                SqlParameter[] parameterValues = new SqlParameter[] { Database.MakeInParam("@MD_Sort", SqlDbType.Int, 4, result), Database.MakeInParam("@MD_ID", SqlDbType.Int, 4, row["MD_ID"].ToString()) };
+                Database.ExecuteNonQuery(CommandType.Text, cmdText, parameterValues);
+            }
+            base.Response.Write("<script>alert('服务器修改排序已成功');location.href='MirDivisionManage.aspx';</script>");
+        }
+
+        protected void ddlmgroup_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            int id = int.Parse(this.ddlmgroup.SelectedValue);
+            if (id > 0)
+            {
+                DataTable mDbyGIDtypelike = MirDivisionFactory.GetMDbyGIDtypelike(id, "c");
+                mDbyGIDtypelike.Columns.Add("mirstuas");
+                foreach (DataRow row in mDbyGIDtypelike.Rows)
+                {
+                    if (TCPserver.Mir_Connect(row["MD_IP"].ToString(), int.Parse(row["MD_Port"].ToString()), 1000) == "1")
+                    {
+                        row["mirstuas"] = "2.gif";
+                    }
+                    else
+                    {
+                        row["mirstuas"] = "3.gif";
+                    }
+                }
+                this.Repeater1.DataSource = mDbyGIDtypelike;
+                this.Repeater1.DataBind();
+            }
+            else
+            {
+                this.BindData();
+            }
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            WebInfo webinfoBystring = WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost());
+            if (webinfoBystring.ID > 0)
+            {
+                this._url = Configuration.GetConfig().SiteDomain;
+            }
+            else
+            {
+                this._url = Configuration.GetConfig().SiteDomain;
+            }
+            if (!base.IsPostBack)
+            {
+                Mir_Group group = new Mir_Group();
+                DataTable table = group.GetList("Uid=" + base.UserId).Tables[0];
+                this.ddlmgroup.Items.Add(new ListItem("选择分组", "0"));
+                foreach (DataRow row in table.Rows)
+                {
+                    this.ddlmgroup.Items.Add(new ListItem(row["G_Name"].ToString(), row["G_ID"].ToString()));
+                }
+                if (UserFactory.GetUserInfoById(base.UserId).CPADrate == 1)
+                {
+                    this.chkIsShow.Checked = true;
+                }
+                this.BindData();
+            }
+        }
+    }
+}

@@ -1,0 +1,45 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using AdUnion.Web;
+using OKXR.Common;
+using OKXR.Utils;
+
+namespace WebPay.User
+{
+    /// <summary>
+    /// ReadNews 的摘要说明。
+    /// </summary>
+    public class ReadNews : UserBasePage
+    {
+        protected static string mscontent = string.Empty, mstitle = string.Empty;
+
+
+        protected void Page_Load(object sender, System.EventArgs e)
+        {
+
+            int i = OKXRRequest.GetInt("newsid", 0);
+            if (i > 0)
+            {
+                string sql = "select * from News where newsid = @newsid";
+
+                SqlParameter[] pars = new SqlParameter[]
+			    {
+				     Database.MakeInParam("@newsid",SqlDbType.Int,4,i)
+			    };
+
+                DataTable dt = Database.ExecuteDataset(CommandType.Text, sql, pars).Tables[0];
+
+                mscontent = dt.Rows[0]["newscontent"].ToString();
+                mstitle = dt.Rows[0]["newstitle"].ToString();
+
+
+            }
+
+
+        }
+
+
+
+    }
+}

@@ -1,0 +1,60 @@
+namespace WebPay.User
+{
+    using AdUnion.Web;
+    using OKXR.Common;
+    using System;
+    using System.Data;
+    using System.Web.UI;
+    using System.Web.UI.HtmlControls;
+    using System.Web.UI.WebControls;
+
+    public class SendMsg_list : UserBasePage
+    {
+        protected HtmlForm form1;
+        protected DropDownList ChannelList;
+        protected TextBox StimeBox;
+        protected TextBox EtimeBox;
+        protected Button Button1;
+        protected Repeater Repeater1;
+        protected SpliterBox.PBox PBox1;
+
+        private void BindData()
+        {
+            this.PBox1.Clear();
+            int total = 0;
+            int groupid = int.Parse(this.ChannelList.SelectedValue);
+            DateTime StartTime = DateTime.Parse(this.StimeBox.Text.Trim());
+            DateTime EndTime = DateTime.Parse(this.EtimeBox.Text.Trim()).AddDays(1.0);
+            DataTable list = TCPserver.Getsendmsg(base.UserId, groupid, this.PBox1.CurrentPage, 40, StartTime, EndTime, ref total);
+            this.PBox1.Total = total;
+            this.Repeater1.DataSource = list.DefaultView;
+            this.Repeater1.DataBind();
+        }
+
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+            this.BindData();
+        }
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!base.IsPostBack)
+            {
+                DataTable mDbyGmid = MirDivisionFactory.GetMDbyGmid(base.UserId);
+                this.ChannelList.Items.Add(new ListItem("选择分区", "0"));
+                foreach (DataRow row in mDbyGmid.Rows)
+                {
+                    this.ChannelList.Items.Add(new ListItem(row["MD_Name"].ToString(), row["MD_ID"].ToString()));
+                }
+                this.StimeBox.Text = DateTime.Now.ToString("yyyy-MM-dd");
+                this.EtimeBox.Text = DateTime.Now.ToString("yyyy-MM-dd");
+                this.BindData();
+            }
+        }
+
+        protected void Spliter_Click(object sender, EventArgs e)
+        {
+            this.BindData();
+        }
+    }
+}

@@ -1,0 +1,33 @@
+using System;
+using System.Web;
+using WebPay;
+using AdUnion.Web;
+using OKXR.Common;
+using System.Data;
+
+namespace WebPay.User
+{
+    public partial class UserDayData : UserBasePage
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!IsPostBack)
+            {
+                this.StimeBox.Text = DateTime.Now.ToString("yyyy-MM-dd");
+                this.EtimeBox.Text = DateTime.Now.ToString("yyyy-MM-dd");
+                GridView2.DataSource = DayData.GetDayData(DateTime.Now.AddDays(-6), DateTime.Now, UserId);
+                GridView2.DataBind();
+            }
+        }
+
+        protected void Button1_Click(object sender, EventArgs e)
+        {
+            DateTime now = DateTime.Parse(this.StimeBox.Text.Trim());
+            DateTime now2 = DateTime.Parse(this.EtimeBox.Text.Trim());
+            DataTable model = null;
+            model = DayData.GetDayData(now, now2, UserId);
+            this.GridView2.DataSource = model;
+            this.GridView2.DataBind();
+        }
+    }
+}
