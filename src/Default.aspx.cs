@@ -23,7 +23,7 @@ namespace WebPay
             string listStr = string.Empty;
             for (int i = -10; i <= 0; i++)
             {
-                listStr = listStr + "<li><span style='font-size: 10pt'><a href='#' target='_blank'>" + OKXR.Utils.Utils.GetDateTime(i) + "结算款已发送，请各位合作</a></span></li>";
+                listStr = listStr + "<li><span style='font-size: 10pt'><a href='#' target='_blank'>" + OKXR.Common.Utils.GetDateTime(i) + "结算款已发送，请各位合作</a></span></li>";
             }
             return listStr;
         }
