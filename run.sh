@@ -17,8 +17,11 @@ NUGET=${NUGET_PACKAGES:-$HOME/.nuget/packages}
 MYSQL="mariadb --no-defaults -uroot -S $VAR/run/mysqld.sock"
 
 build() {
+  # one build at a time: the site folder is shared
+  exec 9>"/tmp/webpay-build.lock"; flock 9
   dotnet build "$ROOT/src/WebPay.csproj" -nologo -v q -clp:ErrorsOnly || return 1
   [ ! -f "$ROOT/stubs/GameGateway/GameGateway.csproj" ] || dotnet build "$ROOT/stubs/GameGateway/GameGateway.csproj" -nologo -v q -clp:ErrorsOnly || return 1
+  flock -u 9
 }
 
 running() { [ -f "$1" ] && kill -0 "$(cat "$1")" 2>/dev/null; }
