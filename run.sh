@@ -4,6 +4,7 @@
 #          fastcgi-mono-server4 and nginx serving site/ on http://127.0.0.1:8080/
 #   stop:  ends exactly what start started, by their pid files
 #   test:  build, start, run the tests, stop; exits non-zero when a test fails
+#   check [xunit options]: build, then run the tests against the running site (e.g. -class WebPay.Tests.HomePageTests)
 set -u
 ROOT=$(cd "$(dirname "$0")" && pwd)
 VAR=$ROOT/var
@@ -111,15 +112,17 @@ stop() {
 
 run_tests() {
   dotnet build "$ROOT/tests/WebPay.Tests/WebPay.Tests.csproj" -nologo -v q -clp:ErrorsOnly || return 1
-  local out="$VAR/log/tests.log"
+  local out
+  out=$(mktemp)
   mono "$NUGET/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
-    "$ROOT/tests/WebPay.Tests/bin/WebPay.Tests.dll" -noshadow -parallel none 2>&1 | tee "$out"
+    "$ROOT/tests/WebPay.Tests/bin/WebPay.Tests.dll" -noshadow -parallel none "$@" 2>&1 | tee "$out"
   local total failed errors
   total=$(grep -oE 'Total: [0-9]+' "$out" | tail -1 | grep -oE '[0-9]+')
   failed=$(grep -oE 'Failed: [0-9]+' "$out" | tail -1 | grep -oE '[0-9]+')
   errors=$(grep -oE 'Errors: [0-9]+' "$out" | tail -1 | grep -oE '[0-9]+')
   total=${total:-0}; failed=$(( ${failed:-1} + ${errors:-0} ))
   echo "$(( total - ${failed} < 0 ? 0 : total - failed )) passed, $failed failed"
+  rm -f "$out"
   [ "$total" -gt 0 ] && [ "$failed" -eq 0 ]
 }
 
@@ -127,6 +130,7 @@ case "${1:-}" in
   build) build ;;
   start) start ;;
   stop) stop ;;
+  check) shift; build && run_tests "$@" ;;
   test)
     build || exit 1
     start || { stop; exit 1; }
