@@ -126,7 +126,7 @@ namespace WebPay
                 string strSql = "update ADUser set CPADrate = @CPADrate where ID = @ID";
 
 
-                if (userInfo.CPADrate == isEditUserInfo)
+                if (isEditUserInfo == 1)
                 {
                     SqlParameter[] parameters =
 				    {

@@ -42,8 +42,6 @@ namespace WebPay
         /// </summary>
         private string BindNews(int ID, int wordsum, int line)
         {
-            // The existence check uses key newlist6 but reads and stores newlist5, so one cached
-            // table is shared for every news type and line count once newlist6 is set.
             DefaultCacheStrategy cache = new DefaultCacheStrategy();
             DataTable dt = null;
             string addtxt = string.Empty;
@@ -52,16 +50,16 @@ namespace WebPay
             {
                 line = 5;
             }
-            if (cache.RetrieveObject("newlist" + 6) != null)
+            if (cache.RetrieveObject("newlist" + ID + "_" + line) != null)
             {
-                dt = cache.RetrieveObject("newlist" + 5) as DataTable;
+                dt = cache.RetrieveObject("newlist" + ID + "_" + line) as DataTable;
             }
             else
             {
                 // ID and line are ints, so only numbers go into this SQL text.
                 string sql = string.Format("SELECT TOP " + line + " newsid,newstitle,isred,AddTime FROM [News] WHERE newstype={0} ORDER BY istop desc,newsid desc", ID);
                 dt = Database.ExecuteDataset(CommandType.Text, sql).Tables[0];
-                cache.AddObject("newlist5", dt);
+                cache.AddObject("newlist" + ID + "_" + line, dt);
             }
 
             foreach (DataRow row in dt.Rows)

@@ -9,7 +9,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using AdUnion.Web;
 
-using NORROVIA.Common;
+using OKXR.Common;
 
 using System.Drawing;using System.Drawing.Imaging;using System.IO;
 
@@ -63,7 +63,7 @@ namespace WebPay
                 }
                 else
                 {
-                    string ip = NORROVIARequest.GetString("ip");
+                    string ip = OKXRRequest.GetString("ip");
                     if (cbok.Checked)
                     {
                         Utils.WriteCookie("username", name);

@@ -60,8 +60,8 @@ namespace WebPay
                         _html.Append("<tr>");
                         _html.Append("<td colspan='2'>");
                         _html.Append("<h1>");
-                        _html.Append(" <a title='" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Name + "' href='" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + "' target='_blank'>");
-                        _html.Append("<img src='" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).LogoPath + "' border='0'></a></h1>");
+                        _html.Append(" <a title='" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Name + "' href='http://" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + "' target='_blank'>");
+                        _html.Append("<img src='http://" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).LogoPath + "' border='0'></a></h1>");
                         _html.Append("</td>");
                         _html.Append("</tr>");
                         _html.Append(" <tr>");
@@ -118,7 +118,7 @@ namespace WebPay
 
             SqlParameter[] parameters ={ Database.MakeInParam("@username", System.Data.SqlDbType.VarChar, 100, username) };
 
-            using (System.Data.SqlClient.SqlDataReader _ds = Database.ExecuteReader(System.Data.CommandType.Text, _strSql, parameters))
+            using (System.Data.Common.DbDataReader _ds = Database.ExecuteReader(System.Data.CommandType.Text, _strSql, parameters))
             {
                 if (_ds.Read())
                 {
@@ -164,6 +164,9 @@ namespace WebPay
             myEmail.IsBodyHtml = true;
             System.Net.Mail.SmtpClient smtpclient = new System.Net.Mail.SmtpClient();
             smtpclient.EnableSsl = true;
+            // Mono's SmtpClient does not take the delivery method from web.config: set it from there.
+            System.Net.Configuration.SmtpSection smtp = (System.Net.Configuration.SmtpSection)System.Configuration.ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+            smtpclient.DeliveryMethod = smtp.DeliveryMethod; smtpclient.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
 
             try
             {

@@ -14,6 +14,7 @@ namespace WebPay
             if (!IsPostBack)
             {
                 int newsid = OKXRRequest.GetInt("newsid", 0);
+                BindData(newsid);
             }
 
         }

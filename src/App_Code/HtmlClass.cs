@@ -164,7 +164,7 @@ namespace WebPay.App_Code
 			System.Collections.ArrayList cl = new System.Collections.ArrayList();
 			
 				cl.Add(this.PageStr);
-				GetListBody(ref cl, 13, pageIndex, "news_list.aspx?ID=" + _id + "&page={p}", _id);
+				GetListBody(ref cl, 13, pageIndex, "News_List.aspx?ID=" + _id + "&page={p}", _id);
 
 				
 			return cl;

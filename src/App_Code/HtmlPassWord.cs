@@ -10,14 +10,14 @@ namespace WebPay.App_Code
     {
         public HtmlPassWord()
         {
-            this.PageStr = NORROVIA.Utils.FileHelp.ReadFile("Template\\" + webinfo.TemplateId + "\\pwd.html");
+            this.PageStr = OKXR.Utils.FileHelp.ReadFile("Template\\" + webinfo.TemplateId + "\\pwd.html");
         }
  
         public void LoadTemplate()
         {
-            this.PageStr = this.PageStr.Replace("{$header$}",NORROVIA.Utils.FileHelp.ReadFile("Template\\" + webinfo.TemplateId + "\\header.html"));
+            this.PageStr = this.PageStr.Replace("{$header$}",OKXR.Utils.FileHelp.ReadFile("Template\\" + webinfo.TemplateId + "\\header.html"));
 
-            this.PageStr = this.PageStr.Replace("{$footer$}", NORROVIA.Utils.FileHelp.ReadFile("Template\\" + webinfo.TemplateId + "\\footer.html"));
+            this.PageStr = this.PageStr.Replace("{$footer$}", OKXR.Utils.FileHelp.ReadFile("Template\\" + webinfo.TemplateId + "\\footer.html"));
 
             BindTag();
 

@@ -37,7 +37,7 @@ namespace WebPay.Manage
                     if (Request.QueryString["cmd"].ToString() == "edit")
                     {
                         string sql = "SELECT * FROM [Admin] WHERE [ID] = " + ID;
-                        SqlDataReader dr = OKXR.Common.Database.ExecuteReader(CommandType.Text, sql);
+                        System.Data.Common.DbDataReader dr = OKXR.Common.Database.ExecuteReader(CommandType.Text, sql);
                         if (dr.Read())
                         {
                             UserNameBox.Text = dr["UserName"].ToString();

@@ -33,7 +33,7 @@ namespace WebPay.Manage
         protected HtmlGenericControl divmoney;
         protected HtmlGenericControl spangmmoney;
         protected Repeater Repeater1;
-        protected SpliterBox.PBox PBox1;
+        protected OKXR.Common.SpliterBox.PBox PBox1;
 
         protected string tdcaozuo = string.Empty;
         protected string tdhuodong = string.Empty;
@@ -182,13 +182,13 @@ namespace WebPay.Manage
             PBox1.Total = totalCount;
             foreach (DataRow dr in dt.Rows)
             {
-                // For status 2 orders, the order's ID is matched against the user time table, and
+                // For status 2 orders, the order's UserId is matched against the user time table, and
                 // minutes from that user's endtime to the order's CompleteTime set the link label.
                 if (int.Parse(dr["Status"].ToString()) == 2)
                 {
                     foreach (DataRow dr1 in dt1.Rows)
                     {
-                        if (dr["ID"].ToString() == dr1["userid"].ToString())
+                        if (dr["UserId"].ToString() == dr1["userid"].ToString())
                         {
                             DateTime endtime = DateTime.Parse(dr["CompleteTime"].ToString());
                             TimeSpan ts = endtime.Subtract(DateTime.Parse(dr1["endtime"].ToString()));

@@ -83,7 +83,7 @@ namespace WebPay.Manage
         {
             if (IsInit)
             {
-                System.IO.StreamReader sr = new StreamReader(Request.PhysicalApplicationPath + "\\Manage\\progressbar.html", System.Text.Encoding.Default);
+                System.IO.StreamReader sr = new StreamReader(Request.PhysicalApplicationPath + "/Manage/progressbar.html", System.Text.Encoding.Default);
                 string showProcessBarString = sr.ReadToEnd();
                 Response.Write(showProcessBarString);
                 sr.Close();

@@ -52,9 +52,6 @@ namespace WebPay.Manage
                         this.txtsqluser.Text = gm.dbuser;
                         this.txttablename.Text = gm.tablename;
                         this.txtuserfield.Text = gm.userfield;
-                        // This second assignment replaces the sqltype selection made a few lines
-                        // above with gamebs.
-                        this.ddlsqltype.Text = gm.gamebs;
                         // In edit mode the game-id list holds only the game being edited.
                         this.ddlbs.Items.Add(new ListItem(gm.gamename, gm.gamebs));
 

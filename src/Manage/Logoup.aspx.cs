@@ -42,7 +42,7 @@ namespace WebPay.Manage
 
             string fileId = this.txtDomain.Text.Trim().ToLower();
             string newname = fileId + ".gif";
-            string logoDir = Path.GetFullPath(Server.MapPath("\\Logo\\"));
+            string logoDir = Path.GetFullPath(Server.MapPath("/Logo/"));
             if (!logoDir.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 logoDir += Path.DirectorySeparatorChar;

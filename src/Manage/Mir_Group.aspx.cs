@@ -18,7 +18,7 @@ namespace WebPay.Manage
         protected void Page_Load(object sender, EventArgs e)
         {
             Admin.chkAdmin(0);
-            _url = Configurationurl.GetConfig().SiteDomain;
+            _url = OKXR.Payment.Configuration.GetConfig().SiteDomain;
             if (!IsPostBack)
             {
                 BindData();

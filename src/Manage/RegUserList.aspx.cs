@@ -42,7 +42,7 @@ namespace WebPay.Manage
             PBox1.Clear();
             System.Data.DataTable dataquery;
             RegUserInfo search = new RegUserInfo();
-            RegUserFactory manager = new RegUserFactory();
+            RegUserFactory manager = new RegUserFactory { PageIndex = PBox1.CurrentPage };
             DateTime st = DateTime.Parse(StimeBox.Text.Trim());
             DateTime et = DateTime.Parse(EtimeBox.Text.Trim()).AddDays(1);
             int Uid = 0;
@@ -65,7 +65,7 @@ namespace WebPay.Manage
                         dr["AdsTypeName"] = "CPA";
                         break;
                     case 1:
-                        dr["UserType"] = "CPS";
+                        dr["AdsTypeName"] = "CPS";
                         break;
                     case 2:
                         dr["AdsTypeName"] = "CPS";

@@ -47,7 +47,7 @@ namespace WebPay.Manage
                         //商户
                         MirDivisionInfo model = MirDivisionFactory.GetMDbyid((int)Failuretable.Rows[0]["MD_ID"]);//商户实例
                         MD_IP = model.MD_IP;
-                        MD_Type = model.MD_Type;
+                        MD_Type = model.MD_Type.Trim().ToLower();
                         MD_Pay = model.MD_Pay;
                         MD_Port = model.MD_Port;
                         MD_BZ = model.MD_BZ;
@@ -89,7 +89,7 @@ namespace WebPay.Manage
                             sendmsg = "Pay|" + MD_PassWord + "|" + MD_Type + "|" + MD_IP + "," + Failuretable.Rows[0]["UserName"].ToString() + "," + realMoney + ",2," + Failuretable.Rows[0]["UserName"].ToString() + "  失败重发:" + Failuretable.Rows[0]["Money"].ToString() + "," + model.MD_Bili + "|" + sqlmodel.dbname + "," + sqlmodel.dbmoneyname + "|" + sqlmodel.dbport + "|" + sqlmodel.dbuser + "|" + sqlmodel.dbpass + "|" + sqlmodel.sqltype + "|" + sqlmodel.sqlquery;
                         }
                         //中星
-                        else if (MD_Type == "zx")
+                        else if (MD_Type == "zx" || MD_Type == "mir3")
                         {
                             realMoney = realMoney * model.MD_Bili;
                             mdsqlmodel sqlmodel = mdsqlmodelFactory.GetModel(OKXRRequest.GetInt("sid", 0));

@@ -7,7 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using NORROVIA.Common;
+using OKXR.Common;
 
 using AdUnion.Web;
 
@@ -45,7 +45,7 @@ namespace WebPay.Manage
                         break;
                     case "Edit":
                         this.PanelAdd.Visible = true;
-                        Edit(NORROVIA.Utils.request.GetInt("id", 1));
+                        Edit(OKXR.Utils.request.GetInt("id", 1));
                         this.bt_sub.Visible = false;
                         break;
 
@@ -74,7 +74,7 @@ namespace WebPay.Manage
         protected void BtnUpdate_Click(object sender, EventArgs e)
         {
             TempLabel tl = new TempLabel();
-            tl.ID = NORROVIA.Utils.request.GetInt("id", 1);
+            tl.ID = OKXR.Utils.request.GetInt("id", 1);
             tl.Title = this.txtTitle.Text;
             tl.Content = this.HtmlEdit1.GetContent;
             tl.Info = this.txtInfo.Text;

@@ -104,7 +104,7 @@ namespace WebPay.Manage
                 Database.ExecuteNonQuery(CommandType.Text, _strSql.ToString(), _var);
                 _webinfo.Jsqq = _tmp.Jsqq;
                 _webinfo.Kfqq = _tmp.Kfqq;
-                StreamWriter sw = new StreamWriter(Server.MapPath("\\Template\\default\\js\\1qqservice.js"), false, System.Text.Encoding.GetEncoding("GB2312"));
+                StreamWriter sw = new StreamWriter(Server.MapPath("/Template/default/js/1qqservice.js"), false, System.Text.Encoding.GetEncoding("GB2312"));
                 sw.WriteLine(QQwrite(_tmp.Jsqq.Split('|').Length));
                 sw.Close();
                 Bind();
@@ -144,7 +144,7 @@ namespace WebPay.Manage
         {
 
 
-            StreamReader sr = new StreamReader(Server.MapPath("\\Template\\default\\QQTemplate.html"), System.Text.Encoding.GetEncoding("GB2312"));
+            StreamReader sr = new StreamReader(Server.MapPath("/Template/default/QQTemplate.html"), System.Text.Encoding.GetEncoding("GB2312"));
             string html = string.Empty;
 
             while ((sr.Peek() != -1))

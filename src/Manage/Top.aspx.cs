@@ -21,7 +21,7 @@ namespace WebPay.Manage
             if (!IsPostBack)
             {
                 string query = "SELECT * FROM [Admin] WHERE [ID] = " + Session["Aid"];
-                SqlDataReader dataReader = Database.ExecuteReader(CommandType.Text, query);
+                System.Data.Common.DbDataReader dataReader = Database.ExecuteReader(CommandType.Text, query);
                 if (dataReader.Read())
                 {
                     this.username = dataReader["UserName"].ToString();

@@ -33,7 +33,7 @@ namespace WebPay.Pman
             if(i<=1)
             {
                 endstr="Pay,"+"D:\\Mirserver,"+"sampleuser1,"+i.ToString()+",2";
-                AdUnion.Web.TCPserver.SendConfig2("203.0.113.10",8888,endstr);
+                AdUnion.Web.TCPserver.SendConfig2(System.Configuration.ConfigurationManager.AppSettings["CPayIP"],int.Parse(System.Configuration.ConfigurationManager.AppSettings["CPayPort"]),endstr);
             }
             i=i+1;
         }

@@ -12,7 +12,7 @@ namespace WebPay.Pman
     public partial class Default : AdUnion.Web.PUserBasepage
     {
         protected string welcome = "";
-        protected string url = "index.html";
+        protected string url = "PmanIndex.aspx";
         protected void Page_Load(object sender, EventArgs e)
         {
         }

@@ -5,7 +5,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.Configuration;
 
-using NORROVIA.Common;
+using OKXR.Common;
 using AdUnion.Web;
 
 namespace WebPay.Pman

@@ -101,7 +101,7 @@ namespace WebPay.Pman
             {
                 AdUnion.Web.WebInfo Oldwebinfo = new WebInfo();
                 string strsql = "SELECT * FROM [WebInfo] WHERE Domain=@Domain";
-                SqlDataReader dr = Database.ExecuteReader(CommandType.Text, strsql, Database.MakeInParam("@Domain", SqlDbType.NVarChar, 255, this.txtDomain.Text.ToLower()));
+                System.Data.Common.DbDataReader dr = Database.ExecuteReader(CommandType.Text, strsql, Database.MakeInParam("@Domain", SqlDbType.NVarChar, 255, this.txtDomain.Text.ToLower()));
                 if (dr.Read())
                 {
                     Oldwebinfo.ID = (int)dr["ID"];
@@ -161,7 +161,7 @@ namespace WebPay.Pman
 
                 AdUnion.Web.WebInfoFactory.UpdateWebInfo(webinfo);
                 //生成对应的qq
-                StreamWriter sw = new StreamWriter(Server.MapPath("\\Template\\default\\js\\" + webinfo.ID + "qqservice.js"), false, Encoding.GetEncoding("GB2312"));
+                StreamWriter sw = new StreamWriter(Server.MapPath("/Template/default/js/" + webinfo.ID + "qqservice.js"), false, Encoding.GetEncoding("GB2312"));
                 sw.WriteLine(QQwrite(webinfo.Jsqq.Split('|').Length, webinfo));
                 sw.Close();
 
@@ -223,7 +223,7 @@ namespace WebPay.Pman
 
                 AdUnion.Web.WebInfoFactory.Add(webinfo);
                 //生成对应的qq
-                StreamWriter sw = new StreamWriter(Server.MapPath("\\Template\\default\\js\\" + webinfo.ID + "qqservice.js"), false, Encoding.GetEncoding("GB2312"));
+                StreamWriter sw = new StreamWriter(Server.MapPath("/Template/default/js/" + webinfo.ID + "qqservice.js"), false, Encoding.GetEncoding("GB2312"));
                 sw.WriteLine(QQwrite(webinfo.Jsqq.Split('|').Length, webinfo));
                 sw.Close();
 
@@ -309,7 +309,7 @@ namespace WebPay.Pman
         }
         public string QQwrite(int length, AdUnion.Web.WebInfo _webinfo)
         {
-            StreamReader sr = new StreamReader(Server.MapPath("\\Template\\default\\QQTemplate.html"), Encoding.GetEncoding("GB2312"));
+            StreamReader sr = new StreamReader(Server.MapPath("/Template/default/QQTemplate.html"), Encoding.GetEncoding("GB2312"));
             string aa = string.Empty;
             while (sr.Peek() != -1)
             {

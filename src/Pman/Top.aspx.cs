@@ -6,7 +6,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
-using NORROVIA.Common;
+using OKXR.Common;
 using AdUnion.Web;
 
 namespace WebPay.Pman

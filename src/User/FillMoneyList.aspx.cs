@@ -50,7 +50,7 @@ namespace WebPay.User
         private void BindData()
         {
             PBox1.Clear();
-            double TotalAmount;
+            double TotalAmount=0;
             int TotalRow=0;
             double TotalAmount2 = 0;
             double TotalMoney = 0;
@@ -64,7 +64,7 @@ namespace WebPay.User
             }
             DateTime stime=DateTime.Parse(StimeBox.Text.Trim());
             DateTime otime=DateTime.Parse(EtimeBox.Text.Trim()).AddDays(1);
-            DataTable dt=OrderFactory.GetList(base.UserId,payType,0,mdid,username,PBox1.CurrentPage,20,stime,otime,2,out TotalRow,out TotalAmount,out TotalAmount2,out TotalMoney).Tables[0];
+            DataTable dt=OrderFactory.GetList(base.UserId,payType,0,mdid,username,PBox1.CurrentPage,20,stime,otime,2,ref TotalRow,ref TotalAmount,ref TotalAmount2,ref TotalMoney);
             dt.Columns.Add("payname");
             PBox1.Total=TotalRow;
             int i=1;

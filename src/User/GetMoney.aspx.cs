@@ -17,7 +17,7 @@ namespace WebPay.User
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            decimal myMoney = decimal.Parse(NORROVIA.Common.Database.ExecuteScalarToStr(System.Data.CommandType.Text, "SELECT ISNULL([Money],0) FROM ADUser WHERE ID=" + UserId)); ;
+            decimal myMoney = decimal.Parse(OKXR.Common.Database.ExecuteScalarToStr(System.Data.CommandType.Text, "SELECT ISNULL([Money],0) FROM ADUser WHERE ID=" + UserId)); ;
 
             MyMoneyLabel.Text = myMoney.ToString("c2");
             decimal paym = AdUnion.Web.PayFactory.Getpayingmoney(UserId);
@@ -27,14 +27,14 @@ namespace WebPay.User
             }
 
             string checknewpay = "SELECT [ID] FROM [dbo].[PayList] where uid = " + UserId + " and DATEDIFF(dd,AddTime,getdate())=0";
-            if (NORROVIA.Common.Database.ExecuteScalar(CommandType.Text, checknewpay) != null)
+            if (OKXR.Common.Database.ExecuteScalar(CommandType.Text, checknewpay) != null)
             {
                 GetMoneyBox.Visible = false;
                 GetmoneyButton.Enabled = false;
                 GetmoneyButton.Text = "您今天已有提现记录。";
                 Label1.Text = "对不起每天只能提现一次...";
             }
-            else if (myMoney - paym < int.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"].ToString()))
+            else if (myMoney < int.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"].ToString()))
             {
                 GetMoneyBox.Visible = false;
                 GetmoneyButton.Enabled = false;
@@ -46,7 +46,7 @@ namespace WebPay.User
         }
         protected void GetmoneyButton_Click(object sender, EventArgs e)
         {
-            decimal myMoney = decimal.Parse(NORROVIA.Common.Database.ExecuteScalarToStr(System.Data.CommandType.Text, "SELECT ISNULL([Money],0) FROM ADUser WHERE ID=" + UserId)) - AdUnion.Web.PayFactory.Getpayingmoney(UserId);
+            decimal myMoney = decimal.Parse(OKXR.Common.Database.ExecuteScalarToStr(System.Data.CommandType.Text, "SELECT ISNULL([Money],0) FROM ADUser WHERE ID=" + UserId));
             decimal getMoney;
             try
             {
@@ -70,7 +70,7 @@ namespace WebPay.User
                     errLabel.Text = "错误：提现金额必须大于零！";
                     return;
                 }
-                else if (myMoney > int.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"].ToString()))
+                else if (myMoney >= int.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"].ToString()))
                 {
                     PayListInfo pi = new PayListInfo();
                     pi.AddTime = System.DateTime.Now;

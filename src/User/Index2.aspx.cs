@@ -80,7 +80,7 @@ namespace WebPay.User
             this.daymoney = PayFactory.GetPayDayMoney(base.UserId).ToString("f2");
             this.jifen = userInfoById.Integral.ToString();
             this.username = userInfoById.PayeeName;
-            this.membertype = Enum.GetName(typeof(MemberType), userInfoById.U_Group);
+            this.membertype = Enum.GetName(typeof(MemberType), userInfoById.Member_Type);
             string cmdText = "select count(*) from SendErr inner join Mirdivision on SendErr.MD_ID = Mirdivision.MD_Id where SendErr.GM_ID = " + base.UserId;
             this.sendcount = Database.ExecuteScalar(CommandType.Text, cmdText).ToString();
             this.BindNews();

@@ -63,6 +63,7 @@ namespace WebPay.User
             foreach (DataRow row in mDbyGmid.Rows)
             {
                 int result = 0;
+                if (OKXRRequest.GetString("txt" + row["MD_ID"].ToString()) == "") continue;
                 int.TryParse(base.Request.Form["txt" + row["MD_ID"].ToString()].ToString(), out result);
                 string cmdText = "update Mirdivision set MD_Sort = @MD_Sort where MD_ID = @MD_ID";
                 SqlParameter[] parameterValues = new SqlParameter[] { Database.MakeInParam("@MD_Sort", SqlDbType.Int, 4, result), Database.MakeInParam("@MD_ID", SqlDbType.Int, 4, row["MD_ID"].ToString()) };
@@ -111,7 +112,7 @@ namespace WebPay.User
             }
             if (!base.IsPostBack)
             {
-                Mir_Group group = new Mir_Group();
+                AdUnion.Web.Mir_Group group = new AdUnion.Web.Mir_Group();
                 DataTable table = group.GetList("Uid=" + base.UserId).Tables[0];
                 this.ddlmgroup.Items.Add(new ListItem("选择分组", "0"));
                 foreach (DataRow row in table.Rows)

@@ -70,7 +70,7 @@ namespace WebPay.User
                         Response.Redirect("MirDivisionManage.aspx");
                     }
 
-                    Mir_Group GroupInfo = new Mir_Group();
+                    AdUnion.Web.Mir_Group GroupInfo = new AdUnion.Web.Mir_Group();
                     DataTable dt = GroupInfo.GetList("Uid=" + UserId).Tables[0];
                     ddlmgroup.Items.Add(new ListItem("选择分组", "0"));
                     foreach (DataRow dr in dt.Rows)

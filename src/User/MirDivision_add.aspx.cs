@@ -10,9 +10,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using AdUnion.Web;
 using System.Text;
-using NORROVIA.Common;
-using NORROVIA.Payment.alipay;
-using NORROVIA.Payment;
+using OKXR.Common;
+using OKXR.Payment;
 
 namespace WebPay.User
 {
@@ -25,7 +24,7 @@ namespace WebPay.User
         {
             if (!IsPostBack)
             {
-                Mir_Group bll = new Mir_Group();
+                AdUnion.Web.Mir_Group bll = new AdUnion.Web.Mir_Group();
                 DataTable dt = bll.GetList("Uid=" + this.UserId).Tables[0];
                 this.ddlmgroup.Items.Add(new ListItem("选择分组", "0"));
                 foreach (DataRow item in dt.Rows)
@@ -36,7 +35,7 @@ namespace WebPay.User
                 {
                     this.chkList.Items.Add(new ListItem(item["G_Name"].ToString(), item["G_ID"].ToString()));
                 }
-                this.txtgameip.Text = NORROVIARequest.GetIP();
+                this.txtgameip.Text = OKXRRequest.GetIP();
                 string fumoney = System.Configuration.ConfigurationManager.AppSettings["fumoney"];
                 foreach (string item in fumoney.Split('|'))
                 {
@@ -46,9 +45,9 @@ namespace WebPay.User
                 {
                     count++;
                 }
-                if (NORROVIARequest.GetString("action") == "copy")
+                if (OKXRRequest.GetString("action") == "copy")
                 {
-                    AdUnion.Web.MirDivisionInfo m = AdUnion.Web.MirDivisionFactory.GetMDbyid(NORROVIARequest.GetInt("sid", 0));
+                    AdUnion.Web.MirDivisionInfo m = AdUnion.Web.MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
 
                     if (m.GM_ID != this.UserId)
                     {
@@ -95,7 +94,7 @@ namespace WebPay.User
             string sql = "select * from MirDivision inner join aduser on MirDivision.GM_ID = aduser.id where MD_IP=@MD_IP order by MD_Id desc";
             SqlParameter[] pr = 
 				{
-					Database.MakeInParam("@MD_IP",SqlDbType.VarChar,50,NORROVIA.Common.NORROVIARequest.GetIP())
+					Database.MakeInParam("@MD_IP",SqlDbType.VarChar,50,OKXRRequest.GetIP())
 				};
             DataTable dstable = Database.ExecuteDataset(CommandType.Text, sql, pr).Tables[0];
             Repeater1.DataSource = dstable;
@@ -143,12 +142,12 @@ namespace WebPay.User
             str.Append("2000," + txt2000.Text.Trim());
             md.MD_Encourage = str.ToString();
             IPAdressByGmID(sqlWhere1);
-            if (AdUnion.Web.MirDivisionFactory.MirExists(sqlWhere2))
+            if (!AdUnion.Web.MirDivisionFactory.MirExists(sqlWhere2))
             {
 
                 //添加分区
                 int result = AdUnion.Web.MirDivisionFactory.MD_add(md);
-                NORROVIA.Payment.BaseFactory.WriteLogs((Session["UserId"] + "添加分区"), "MirDivisionManage", "目录：" + this.txtenvir.Text + ":mdip=" + this.txtgameip.Text + "," + NORROVIARequest.GetIP(), "");
+                OKXR.Payment.BaseFactory.WriteLogs((Session["UserId"] + "添加分区"), "MirDivisionManage", "目录：" + this.txtenvir.Text + ":mdip=" + this.txtgameip.Text + "," + OKXRRequest.GetIP(), "");
                 if (result > 0)
                 {
                     string sendstr = "Config," + md.MD_Envir + "," + md.MD_Port + "," + md.MD_PassWord + "," + md.MD_Bili + "," + result.ToString() + "," + ddlgametype.Text + "," + ddlNpcFlag.SelectedValue + "," + txtExtRatio.Text;
@@ -178,7 +177,7 @@ namespace WebPay.User
         public static int IPAdressByGmID(string sqlwhere)
         {
             string sql = "select GM_ID from Mirdivision where " + sqlwhere;
-            Object Gmid = NORROVIA.Common.Database.ExecuteScalar(CommandType.Text, sql);
+            Object Gmid = OKXR.Common.Database.ExecuteScalar(CommandType.Text, sql);
             if (Gmid != null)
             {
                 return Convert.ToInt32(Gmid);

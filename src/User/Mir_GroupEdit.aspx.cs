@@ -23,7 +23,7 @@ namespace WebPay.User
             {
                 if (OKXRRequest.GetInt("gid", 0) > 0)
                 {
-                    Mir_Group GroupInfo = new Mir_Group();
+                    AdUnion.Web.Mir_Group GroupInfo = new AdUnion.Web.Mir_Group();
                     GroupInfo.GetModel(OKXRRequest.GetInt("gid", 0));
 
                     txtG_Name.Text = GroupInfo.G_Name;
@@ -65,7 +65,7 @@ namespace WebPay.User
 
 
 
-                    Mir_Group _Group = new Mir_Group();
+                    AdUnion.Web.Mir_Group _Group = new AdUnion.Web.Mir_Group();
                     _Group.G_ID = G_ID;
                     _Group.G_Name = G_Name;
                     _Group.Uid = UserId;
@@ -109,7 +109,7 @@ namespace WebPay.User
 
 
 
-                    Mir_Group _Group = new Mir_Group();
+                    AdUnion.Web.Mir_Group _Group = new AdUnion.Web.Mir_Group();
                     _Group.G_Name = G_Name;
                     _Group.Uid = Uid;
                     _Group.G_Url = G_Url;

@@ -72,35 +72,35 @@ namespace WebPay.User
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            StreamWriter sw = new System.IO.StreamWriter(Server.MapPath(@"\payMate\pay.html"), false, System.Text.Encoding.GetEncoding("UTF-8"));
+            StreamWriter sw = new System.IO.StreamWriter(Server.MapPath(@"/payMate/pay.html"), false, System.Text.Encoding.GetEncoding("UTF-8"));
             sw.WriteLine(PackageWrite(UserId));
             sw.Close();
 
-            StreamWriter sw2 = new System.IO.StreamWriter(Server.MapPath(@"\payMate\广告选择.html"), false, System.Text.Encoding.GetEncoding("UTF-8"));
+            StreamWriter sw2 = new System.IO.StreamWriter(Server.MapPath(@"/payMate/广告选择.html"), false, System.Text.Encoding.GetEncoding("UTF-8"));
             sw2.WriteLine(SelectWrite(UserId));
             sw2.Close();
 
             ICSharpCode.SharpZipLib.Zip.FastZip fz = new ICSharpCode.SharpZipLib.Zip.FastZip();
             fz.CreateEmptyDirectories = true;  // 创建空目录
-            string path = Server.MapPath("\\");
+            string path = Server.MapPath("/");
             string spath = "Pakage" + this.UserId;
 
             Random rd = new Random();
             string newname = spath + ".rar";
             try
             {
-                GetFiles(path + @"UserPakage\");//删除UserPakage目录下一天前的压缩文件
+                GetFiles(path + @"UserPakage/");//删除UserPakage目录下一天前的压缩文件
 
-                if (System.IO.File.Exists(path + @"UserPakage\" + System.IO.Path.GetFileName(spath) + ".rar"))
+                if (System.IO.File.Exists(path + @"UserPakage/" + System.IO.Path.GetFileName(spath) + ".rar"))
                 {
-                    fz.CreateZip(path + @"UserPakage\" + newname, path + @"\payMate", true, "");
+                    fz.CreateZip(path + @"UserPakage/" + newname, path + @"/payMate", true, "");
                     Response.Write("<script>alert('已成功压缩文件夹, 文件名已存在, 自动重命名为: " + newname + "')</script>");
                     Response.Redirect("../UserPakage/" + newname);
                     this.Dispose();
                 }
                 else
                 {
-                    fz.CreateZip(path + @"UserPakage\" + newname, path + @"\payMate", true, "");
+                    fz.CreateZip(path + @"UserPakage/" + newname, path + @"/payMate", true, "");
                     Response.Write("<script>alert('已成功压缩文件夹, 文件名为: " + newname + "')</script>");
                     Response.Redirect("../UserPakage/" + newname);
                     this.Dispose();
@@ -153,7 +153,7 @@ namespace WebPay.User
         {
             string adurl = WebInfoFactory.GetWebInfoBystring(OKXR.Common.OKXRRequest.GetHost()).PayUrl;
             System.Text.StringBuilder s1 = new StringBuilder();
-            StreamReader sr = new StreamReader(Server.MapPath(@"\soft\package.txt"), System.Text.Encoding.GetEncoding("GB2312"));
+            StreamReader sr = new StreamReader(Server.MapPath(@"/soft/package.txt"), System.Text.Encoding.GetEncoding("GB2312"));
             string str = string.Empty;
             while (sr.Peek() != -1)
             {
@@ -167,7 +167,7 @@ namespace WebPay.User
         {
             string adurl = WebInfoFactory.GetWebInfoBystring(OKXR.Common.OKXRRequest.GetHost()).PayUrl;
             System.Text.StringBuilder s1 = new StringBuilder();
-            StreamReader sr = new StreamReader(Server.MapPath(@"\soft\ADSelect.txt"), System.Text.Encoding.GetEncoding("GB2312"));
+            StreamReader sr = new StreamReader(Server.MapPath(@"/soft/ADSelect.txt"), System.Text.Encoding.GetEncoding("GB2312"));
             string str = string.Empty;
             while (sr.Peek() != -1)
             {

@@ -55,7 +55,7 @@ namespace WebPay.User
                     }
 
                     string paytype = Enum.GetName(typeof(PayMentFactory.PayType), item);
-                    ddlpayType.Items.Add(new ListItem(paytype, bl));
+                    ddlpayType.Items.Add(new ListItem(paytype, bl + "," + item));
                 }
             }
         }
@@ -119,7 +119,7 @@ namespace WebPay.User
                 }
                 else
                 {
-                    TCPserver.sendmsg(this.TxtUser.Text, OKXRRequest.GetInt("sid", 0), Convert.ToDecimal(TxtMoney.Text), payvalue, int.Parse(ddlpayType.SelectedValue), this.UserId);
+                    TCPserver.sendmsg(this.TxtUser.Text, OKXRRequest.GetInt("sid", 0), Convert.ToDecimal(TxtMoney.Text), payvalue, int.Parse(ddlpayType.SelectedValue.Substring(ddlpayType.SelectedValue.IndexOf(',') + 1)), this.UserId);
                     MessageObject.Show("发送成功!" + GameInfo.MD_IP + "账号:" + TxtUser.Text);
                 }
                 var send = GameInfo.MD_IP + "," + int.Parse(GameInfo.MD_Port) + "," + payvalue;

@@ -16,7 +16,7 @@ namespace WebPay.User
         protected TextBox EtimeBox;
         protected Button Button1;
         protected Repeater Repeater1;
-        protected SpliterBox.PBox PBox1;
+        protected OKXR.Common.SpliterBox.PBox PBox1;
 
         private void BindData()
         {

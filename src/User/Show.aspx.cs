@@ -8,7 +8,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
 using AdUnion.Web;
-using NORROVIA.Common;
+using OKXR.Common;
 
 namespace WebPay.User
 {
@@ -21,7 +21,7 @@ namespace WebPay.User
         {
             if (Request.QueryString["PCID"] != null && Request.QueryString["PCID"] != "")
             {
-                _url = NORROVIA.Payment.Configuration.GetConfig().SiteDomain;
+                _url = OKXR.Payment.Configuration.GetConfig().SiteDomain;
                 try
                 {
                     string adsid = Request.QueryString["PCID"];

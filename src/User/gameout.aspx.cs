@@ -13,7 +13,7 @@ namespace WebPay.User
     {
         protected void Page_Load(object sender, EventArgs e)
         {
-            OKXR.Common.Utils.WriteCookie("userid", "");
+            OKXR.Common.Utils.WriteCookie("pawd", "");
             Response.Redirect("~/config.aspx");
         }
     }

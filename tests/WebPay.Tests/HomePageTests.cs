@@ -1,4 +1,4 @@
-using System.Net;
+using System.Collections.Generic;
 using Xunit;
 
 namespace WebPay.Tests
@@ -11,6 +11,13 @@ namespace WebPay.Tests
             string t1 = Db.Unique("首页新闻甲"), t2 = Db.Unique("首页新闻乙");
             Db.Scalar("INSERT INTO News (NewsTitle, NewsType, NewsContent, IsTop) VALUES (@p0, 3, 'a', 9), (@p1, 3, 'b', 9)", t1, t2);
             var id = Db.Scalar("SELECT NewsID FROM News WHERE NewsTitle=@p0", t1);
+
+            // The news lists are cached: the admin clears the cache, as after any news edit.
+            var admin = new Browser();
+            admin.Get("/Manage/Login.aspx");
+            admin.PostBack(new Dictionary<string, string> { { "UserNameBox", "admin" }, { "PassWordBox", "admin888" }, { "Button1", "登录" } });
+            admin.Get("/Manage/SetCahce.aspx");
+            admin.PostBack(new Dictionary<string, string> { { "Button1", "清除缓存" } });
 
             string html = new Browser().Get("/Default.aspx");
 

@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -15,9 +17,41 @@ namespace WebPay.Tests
         public string Html = "";
         public string Url = "";
 
-        public Browser()
+        /// <summary>host: the Host header to send (a promoter's own domain), else the address's.</summary>
+        public Browser(string host = null)
         {
             client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true });
+            if (host != null) client.DefaultRequestHeaders.Host = host;
+        }
+
+        /// <summary>Fetches the verification-code image (it sets Session["CCode"]) and reads its four letters by
+        /// matching each place against every letter drawn the way /ValidateCode.aspx draws them.</summary>
+        public string Code()
+        {
+            using (var img = new Bitmap(new MemoryStream(client.GetByteArrayAsync(Root + "/ValidateCode.aspx").Result)))
+            using (var font = new Font("DejaVu Sans Mono", 12, FontStyle.Bold))
+            {
+                string code = "";
+                for (int i = 0; i < 4; i++)
+                {
+                    char best = '?';
+                    int bestDiff = int.MaxValue;
+                    for (char c = 'A'; c <= 'Z'; c++)
+                        using (var glyph = new Bitmap(img.Width, img.Height))
+                        using (var g = Graphics.FromImage(glyph))
+                        {
+                            g.Clear(Color.White);
+                            g.DrawString(c.ToString(), font, Brushes.DarkBlue, 2 + i * 14, 2);
+                            int diff = 0;
+                            for (int x = 2 + i * 14; x < Math.Min(img.Width, 16 + i * 14); x++)
+                                for (int y = 0; y < img.Height; y++)
+                                    if ((glyph.GetPixel(x, y).R < 128) != (img.GetPixel(x, y).R < 128)) diff++;
+                            if (diff < bestDiff) { bestDiff = diff; best = c; }
+                        }
+                    code += best;
+                }
+                return code;
+            }
         }
 
         public string Get(string path)
@@ -45,6 +79,22 @@ namespace WebPay.Tests
             return Read(client.PostAsync(Url, new FormUrlEncodedContent(all)).Result);
         }
 
+        /// <summary>Posts the page last read back as multipart/form-data: its hidden fields, the given ones and one file.</summary>
+        public string PostBackFile(IDictionary<string, string> fields, string fileField, string fileName, byte[] file)
+        {
+            var form = new MultipartFormDataContent();
+            foreach (Match m in Regex.Matches(Html, "<input[^>]*type=\"hidden\"[^>]*>", RegexOptions.IgnoreCase))
+            {
+                var name = Regex.Match(m.Value, "name=\"([^\"]*)\"");
+                var value = Regex.Match(m.Value, "value=\"([^\"]*)\"");
+                if (name.Success && !fields.ContainsKey(name.Groups[1].Value))
+                    form.Add(new StringContent(WebUtility.HtmlDecode(value.Success ? value.Groups[1].Value : "")), name.Groups[1].Value);
+            }
+            foreach (var f in fields) form.Add(new StringContent(f.Value), f.Key);
+            form.Add(new ByteArrayContent(file), fileField, fileName);
+            return Read(client.PostAsync(Url, form).Result);
+        }
+
         string Read(HttpResponseMessage response)
         {
             Url = response.RequestMessage.RequestUri.ToString();
@@ -57,7 +107,7 @@ namespace WebPay.Tests
     /// <summary>The site's database, for the rows a test needs (orders come from other hosts).</summary>
     public static class Db
     {
-        const string Connection = "Server=127.0.0.1;Port=3307;Database=webpay;User ID=webpay;Password=webpay;Character Set=utf8mb4";
+        const string Connection = "Server=127.0.0.1;Port=3307;Database=webpay;User ID=webpay;Password=webpay;Character Set=utf8mb4;No Backslash Escapes=true";
 
         public static object Scalar(string sql, params object[] values)
         {

@@ -1,5 +1,4 @@
 <%@ Page Language="C#" AutoEventWireup="true" Trace="false" CodeBehind="List.aspx.cs" Inherits="WebPay.Manage.Ads.List" %>
-<%@ Register assembly="WebDialogs" namespace="SmartWeb" tagprefix="cc1" %>
 
 <!DOCTYPE html PUBLIC "-//W3C//DTD XHTML 1.0 Transitional//EN" "http://www.w3.org/TR/xhtml1/DTD/xhtml1-transitional.dtd">
 
@@ -76,7 +75,7 @@
                                 HeaderText="设置单价" Text="设置单价">
                                 <ItemStyle HorizontalAlign="Center" />
                             </asp:HyperLinkField>
-                            <asp:HyperLinkField DataNavigateUrlFields="ID" DataNavigateUrlFormatString="Edit.aspx?ID={0}" 
+                            <asp:HyperLinkField DataNavigateUrlFields="ID" DataNavigateUrlFormatString="EditAds.aspx?AdsId={0}" 
                                 HeaderText="修改" Text="修改">
                                 <ItemStyle HorizontalAlign="Center" />
                             </asp:HyperLinkField>

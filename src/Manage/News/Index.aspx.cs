@@ -30,7 +30,7 @@ namespace WebPay.Manage.News
                 { 
                     string strSql = "SELECT [NewsID] ,[NewsTitle] ,[AddTime] ,[NewsType] ,[NewsContent] ,[IsRed] ,[IsTop]";
                     strSql += " FROM [News] WHERE NewsID="+OKXRRequest.GetInt("ID",0);
-                    SqlDataReader sqlreader = Database.ExecuteReader(CommandType.Text,strSql);
+                    System.Data.Common.DbDataReader sqlreader = Database.ExecuteReader(CommandType.Text,strSql);
                     if (sqlreader.Read())
                     {
                         this.NewsID.Value = sqlreader["NewsID"].ToString();
@@ -50,7 +50,7 @@ namespace WebPay.Manage.News
         {
             //数据获取
             string title = this.tb_title.Text;
-            int type = ddl_type.SelectedIndex;
+            int type = int.Parse(ddl_type.SelectedValue);
             string content = this.HtmlEdit1.GetContent;
             string time = this.tb_Time.Text;
             int isred = 0;
@@ -75,7 +75,7 @@ namespace WebPay.Manage.News
             if (Database.ExecuteNonQuery(CommandType.Text,strSql) >0)
             {
                  
-                CreateRss(this.ddl_type.SelectedIndex);//自动更新RSS缓存
+                CreateRss(type);//自动更新RSS缓存
                 MessageObject.ShowRedirect("操作成功！", "List.aspx"); 
 
             }

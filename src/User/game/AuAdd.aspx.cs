@@ -56,7 +56,7 @@ namespace WebPay.User.game
                 //ddlgamelist
                 DataTable dt = GameModelFactory.GetList(" gamestatus = 1").Tables[0];
                 //分区分组
-                Mir_Group group = new Mir_Group();
+                AdUnion.Web.Mir_Group group = new AdUnion.Web.Mir_Group();
                 DataTable groupdt = group.GetList("Uid=" + UserId).Tables[0];
                 this.ddlmgroup.Items.Add(new ListItem("选择分组", "0"));
                 foreach (DataRow row in groupdt.Rows)

@@ -21,7 +21,7 @@ namespace WebPay.User.game
             if (!IsPostBack)
             {
                 DataTable dt = GameModelFactory.GetList(" gamestatus = 1").Tables[0];
-                Mir_Group mg = new Mir_Group();
+                AdUnion.Web.Mir_Group mg = new AdUnion.Web.Mir_Group();
                 DataTable dtg = mg.GetList("Uid=" + Convert.ToString(UserId)).Tables[0];
                 ddlmgroup.Items.Add(new ListItem("选择分组", "0"));
                 foreach (DataRow dr in dtg.Rows)

@@ -96,7 +96,7 @@ namespace WebPay.User.game
                 }
             }
 
-            Response.Write("<script>alert('批量删除成功');location.href='zxlist.aspx';</script>");
+            Response.Write("<script>alert('批量删除成功');location.href='mir3list.aspx';</script>");
         }
         protected void btnsort_Click(object sender, EventArgs e)
         {
@@ -134,7 +134,7 @@ namespace WebPay.User.game
 
             }
 
-            Response.Write("<script>alert('服务器修改排序已成功');location.href='zxlist.aspx';</script>");
+            Response.Write("<script>alert('服务器修改排序已成功');location.href='mir3list.aspx';</script>");
         }
 
         protected void ddlmgroup_SelectedIndexChanged(object sender, EventArgs e)

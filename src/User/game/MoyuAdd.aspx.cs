@@ -28,7 +28,7 @@ namespace WebPay.User.game
             {
                 DataTable dt = GameModelFactory.GetList(" gamestatus = 1").Tables[0];
 
-                Mir_Group Mir_db = new Mir_Group();
+                AdUnion.Web.Mir_Group Mir_db = new AdUnion.Web.Mir_Group();
                 DataTable dt1 = Mir_db.GetList("Uid=" + UserId).Tables[0];
 
                 ddlmgroup.Items.Add(new ListItem("选择分组", "0"));

@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 
-using NORROVIA.Common;
+using OKXR.Common;
 using AdUnion.Web;
 
 namespace WebPay.User.game
@@ -24,7 +24,7 @@ namespace WebPay.User.game
         public string _url = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
-            WebInfo wi = AdUnion.Web.WebInfoFactory.GetWebInfoBystring(NORROVIARequest.GetHost());
+            WebInfo wi = AdUnion.Web.WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost());
             if (wi.ID>0)
                 _url = "http://" + wi.PayUrl;
             else
@@ -32,7 +32,7 @@ namespace WebPay.User.game
 
             if (!IsPostBack)
             {
-                Mir_Group mgroup = new Mir_Group();
+                AdUnion.Web.Mir_Group mgroup = new AdUnion.Web.Mir_Group();
                 DataTable dt = mgroup.GetList("Uid=" + UserId).Tables[0];
                 ddlmgroup.Items.Add(new ListItem("选择分组","0"));
                 foreach (DataRow dr in dt.Rows)
@@ -91,7 +91,7 @@ namespace WebPay.User.game
             {
                 ser = 0;
                 mdid = dr["MD_ID"].ToString();
-                txtstr = NORROVIARequest.GetString("txt" + mdid);
+                txtstr = OKXRRequest.GetString("txt" + mdid);
 
                 if (txtstr != "")
                 {

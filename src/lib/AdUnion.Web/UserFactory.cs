@@ -94,8 +94,34 @@ namespace AdUnion.Web
             if (ExistsUserName(u.UserName)) return 0;
             string values = "@" + Columns.Replace(",", ",@");
             Database.ExecuteNonQuery(CommandType.Text, "INSERT INTO ADUser (" + Columns + ") VALUES (" + values + ")", Parameters(u));
-            return Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, "SELECT ID FROM ADUser WHERE UserName=@UserName",
+            int id = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, "SELECT ID FROM ADUser WHERE UserName=@UserName",
                 Database.MakeInParam("@UserName", SqlDbType.VarChar, 50, u.UserName)));
+            // the account's web site waits in the back office's site list (Manage/User/WebSiteList.aspx)
+            if (!string.IsNullOrEmpty(u.WebUrl))
+                WebSiteFactory.AddWebSite(new WebSiteInfo { Uid = id, SiteName = u.UserName, Domain = u.WebUrl.Replace("http://", ""), SiteType = (int)SiteType.游戏 });
+            return id;
+        }
+
+        /// <summary>
+        /// One page (from 0, 20 a page) of the accounts, newest first; uid (0 = any), agentId (Agent_Id, 0 = any),
+        /// userName ("" = any) and status (999 = any) narrow it. total = all matching rows.
+        /// </summary>
+        public static DataTable GetUserList(int uid, int agentId, string userName, int status, int page, ref int total)
+        {
+            string where = " FROM ADUser WHERE 1=1";
+            if (uid > 0) where += " AND ID=@ID";
+            if (agentId > 0) where += " AND Agent_Id=@Agent_Id";
+            if (!string.IsNullOrEmpty(userName)) where += " AND UserName=@UserName";
+            if (status != 999) where += " AND Status=@Status";
+            SqlParameter[] parms = {
+                Database.MakeInParam("@ID", SqlDbType.Int, 4, uid),
+                Database.MakeInParam("@Agent_Id", SqlDbType.Int, 4, agentId),
+                Database.MakeInParam("@UserName", SqlDbType.VarChar, 50, userName),
+                Database.MakeInParam("@Status", SqlDbType.Int, 4, status),
+                Database.MakeInParam("@Skip", SqlDbType.Int, 4, page * 20)
+            };
+            total = Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, "SELECT COUNT(*)" + where, parms));
+            return Database.ExecuteDataset(CommandType.Text, "SELECT *" + where + " ORDER BY ID DESC LIMIT @Skip,20", parms).Tables[0];
         }
 
         public static bool UpdateUserInfo(UserInfo u)
@@ -103,6 +129,20 @@ namespace AdUnion.Web
             string set = "";
             foreach (string c in Columns.Split(',')) set += (set == "" ? "" : ",") + c + "=@" + c;
             return Database.ExecuteNonQuery(CommandType.Text, "UPDATE ADUser SET " + set + " WHERE ID=@ID", Parameters(u)) > 0;
+        }
+
+        /// <summary>Every user's activity end time (table UserTime: userid, endtime); orders completed before it cannot be deducted.</summary>
+        public static DataTable getusertimeall()
+        {
+            return Database.ExecuteDataset(CommandType.Text, "SELECT userid,endtime FROM UserTime").Tables[0];
+        }
+
+        /// <summary>The user's activity end time as text; the earliest date when he has none.</summary>
+        public static string getuserendtime(int userId)
+        {
+            object o = Database.ExecuteScalar(CommandType.Text, "SELECT endtime FROM UserTime WHERE userid=@userid",
+                Database.MakeInParam("@userid", SqlDbType.Int, 4, userId));
+            return (o == null || o == DBNull.Value ? DateTime.MinValue : Convert.ToDateTime(o)).ToString();
         }
     }
 }

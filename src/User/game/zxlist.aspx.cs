@@ -35,7 +35,7 @@ namespace WebPay.User.game
 
             if (!IsPostBack)
             {
-                Mir_Group googom = new Mir_Group();
+                AdUnion.Web.Mir_Group googom = new AdUnion.Web.Mir_Group();
                 DataTable dtGogou = googom.GetList("Uid=" + this.UserId).Tables[0];
                 ddlmgroup.Items.Add(new ListItem("选择分组", "0"));
                 foreach (DataRow gouro in dtGogou.Rows)

@@ -1,0 +1,16 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="AgeUser.aspx.cs" Inherits="WebPay.Manage.User.AgeUser" %>
+<html><head><title>代理列表</title></head>
+<body><form id="form1" runat="server">
+状态：<asp:DropDownList ID="StatusList" runat="server">
+<asp:ListItem Value="999">—不限—</asp:ListItem><asp:ListItem Value="0">待审核</asp:ListItem><asp:ListItem Value="1">正常</asp:ListItem><asp:ListItem Value="2">锁定</asp:ListItem>
+</asp:DropDownList>
+<asp:DropDownList ID="SeachType" runat="server">
+<asp:ListItem Value="999">—请选择—</asp:ListItem><asp:ListItem Value="Uid">商户ID</asp:ListItem><asp:ListItem Value="UserName">用户名</asp:ListItem>
+</asp:DropDownList>
+<asp:TextBox ID="TextBox1" runat="server" /> <asp:Button ID="Button2" runat="server" Text="搜索" OnClick="Button1_Click" />
+<table border="1"><tr><th>ID</th><th>用户名</th><th>网站</th><th>等级</th><th>组</th><th>状态</th><th>操作</th></tr>
+<asp:Repeater ID="Repeater1" runat="server"><ItemTemplate>
+<tr><td><%#Eval("ID") %></td><td><a href="View.aspx?ID=<%#Eval("ID") %>"><%#Eval("UserName") %></a></td><td><%#Eval("prourl") %></td><td><%#Eval("Mername") %></td><td><%#Eval("GroupText") %></td><td><%#Eval("StatusText") %></td>
+<td><%#Eval("Mystr") %> <%#Eval("agstr") %> <a href="AgexiaUser.aspx?proid=<%#Eval("ID") %>">下属商户</a></td></tr>
+</ItemTemplate></asp:Repeater></table>
+</form></body></html>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="ReadNews.aspx.cs" Inherits="WebPay.ReadNews" %>

@@ -1,0 +1,1 @@
+// Written by /Manage/SiteInfo.aspx from ../QQTemplate.html when the site settings are saved.

@@ -1,0 +1,13 @@
+namespace WebPay.User
+{
+    public partial class Mir_DayCount
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::System.Web.UI.WebControls.TextBox StimeBox;
+        protected global::System.Web.UI.WebControls.TextBox EtimeBox;
+        protected global::System.Web.UI.WebControls.Button Button1;
+        protected global::System.Web.UI.WebControls.Label lbmoney;
+        protected global::System.Web.UI.WebControls.Label lbchumoney;
+        protected global::System.Web.UI.WebControls.Repeater replist;
+    }
+}

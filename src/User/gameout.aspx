@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="gameout.aspx.cs" Inherits="WebPay.User.gmout" %>

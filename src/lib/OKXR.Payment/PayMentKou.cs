@@ -1,0 +1,70 @@
+using System;
+using System.Data;
+using System.Data.SqlClient;
+using OKXR.Common;
+
+namespace OKXR.Payment
+{
+    /// <summary>
+    /// Deductions ("扣量"): a paid order (Status 2) is moved to deducted (3) and its merchant's share (Amount*Pay_Price)
+    /// leaves his balance (ADUser.Money); a return moves it back. The platform's variants keep the share; the promoter's
+    /// (_pro) give it to the merchant's promoter (PromotionUser.PID): his balance and the order's Pro_money.
+    /// </summary>
+    public class PayMentKou
+    {
+        public static void orderkou(string orderId) { Move(orderId, 2, 3, "-", false); }
+
+        public static void orderhuan(string orderId) { Move(orderId, 3, 2, "+", false); }
+
+        public static void orderkou_pro(string orderId) { Move(orderId, 2, 3, "-", true); }
+
+        public static void orderhuan_pro(string orderId) { Move(orderId, 3, 2, "+", true); }
+
+        static void Move(string orderId, int from, int to, string sign, bool pro)
+        {
+            SqlParameter[] parms = {
+                Database.MakeInParam("@Id", SqlDbType.BigInt, 8, long.Parse(orderId)),
+                Database.MakeInParam("@From", SqlDbType.Int, 4, from),
+                Database.MakeInParam("@To", SqlDbType.Int, 4, to)
+            };
+            if (Database.ExecuteNonQuery(CommandType.Text, "UPDATE User_Pay_Order O INNER JOIN ADUser U ON U.ID=O.UserId SET O.Status=@To,U.Money=U.Money"
+                + sign + "O.Amount*O.Pay_Price WHERE O.OkxrOrderId=@Id AND O.Status=@From", parms) == 0 || !pro) return;
+            string back = sign == "-" ? "+" : "-";
+            Database.ExecuteNonQuery(CommandType.Text, "UPDATE User_Pay_Order O INNER JOIN PromotionUser P ON P.RegId=O.UserId INNER JOIN ADUser U ON U.ID=P.PID"
+                + " SET U.Money=U.Money" + back + "O.Amount*O.Pay_Price,O.Pro_money=O.Pro_money" + back + "O.Amount*O.Pay_Price WHERE O.OkxrOrderId=@Id", parms);
+        }
+
+        /// <summary>
+        /// One page (from 0) of the deducted orders (Status 3) completed in [start, end), newest first, with MD_Name;
+        /// gid (merchant), payType, mdid (0 = any) and keyword (player account, "" = any) narrow it. orderstate and
+        /// status are the one caller's fixed 0 and 2 (the paid state the orders were deducted from). total = rows,
+        /// totalFee = SUM(Amount), sumMoney = SUM(Amount*Ag_money), totalPayMoney = SUM(Amount*Pay_Price), the merchants' deducted shares.
+        /// </summary>
+        public static DataTable Get_kou_List(int gid, int payType, int orderstate, int mdid, string keyword, int page, int pageSize, DateTime start, DateTime end,
+            int status, out int total, out double totalFee, out double sumMoney, out double totalPayMoney)
+        {
+            string where = " WHERE O.Status=3 AND O.CompleteTime>=@Start AND O.CompleteTime<@End";
+            if (gid > 0) where += " AND O.UserId=@UserId";
+            if (payType > 0) where += " AND O.PayType=@PayType";
+            if (mdid > 0) where += " AND O.MD_ID=@MD_ID";
+            if (keyword != "") where += " AND O.UserName=@UserName";
+            SqlParameter[] parms = {
+                Database.MakeInParam("@Start", SqlDbType.DateTime, 8, start),
+                Database.MakeInParam("@End", SqlDbType.DateTime, 8, end),
+                Database.MakeInParam("@UserId", SqlDbType.Int, 4, gid),
+                Database.MakeInParam("@PayType", SqlDbType.Int, 4, payType),
+                Database.MakeInParam("@MD_ID", SqlDbType.Int, 4, mdid),
+                Database.MakeInParam("@UserName", SqlDbType.VarChar, 50, keyword),
+                Database.MakeInParam("@Skip", SqlDbType.Int, 4, page * pageSize),
+                Database.MakeInParam("@Size", SqlDbType.Int, 4, pageSize)
+            };
+            DataRow sums = Database.ExecuteDataset(CommandType.Text, "SELECT COUNT(*),ISNULL(SUM(O.Amount),0),ISNULL(SUM(O.Amount*O.Ag_money),0),ISNULL(SUM(O.Amount*O.Pay_Price),0) FROM User_Pay_Order O" + where, parms).Tables[0].Rows[0];
+            total = Convert.ToInt32(sums[0]);
+            totalFee = Convert.ToDouble(sums[1]);
+            sumMoney = Convert.ToDouble(sums[2]);
+            totalPayMoney = Convert.ToDouble(sums[3]);
+            return Database.ExecuteDataset(CommandType.Text, "SELECT O.*,M.MD_Name FROM User_Pay_Order O LEFT JOIN Mirdivision M ON O.MD_ID=M.MD_Id" + where
+                + " ORDER BY O.ID DESC LIMIT @Skip,@Size", parms).Tables[0];
+        }
+    }
+}
