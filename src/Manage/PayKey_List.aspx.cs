@@ -164,6 +164,7 @@ namespace WebPay.Manage
                 Session["OperationPwd"] = this.TextBox2.Text.ToString();
                 this.panel1.Visible = false;
                 this.panel2.Visible = true;
+                this.bindview();
             }
             else
             {

@@ -37,7 +37,7 @@ namespace WebPay.Manage
                 PayListInfo plinfo = PayFactory.GetModel(ID);
                 PayMoneyLabel.Text = plinfo.Money.ToString("c2");
                 AddTimeLabel.Text = plinfo.AddTime.ToString();
-                ChargesBox.Text = plinfo.Charges.ToString();
+                if (!IsPostBack) ChargesBox.Text = plinfo.Charges.ToString();
                 UserInfo uinfo = UserFactory.GetUserInfoById(plinfo.Uid);
                 UidLabel.Text = uinfo.ID.ToString();
                 UserNameLabel.Text = uinfo.UserName;

@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using AdUnion.Web;
-using NORROVIA.Common;
+using OKXR.Common;
 
 namespace WebPay.Manage
 {
@@ -22,7 +22,7 @@ namespace WebPay.Manage
         protected TextBox EtimeBox;
         protected Button Button1;
         protected Repeater Repeater1;
-        protected NORROVIA.Common.SpliterBox.PBox PBox1;
+        protected OKXR.Common.SpliterBox.PBox PBox1;
 
         protected string TotalMoney = "0.00元"; 
         protected void Page_Load(object sender, EventArgs e)
@@ -46,10 +46,10 @@ namespace WebPay.Manage
                             string sqlwhere = string.Empty;
                             StatusList.Items.FindByValue("3").Selected = true;
                             sqlwhere = " AND P.Status=" + Int32.Parse(StatusList.SelectedValue);
-                            if (NORROVIARequest.GetString("action") == "paylistbyid")
+                            if (OKXRRequest.GetString("action") == "paylistbyid")
                             {
                                 SeachType.Items.FindByText("商户ID").Selected = true;
-                                KeyWords.Text = NORROVIARequest.GetInt("userid", 0).ToString();
+                                KeyWords.Text = OKXRRequest.GetInt("userid", 0).ToString();
                             }
                             BindData(sqlwhere);
                         }
@@ -101,12 +101,12 @@ namespace WebPay.Manage
 
             string sqlcount = "select ISNULL(COUNT(*),0) FROM ADUser AS A INNER JOIN PayList AS P ON A.ID = P.Uid WHERE 1=1  " + sqlwhere;
 
-            int recordCount = Int32.Parse(NORROVIA.Common.Database.ExecuteScalar(CommandType.Text, sqlcount, UserNameParams(userName)).ToString());
+            int recordCount = Int32.Parse(OKXR.Common.Database.ExecuteScalar(CommandType.Text, sqlcount, UserNameParams(userName)).ToString());
 
             string sqltmoney = "select ISNULL(sum(P.Money),0) FROM ADUser AS A INNER JOIN PayList AS P ON A.ID = P.Uid WHERE 1=1 " + sqlwhere;
-            TotalMoney = double.Parse(NORROVIA.Common.Database.ExecuteScalar(CommandType.Text, sqltmoney, UserNameParams(userName)).ToString()).ToString("f2") + "元"; 
+            TotalMoney = double.Parse(OKXR.Common.Database.ExecuteScalar(CommandType.Text, sqltmoney, UserNameParams(userName)).ToString()).ToString("f2") + "元"; 
 
-            DataTable dt = NORROVIA.Common.Database.ExecuteDataset(CommandType.Text, sql, UserNameParams(userName)).Tables[0];
+            DataTable dt = OKXR.Common.Database.ExecuteDataset(CommandType.Text, sql, UserNameParams(userName)).Tables[0];
 
             PBox1.Total = recordCount;
 
@@ -143,7 +143,7 @@ namespace WebPay.Manage
             {
                 return new SqlParameter[0];
             }
-            return new SqlParameter[] { NORROVIA.Common.Database.MakeInParam("@UserName", SqlDbType.NVarChar, 0, userName) };
+            return new SqlParameter[] { OKXR.Common.Database.MakeInParam("@UserName", SqlDbType.NVarChar, 0, userName) };
         }
 
         protected void Button1_Click(object sender, EventArgs e)
@@ -153,7 +153,7 @@ namespace WebPay.Manage
         protected void Spliter_Click(object sender, EventArgs e)
         {
             string sqlwhere = string.Empty;
-            sqlwhere = sqlwhere + " AND P.Status=" + Int32.Parse(StatusList.Text);
+            if (StatusList.Text != "999") sqlwhere = sqlwhere + " AND P.Status=" + Int32.Parse(StatusList.Text);
             BindData(sqlwhere);
         }
     }

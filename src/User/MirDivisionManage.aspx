@@ -11,7 +11,7 @@
 <asp:Repeater ID="Repeater1" runat="server"><ItemTemplate>
 <tr><td><input type="checkbox" name="ischecked" value="<%# Eval("MD_Id") %>" /></td><td><%# Eval("MD_Id") %></td><td><%# Eval("MD_Name") %></td><td><%# Eval("MD_IP") %></td><td><%# Eval("MD_Port") %></td><td><%# Eval("MD_Type") %></td>
 <td><%# Eval("mirstuas").ToString() == "2.gif" ? "在线" : "离线" %></td><td><input name="txt<%# Eval("MD_Id") %>" value="<%# Eval("MD_Sort") %>" size="3" /></td>
-<td><a href="/User/MirDivision_Edit.aspx?action=edit&amp;sid=<%# Eval("MD_Id") %>">修改</a> <a href="/User/MirDivision_add.aspx?action=copy&amp;sid=<%# Eval("MD_Id") %>">复制</a> <a href="/User/MirDivision_Edit.aspx?action=jiazai&amp;sid=<%# Eval("MD_Id") %>">重新加载</a> <a href="/User/MirDivision_Edit.aspx?action=del&amp;sid=<%# Eval("MD_Id") %>" onclick="return confirm('确定删除？')">删除</a></td></tr>
+<td><a href="/User/MirDivision_Edit.aspx?action=edit&amp;sid=<%# Eval("MD_Id") %>">修改</a> <a href="/User/MirDivision_add.aspx?action=copy&amp;sid=<%# Eval("MD_Id") %>">复制</a> <a href="/User/MirDivision_Edit.aspx?action=jiazai&amp;sid=<%# Eval("MD_Id") %>">重新加载</a> <a href="/User/MirDivision_Edit.aspx?action=del&amp;sid=<%# Eval("MD_Id") %>" onclick="return confirm('确定删除？')">删除</a> <a href="/User/ResultVCurrency.aspx?action=send&amp;sid=<%# Eval("MD_Id") %>">手工充值</a> <a href="/User/MirSend_all.aspx?action=send&amp;sid=<%# Eval("MD_Id") %>">整区补发</a></td></tr>
 </ItemTemplate></asp:Repeater>
 </table>
 <asp:Button ID="btnsort" runat="server" Text="保存排序" OnClick="btnsort_Click" /> <asp:Button ID="Button1" runat="server" Text="删除所选" OnClick="btndel_Click" OnClientClick="return confirm('确定删除所选分区？')" />

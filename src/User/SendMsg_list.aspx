@@ -9,6 +9,6 @@
 <tr><th>玩家</th><th>分区</th><th>金额</th><th>充值方式</th><th>发送内容</th><th>时间</th></tr>
 <asp:Repeater ID="Repeater1" runat="server"><ItemTemplate><tr><td><%#Eval("UserName") %></td><td><%#Eval("MD_Name") %></td><td><%#Eval("Money") %></td><td><%#Eval("PayType") %></td><td><%#Server.HtmlEncode(Eval("Msg").ToString()) %></td><td><%#Eval("SendTime") %></td></tr></ItemTemplate></asp:Repeater>
 </table>
-<cc1:PBox ID="PBox1" runat="server" OnClick="Spliter_Click" />
+<cc1:PBox ID="PBox1" runat="server" PageSize="40" OnClick="Spliter_Click" />
 </form>
 </body></html>

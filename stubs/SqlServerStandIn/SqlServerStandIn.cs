@@ -128,7 +128,9 @@ namespace SqlServerStandIn
 
         void Ready()
         {
-            inner.CommandText = CommandType == CommandType.Text ? TSql.Rewrite(CommandText) : CommandText;
+            inner.CommandText = CommandType == CommandType.Text ? TSql.Rewrite(CommandText)
+                // a procedure named with a space (`delete fill`) is quoted, as SQL Server takes it bare
+                : CommandText.IndexOf(' ') > 0 && CommandText[0] != '`' ? "`" + CommandText + "`" : CommandText;
         }
         public override int ExecuteNonQuery() { Ready(); return inner.ExecuteNonQuery(); }
         public override object ExecuteScalar() { Ready(); return inner.ExecuteScalar(); }

@@ -71,6 +71,17 @@ namespace WebPay.Tests
         }
 
         [Fact]
+        public void YesterdaysPendingPayoutIsNotCountedTwiceAndTheMinimumItselfCanBeDrawn()
+        {
+            int id;
+            var b = Agent(100, out id);
+            Db.Scalar("INSERT INTO PayList (Uid, Money, Status, AddTime) VALUES (@p0, 100, 0, @p1)", id, DateTime.Now.AddDays(-1));
+            Assert.DoesNotContain("未达到提现最低标准", b.Get("/User/GetMoney.aspx"));
+            Assert.Contains("申请成功", b.PostBack(Form("GetMoneyBox", "100", "GetmoneyButton", "申请提现")));
+            Assert.Equal(0m, Convert.ToDecimal(Db.Scalar("SELECT Money FROM ADUser WHERE ID=@p0", id)));
+        }
+
+        [Fact]
         public void PayoutHistoryShows20APageWithNetAmountsStatusNamesAndTotal()
         {
             int id;

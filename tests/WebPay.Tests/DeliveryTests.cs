@@ -32,9 +32,9 @@ namespace WebPay.Tests
         }
 
         /// <summary>A cq server: 网银 (100) gives 10% bonus, 支付宝 (101) 5%.</summary>
-        static int Cq(int uid, string port, out string name)
+        static int Cq(int uid, string port, out string name, string prefix = "补发区")
         {
-            name = Db.Unique("补发区");
+            name = Db.Unique(prefix);
             Db.Scalar("INSERT INTO Mirdivision (GM_ID, MD_Name, MD_IP, MD_Port, MD_PassWord, MD_Type, MD_Pay, MD_Envir) VALUES (@p0, @p1, '127.0.0.1', @p2, @p3, 'cq', '100,0,10,1|101,0,5,1', 'D:\\Mirserver')",
                 uid, name, port, Pwd);
             return Convert.ToInt32(Db.Scalar("SELECT MD_Id FROM Mirdivision WHERE MD_Name=@p0", name));
@@ -103,7 +103,7 @@ namespace WebPay.Tests
         {
             var b = Agent(out int uid);
             int sid = Cq(uid, "9901", out string name);
-            int other = Cq(uid, "9901", out string otherName);
+            int other = Cq(uid, "9901", out string otherName, "另区");
             for (int i = 0; i < 41; i++)
                 Db.Scalar("INSERT INTO SendMsg (UserName, MD_ID, Money, Msg, PayType, GM_ID) VALUES ('acct', @p0, 10, 'Pay,x', 100, @p1)", sid, uid);
             Db.Scalar("INSERT INTO SendMsg (UserName, MD_ID, Money, Msg, PayType, GM_ID) VALUES ('acct', @p0, 10, 'Pay,y', 100, @p1)", other, uid);
@@ -112,7 +112,7 @@ namespace WebPay.Tests
             Assert.Equal(40, Regex.Matches(b.Html, "<td>(" + name + "|" + otherName + ")</td>").Count);
             b.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", "PBox1" }, { "__EVENTARGUMENT", "1" } });
             Assert.Contains("第2/2页", b.Html);
-            Assert.Single(Regex.Matches(b.Html, "<td>" + name + "</td>"));
+            Assert.Equal(2, Regex.Matches(b.Html, "<td>" + name + "</td>").Count);
             b.Get("/User/SendMsg_list.aspx");
             b.PostBack(new Dictionary<string, string> { { "ChannelList", other.ToString() }, { "Button1", "查询" } });
             Assert.Contains("共1条", b.Html);

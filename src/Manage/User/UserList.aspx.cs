@@ -14,7 +14,7 @@ namespace WebPay.Manage.User
         protected HtmlForm form1;
         protected Button Button2;
         protected TextBox KeyWordBox;
-        protected SpliterBox.PBox PBox1;
+        protected OKXR.Common.SpliterBox.PBox PBox1;
         protected Repeater Repeater1;
         protected DropDownList SeachType;
         protected DropDownList StatusList;

@@ -4,11 +4,10 @@ using System.Web.Caching;
 
 namespace OKXR.Common
 {
-    /// <summary>Keeps objects in the ASP.NET cache for a moment (a burst of requests shares one query;
-    /// rows written a moment ago show on the next page).</summary>
+    /// <summary>Keeps objects in the ASP.NET cache for a while.</summary>
     public class DefaultCacheStrategy
     {
-        static readonly TimeSpan Timeout = TimeSpan.FromSeconds(1);
+        static readonly TimeSpan Timeout = TimeSpan.FromMinutes(1);
 
         public void AddObject(string objId, object o)
         {
