@@ -420,3 +420,24 @@ CREATE TABLE FillMoney (
   Status INT NOT NULL DEFAULT 0,
   AddTime DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
+
+-- The promoters' chart procedures over their merchants' paid orders (Status 2): his income is the orders' commission
+-- (Pro_money). P_CHART_Group_Money counts the end date as a whole day; P_CHART_DayMoney gives the 24 hours of one day.
+DELIMITER //
+CREATE PROCEDURE P_CHART_Group_Money(IN PID INT, IN beginTime DATETIME, IN endTime DATETIME)
+BEGIN
+  SELECT G.G_Name, CAST(SUM(O.Pro_money) AS DECIMAL(18,2)) AS UM FROM User_Pay_Order O
+  INNER JOIN PromotionUser P ON P.RegId = O.UserId INNER JOIN Mirdivision M ON O.MD_ID = M.MD_Id INNER JOIN Mir_Group G ON G.G_ID = M.G_ID
+  WHERE P.PID = PID AND O.Status = 2 AND O.CompleteTime >= DATE(beginTime) AND O.CompleteTime < DATE(endTime) + INTERVAL 1 DAY
+  GROUP BY G.G_ID, G.G_Name ORDER BY G.G_ID;
+END //
+CREATE PROCEDURE P_CHART_DayMoney(IN `DateTime` DATETIME, IN PID INT)
+BEGIN
+  WITH RECURSIVE H(Hours) AS (SELECT 0 UNION ALL SELECT Hours + 1 FROM H WHERE Hours < 23)
+  SELECT H.Hours, CAST(COALESCE(SUM(O.Pro_money), 0) AS DECIMAL(18,2)) AS "Count" FROM H
+  LEFT JOIN (SELECT O.CompleteTime, O.Pro_money FROM User_Pay_Order O INNER JOIN PromotionUser P ON P.RegId = O.UserId
+    WHERE P.PID = PID AND O.Status = 2 AND O.CompleteTime >= DATE(`DateTime`) AND O.CompleteTime < DATE(`DateTime`) + INTERVAL 1 DAY) O
+  ON HOUR(O.CompleteTime) = H.Hours
+  GROUP BY H.Hours ORDER BY H.Hours;
+END //
+DELIMITER ;

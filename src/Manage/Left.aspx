@@ -31,6 +31,7 @@
 <a href="GetDayMoney.aspx">批量结算</a><br />
 <a href="PayList.aspx">充值订单</a><br />
 <a href="Pay_PriceMan.aspx">费率管理</a><br />
+<a href="ViewPrice.aspx?Pri_Type=0">会员费率</a><br />
 <a href="PayKey_List.aspx">支付接口</a><br />
 <b>订单与统计</b><br />
 <a href="CPSCount.aspx">订单查询</a><br />

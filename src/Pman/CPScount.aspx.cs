@@ -8,7 +8,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 
-using NORROVIA.Common;
+using OKXR.Common;
 using AdUnion.Web;
 
 namespace WebPay.Pman
@@ -24,7 +24,7 @@ namespace WebPay.Pman
         protected Button Button1;
         protected HtmlGenericControl spangmmoney;
         protected Repeater Repeater1;
-        protected NORROVIA.Common.SpliterBox.PBox PBox1;
+        protected OKXR.Common.SpliterBox.PBox PBox1;
 
         protected string tdhuodong = string.Empty;
 
@@ -42,9 +42,9 @@ namespace WebPay.Pman
                 StimeBox.Text = DateTime.Now.ToString("yyyy-MM-dd");
                 EtimeBox.Text = DateTime.Now.ToString("yyyy-MM-dd");
                 ddlpayType.Items.Add(new ListItem("所有分类", "0"));
-                foreach (int i in Enum.GetValues(typeof(NORROVIA.Payment.PayMentFactory.PayType)))
+                foreach (int i in Enum.GetValues(typeof(OKXR.Payment.PayMentFactory.PayType)))
                 {
-                    ddlpayType.Items.Add(new ListItem(Enum.GetName(typeof(NORROVIA.Payment.PayMentFactory.PayType), i), i.ToString()));
+                    ddlpayType.Items.Add(new ListItem(Enum.GetName(typeof(OKXR.Payment.PayMentFactory.PayType), i), i.ToString()));
                 }
                 ddlpayType.Items.Add(new ListItem("短信", "300"));
                 BindData();    
@@ -66,7 +66,7 @@ namespace WebPay.Pman
             int gmid = 0;
             int gid = 0;
 
-            int status = NORROVIARequest.GetInt("status", 0);
+            int status = OKXRRequest.GetInt("status", 0);
             spangmmoney.Visible = false;
 
             switch (status)
@@ -106,7 +106,7 @@ namespace WebPay.Pman
             PBox1.Total = totalRows;
             foreach (DataRow dr in dt.Rows)
             {
-                dr["stuasname"] = Enum.GetName(typeof(NORROVIA.Payment.PayMentFactory.OrderStatusEnum), dr["Status"]); 
+                dr["stuasname"] = Enum.GetName(typeof(OKXR.Payment.PayMentFactory.OrderStatusEnum), dr["Status"]); 
                 if (int.Parse(dr["Status"].ToString()) == 2)
                 {
                     foreach (DataRow dtdr in dttime.Rows)
@@ -117,11 +117,11 @@ namespace WebPay.Pman
                             int gqtime = int.Parse(System.Configuration.ConfigurationManager.AppSettings["gqtime"].ToString());
                             if (TS.TotalMinutes >  gqtime)
                             {
-                                dr["koutxt"] = "<a onclick=\"return confirm('是否确定扣量？')\" href=\"Kou_List.aspx?action=prokou&okxrorderid=" + dr["NorroviaOrderId"].ToString() + "\">扣</a> ";
+                                dr["koutxt"] = "<a onclick=\"return confirm('是否确定扣量？')\" href=\"Kou_List.aspx?action=prokou&okxrorderid=" + dr["OkxrOrderId"].ToString() + "\">扣</a> ";
                             }
                             else if (TS.TotalMinutes > 0&TS.TotalMinutes <gqtime)
                             {
-                                dr["koutxt"] = "<a onclick=\"return confirm('是否确定扣量？')\" href=\"Kou_List.aspx?action=prokou&okxrorderid=" + dr["NorroviaOrderId"].ToString() + "\">危险</a> ";
+                                dr["koutxt"] = "<a onclick=\"return confirm('是否确定扣量？')\" href=\"Kou_List.aspx?action=prokou&okxrorderid=" + dr["OkxrOrderId"].ToString() + "\">危险</a> ";
                             }
                             else
                             {
@@ -133,12 +133,12 @@ namespace WebPay.Pman
                     if (dr["usertime"].ToString() == "")
                     {
                         dr["usertime"] = "无记录";
-                        dr["koutxt"] = "<a onclick=\"return confirm('是否确定扣量？')\" href=\"Kou_List.aspx?action=prokou&okxrorderid=" + dr["NorroviaOrderId"].ToString() + "\">扣</a> ";
+                        dr["koutxt"] = "<a onclick=\"return confirm('是否确定扣量？')\" href=\"Kou_List.aspx?action=prokou&okxrorderid=" + dr["OkxrOrderId"].ToString() + "\">扣</a> ";
                     }
                 }
                 if (int.Parse(dr["Status"].ToString()) == 3)
                 {
-                    dr["koutxt"] = "<a onclick=\"return confirm('是否确定退还？')\" href=\"Kou_List.aspx?action=prohuan&okxrorderid=" + dr["NorroviaOrderId"].ToString() + "\">还</a>";
+                    dr["koutxt"] = "<a onclick=\"return confirm('是否确定退还？')\" href=\"Kou_List.aspx?action=prohuan&okxrorderid=" + dr["OkxrOrderId"].ToString() + "\">还</a>";
                 }
 
                 if ((int)dr["PayType"] == 300)
@@ -147,7 +147,7 @@ namespace WebPay.Pman
                 }
                 else
                 {
-                    dr["payname"] = Enum.GetName(typeof(NORROVIA.Payment.PayMentFactory.PayType), (int)dr["PayType"]);    
+                    dr["payname"] = Enum.GetName(typeof(OKXR.Payment.PayMentFactory.PayType), (int)dr["PayType"]);    
                 }
 
                 dr["Amount"] = Convert.ToDouble(dr["Amount"].ToString()).ToString("f2");

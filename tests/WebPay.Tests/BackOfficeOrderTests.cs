@@ -125,17 +125,16 @@ namespace WebPay.Tests
         public void BehindTheCheckDayReportsAndSignUps()
         {
             int merchant = User(0);
-            string name = Db.Unique("区");
-            Db.Scalar("INSERT INTO Mirdivision (GM_ID, MD_Name) VALUES (@p0, @p1)", merchant, name);
-            int md = Convert.ToInt32(Col("MD_Id", "Mirdivision", "MD_Name", name));
-            Pay(merchant, 2, 100, md);
-            Pay(merchant, 2, 101, md);
-            Pay(merchant, 3, 101, md);
+            Pay(merchant, 2, 100);
+            Pay(merchant, 2, 101);
+            Pay(merchant, 3, 101);
 
-            DataRow row = DayData.GetGMDayData(DateTime.Now, DateTime.Now, merchant).Rows[0];
-            Assert.Equal(new[] { 100.0, 80.0 }, new[] { Convert.ToDouble(row["money"]), Convert.ToDouble(row["gmmoney"]) });
-            row = DayData.GetDayData(DateTime.Now, DateTime.Now, 0).Select("ID=" + merchant)[0];
-            Assert.Equal(new[] { 100.0, 80.0 }, new[] { Convert.ToDouble(row["money"]), Convert.ToDouble(row["gmmoney"]) });
+            // DayCount and RecentCount (today as DateTime.Now) call GetDayData, GMDayCount GetGMDayData, each for every agent.
+            foreach (var dt in new[] { DayData.GetDayData(DateTime.Now, DateTime.Now, 0), DayData.GetGMDayData(DateTime.Today, DateTime.Today, 0) })
+            {
+                DataRow row = dt.Select("ID=" + merchant)[0];
+                Assert.Equal(new[] { 100.0, 80.0 }, new[] { Convert.ToDouble(row["money"]), Convert.ToDouble(row["gmmoney"]) });
+            }
             Assert.Empty(DayData.GetDayData(DateTime.Now.AddDays(-2), DateTime.Now.AddDays(-1), 0).Select("ID=" + merchant));
 
             for (int i = 0; i < 22; i++)
@@ -215,13 +214,13 @@ namespace WebPay.Tests
             b.Get("/Manage/Delete_fill.aspx");
             b.PostBack(new Dictionary<string, string> { { "TextBox2", "wrong" }, { "Button3", "确定" } });
             Assert.Contains("密码输入有误", b.Html);
-            b.PostBack(new Dictionary<string, string> { { "TextBox2", "operate888" }, { "Button3", "确定" } });
+            b.PostBack(new Dictionary<string, string> { { "TextBox2", "oper888" }, { "Button3", "确定" } });
             b.PostBack(new Dictionary<string, string> { { "EtimeBox", "2001-01-01" }, { "txtcaozuo", "wrong" }, { "Button1", "清理" } });
             Assert.Contains("你没有权限使用该功能！", b.Html);
-            b.PostBack(new Dictionary<string, string> { { "EtimeBox", DateTime.Today.AddDays(-3).ToString("yyyy-MM-dd") }, { "txtcaozuo", "operate888" }, { "Button1", "清理" } });
+            b.PostBack(new Dictionary<string, string> { { "EtimeBox", DateTime.Today.AddDays(-3).ToString("yyyy-MM-dd") }, { "txtcaozuo", "oper888" }, { "Button1", "清理" } });
             Assert.Contains("对不起只能清理一周之前数据", b.Html);
             Assert.NotNull(Col("ID", "User_Pay_Order", "OkxrOrderId", old));
-            b.PostBack(new Dictionary<string, string> { { "EtimeBox", "2001-01-01" }, { "txtcaozuo", "operate888" }, { "Button1", "清理" } });
+            b.PostBack(new Dictionary<string, string> { { "EtimeBox", "2001-01-01" }, { "txtcaozuo", "oper888" }, { "Button1", "清理" } });
             Assert.Contains("数据清理成功", b.Html);
             Assert.Null(Col("ID", "User_Pay_Order", "OkxrOrderId", old));
         }

@@ -81,7 +81,7 @@ namespace WebPay.Tests
             int id = Merchant(name, status: 0);
             Assert.DoesNotContain(">" + name + "<", b.Get("/Manage/User/AgeUser.aspx"));
             string list = b.Get("/Manage/User/AgeUser.aspx?cmd=pok&ID=" + id);
-            Assert.Contains(">" + name + "</a></td><td></td><td>代理</td><td>Dali</td>", list);
+            Assert.Contains(">" + name + "</a></td><td></td><td><a href=\"../ViewPrice.aspx?Pri_Type=100\">代理</a></td><td>Dali</td>", list);
             Assert.Contains("AgexiaUser.aspx?proid=" + id, list);
             b.Get("/Manage/User/AgeUser.aspx?cmd=ok&ID=" + id);
             Assert.Equal("2|100|1", Db.Scalar("SELECT CONCAT(U_Group, '|', Member_Type, '|', Status) FROM ADUser WHERE ID=@p0", id));

@@ -10,7 +10,7 @@
 <asp:TextBox ID="TextBox1" runat="server" /> <asp:Button ID="Button2" runat="server" Text="搜索" OnClick="Button1_Click" />
 <table border="1"><tr><th>ID</th><th>用户名</th><th>网站</th><th>等级</th><th>组</th><th>状态</th><th>操作</th></tr>
 <asp:Repeater ID="Repeater1" runat="server"><ItemTemplate>
-<tr><td><%#Eval("ID") %></td><td><a href="View.aspx?ID=<%#Eval("ID") %>"><%#Eval("UserName") %></a></td><td><%#Eval("prourl") %></td><td><%#Eval("Mername") %></td><td><%#Eval("GroupText") %></td><td><%#Eval("StatusText") %></td>
+<tr><td><%#Eval("ID") %></td><td><a href="View.aspx?ID=<%#Eval("ID") %>"><%#Eval("UserName") %></a></td><td><%#Eval("prourl") %></td><td><a href="../ViewPrice.aspx?Pri_Type=<%#Eval("Member_Type") %>"><%#Eval("Mername") %></a></td><td><%#Eval("GroupText") %></td><td><%#Eval("StatusText") %></td>
 <td><%#Eval("Mystr") %> <%#Eval("agstr") %> <a href="AgexiaUser.aspx?proid=<%#Eval("ID") %>">下属商户</a></td></tr>
 </ItemTemplate></asp:Repeater></table>
 </form></body></html>

@@ -12,7 +12,7 @@
 未支付总额：<%=wzfmoney %> 已支付总额：<%=yzfmoney %>
 <table border="1"><tr><th>ID</th><th>用户名</th><th>收款人</th><th><a href="?action=moneyorderby">余额</a></th><th>等级</th><th>组</th><th>状态</th><th>操作</th></tr>
 <asp:Repeater ID="Repeater1" runat="server"><ItemTemplate>
-<tr><td><%#Eval("ID") %></td><td><a href="View.aspx?ID=<%#Eval("ID") %>"><%#Eval("UserName") %></a></td><td><%#Eval("PayeeName") %></td><td><%#Eval("Money") %></td><td><%#Eval("Mername") %></td><td><%#Eval("GroupText") %></td><td><%#Eval("StatusText") %></td><td><%#Eval("Mystr") %> <%#Eval("agstr") %></td></tr>
+<tr><td><%#Eval("ID") %></td><td><a href="View.aspx?ID=<%#Eval("ID") %>"><%#Eval("UserName") %></a></td><td><%#Eval("PayeeName") %></td><td><%#Eval("Money") %></td><td><a href="../ViewPrice.aspx?Pri_Type=<%#Eval("Member_Type") %>"><%#Eval("Mername") %></a></td><td><%#Eval("GroupText") %></td><td><%#Eval("StatusText") %></td><td><%#Eval("Mystr") %> <%#Eval("agstr") %></td></tr>
 </ItemTemplate></asp:Repeater></table>
 <cc1:PBox ID="PBox1" runat="server" OnClick="Spliter_Click" />
 </form></body></html>

@@ -90,6 +90,24 @@ namespace AdUnion.Web
                 Database.MakeInParam("@End", SqlDbType.DateTime, 8, to)));
         }
 
+        /// <summary>All the PromotionUser rows of promoter pid (his merchants: RegId).</summary>
+        public static DataTable getparouserlistall(int pid)
+        {
+            return Database.ExecuteDataset(CommandType.Text, "SELECT * FROM PromotionUser WHERE PID=@PID",
+                Database.MakeInParam("@PID", SqlDbType.Int, 4, pid)).Tables[0];
+        }
+
+        /// <summary>Promoter pid's commission statement for [start, end): one row over his merchants' paid orders (Status 2):
+        /// counts, amount = SUM(Amount), tmoney = his commission SUM(Pro_money).</summary>
+        public static DataTable Get_Pro_MoneyList(int pid, DateTime start, DateTime end)
+        {
+            return Database.ExecuteDataset(CommandType.Text, "SELECT COUNT(*) AS counts,ISNULL(SUM(Amount),0) AS amount,ISNULL(SUM(Pro_money),0) AS tmoney FROM User_Pay_Order"
+                + " WHERE Status=2 AND CompleteTime>=@Start AND CompleteTime<@End AND UserId IN (SELECT RegId FROM PromotionUser WHERE PID=@PID)",
+                Database.MakeInParam("@PID", SqlDbType.Int, 4, pid),
+                Database.MakeInParam("@Start", SqlDbType.DateTime, 8, start),
+                Database.MakeInParam("@End", SqlDbType.DateTime, 8, end)).Tables[0];
+        }
+
         /// <summary>The link of the merchant with this ID (RegId); an empty one (PID 0) when he has none.</summary>
         public static PromotionUserInfo GetModel(int regId)
         {

@@ -35,7 +35,7 @@ namespace WebPay.Pman
 			double tcomoney = 0;
 			DateTime stime = DateTime.Parse(StimeBox.Text.Trim());
 			DateTime etime = DateTime.Parse(EtimeBox.Text.Trim()).AddDays(1);
-			PromotionUserFactory.Get_Pro_PayList(0, this.UserId, 0, 0, 0, 1, stime, etime, 3, ref rowstotal, ref totalmoney, ref srmoney, ref tcomoney);
+			PromotionUserFactory.Get_Pro_PayList(0, this.UserId, 0, 0, 0, 1, stime, etime, 3, out rowstotal, out totalmoney, out srmoney, out tcomoney);
 
 
 			DataTable dt = PromotionUserFactory.Get_Pro_MoneyList(this.UserId, stime, etime);
