@@ -11,17 +11,11 @@ namespace WebPay.Tests
     /// <summary>Agents: sign-up, log-in, password reset and the member centre (issue 4).</summary>
     public class AgentAccountTests
     {
-        static string Md5(string s)
-        {
-            using (var md5 = System.Security.Cryptography.MD5.Create())
-                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(s)).Select(b => b.ToString("X2")));
-        }
-
         /// <summary>A new agent account; its user name.</summary>
         static string Agent(string password, int status = 1, string ip = "10.1.2.3")
         {
             string name = Db.Unique("ag");
-            Db.Scalar("INSERT INTO ADUser (UserName, Password, Status, LastLoginIp, Email, PayeeName) VALUES (@p0, @p1, @p2, @p3, 'old@mail.test', N'收款人甲')", name, Md5(password), status, ip);
+            Db.Scalar("INSERT INTO ADUser (UserName, Password, Status, LastLoginIp, Email, PayeeName) VALUES (@p0, @p1, @p2, @p3, 'old@mail.test', N'收款人甲')", name, Db.Md5(password), status, ip);
             return name;
         }
 
@@ -48,7 +42,7 @@ namespace WebPay.Tests
             string name = Db.Unique("reg");
             Assert.Equal("False", b.Get("/Ajax.aspx?existsusername=true&UserName=" + name));
             Assert.Contains("注册成功", b.Post("/User/Reg.aspx", RegForm(name, b.Code())));
-            Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT Status FROM ADUser WHERE UserName=@p0 AND Password=@p1 AND PayeeBank=N'招商银行'", name, Md5("regpw1"))));
+            Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT Status FROM ADUser WHERE UserName=@p0 AND Password=@p1 AND PayeeBank=N'招商银行'", name, Db.Md5("regpw1"))));
             Assert.Equal("True", b.Get("/Ajax.aspx?existsusername=true&UserName=" + name));
             Assert.Contains("/User/Default.aspx", LogIn(name, "regpw1").Url);
         }
@@ -83,7 +77,7 @@ namespace WebPay.Tests
             string name = Agent("pw1");
             int id = Id(name);
             string notice = Db.Unique("会员公告");
-            Db.Scalar("INSERT INTO News (NewsTitle, NewsType, NewsContent, IsTop) VALUES (@p0, 2, N'公告正文', 9)", notice);
+            Db.Scalar("INSERT INTO News (NewsTitle, NewsType, NewsContent, IsTop) VALUES (@p0, 2, N'公告正文', 2147483647)", notice);
             Db.Scalar("INSERT INTO User_Pay_Order (OutOrderId, UserId, UserName, PayType, Amount, Pay_Price, Status, CompleteTime) VALUES (@p0, @p1, 'player', 100, 200, 0.9, 2, NOW())", name, id);
             Db.Scalar("INSERT INTO PayList (Uid, Money, Status) VALUES (@p0, 30, 0)", id);
             var b = LogIn(name, "pw1");

@@ -13,16 +13,6 @@ namespace WebPay.Tests
     {
         static readonly string Today = DateTime.Today.ToString("yyyy-MM-dd");
 
-        /// <summary>A new active agent with this balance, logged in.</summary>
-        static Browser Agent(decimal money, out int id)
-        {
-            string name = Db.Unique("ag");
-            id = Convert.ToInt32(Db.Scalar("INSERT INTO ADUser (UserName, Password, Status, Money) VALUES (@p0, '5EBE2294ECD0E0F08EAB7690D2A6EE69', 1, @p1); SELECT LAST_INSERT_ID()", name, money));
-            var b = new Browser();
-            b.Post("/User/login.aspx", new Dictionary<string, string> { { "username", name }, { "password", "secret" } });
-            return b;
-        }
-
         static int Division(int agent, string name, int group = 0)
         {
             return Convert.ToInt32(Db.Scalar("INSERT INTO Mirdivision (GM_ID, G_ID, MD_Name) VALUES (@p0, @p1, @p2); SELECT LAST_INSERT_ID()", agent, group, name));
@@ -45,7 +35,7 @@ namespace WebPay.Tests
         public void PayoutRequestLowersTheBalanceAndShowsInTheHistory()
         {
             int id;
-            var b = Agent(500, out id);
+            var b = Browser.Agent(out id, 500);
             b.Get("/User/GetMoney.aspx");
             Assert.Contains("申请成功", b.PostBack(Form("GetMoneyBox", "150", "GetmoneyButton", "申请提现")));
             Assert.Equal(350m, Convert.ToDecimal(Db.Scalar("SELECT Money FROM ADUser WHERE ID=@p0", id)));
@@ -59,13 +49,13 @@ namespace WebPay.Tests
         public void PayoutIsRefusedTwiceADayUnderTheMinimumAndOverTheBalance()
         {
             int id;
-            var b = Agent(300, out id);
+            var b = Browser.Agent(out id, 300);
             b.Get("/User/GetMoney.aspx");
             Assert.Contains("错误：提现金额超过了帐户余额！", b.PostBack(Form("GetMoneyBox", "301", "GetmoneyButton", "申请提现")));
             Assert.Contains("申请成功", b.PostBack(Form("GetMoneyBox", "100", "GetmoneyButton", "申请提现")));
             Assert.Contains("对不起每天只能提现一次", b.Get("/User/GetMoney.aspx"));
 
-            var poor = Agent(99, out id);
+            var poor = Browser.Agent(out id, 99);
             Assert.Contains("您的帐户余额未达到提现最低标准", poor.Get("/User/GetMoney.aspx"));
             Assert.Equal(0L, Convert.ToInt64(Db.Scalar("SELECT COUNT(*) FROM PayList WHERE Uid=@p0", id)));
         }
@@ -74,7 +64,7 @@ namespace WebPay.Tests
         public void YesterdaysPendingPayoutIsNotCountedTwiceAndTheMinimumItselfCanBeDrawn()
         {
             int id;
-            var b = Agent(100, out id);
+            var b = Browser.Agent(out id, 100);
             Db.Scalar("INSERT INTO PayList (Uid, Money, Status, AddTime) VALUES (@p0, 100, 0, @p1)", id, DateTime.Now.AddDays(-1));
             Assert.DoesNotContain("未达到提现最低标准", b.Get("/User/GetMoney.aspx"));
             Assert.Contains("申请成功", b.PostBack(Form("GetMoneyBox", "100", "GetmoneyButton", "申请提现")));
@@ -85,7 +75,7 @@ namespace WebPay.Tests
         public void PayoutHistoryShows20APageWithNetAmountsStatusNamesAndTotal()
         {
             int id;
-            var b = Agent(0, out id);
+            var b = Browser.Agent(out id, 0);
             for (int i = 1; i <= 21; i++)
                 Db.Scalar("INSERT INTO PayList (Uid, Money, Tax, Charges, Status, AddTime) VALUES (@p0, @p1, 1, 2, 3, NOW())", id, 100 + i);
             string page1 = b.Get("/User/user_pay.aspx");
@@ -101,7 +91,7 @@ namespace WebPay.Tests
         public void OrderListFiltersByServerAndPayTypeWithMatchingTotals()
         {
             int id;
-            var b = Agent(0, out id);
+            var b = Browser.Agent(out id, 0);
             int md1 = Division(id, Db.Unique("区一")), md2 = Division(id, Db.Unique("区二"));
             DateTime noon = DateTime.Today.AddHours(12);
             Order(id, md1, 101, 100, noon);
@@ -121,7 +111,7 @@ namespace WebPay.Tests
         public void PromotionListsBannersAndBuildsThePackageAndTheBannerLinksToTheAgent()
         {
             int id;
-            var b = Agent(0, out id);
+            var b = Browser.Agent(out id, 0);
             string title = Db.Unique("横幅");
             int ad = Convert.ToInt32(Db.Scalar("INSERT INTO Ads (Title, AdsStatus) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", title));
             Db.Scalar("INSERT INTO AdsPic (PicId, AdsPicPath, SizeX, SizeY) VALUES (@p0, '/images/ad.gif', 468, 60)", ad);
@@ -145,7 +135,7 @@ namespace WebPay.Tests
         public void DailyAdFiguresCoverTheChosenDays()
         {
             int id;
-            var b = Agent(0, out id);
+            var b = Browser.Agent(out id, 0);
             string title = Db.Unique("日广告");
             int ad = Convert.ToInt32(Db.Scalar("INSERT INTO Ads (Title, AdsStatus) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", title));
             Db.Scalar("INSERT INTO AdsDayData (Uid, AdsID, [Date], ShowNumber, ClickNumber, Earning) VALUES (@p0, @p1, @p2, 345, 67, 8.90), (@p0, @p1, @p3, 999, 99, 9.99)",
@@ -161,7 +151,7 @@ namespace WebPay.Tests
         public void ChartsSumTheChosenDaysOrders()
         {
             int id;
-            var b = Agent(0, out id);
+            var b = Browser.Agent(out id, 0);
             int group = Convert.ToInt32(Db.Scalar("INSERT INTO Mir_Group (G_Name, Uid) VALUES (@p0, @p1); SELECT LAST_INSERT_ID()", Db.Unique("组"), id));
             string md1Name = Db.Unique("甲区");
             int md1 = Division(id, md1Name, group), md2 = Division(id, Db.Unique("乙区"));

@@ -16,14 +16,6 @@ namespace WebPay.Tests
     {
         static long next = DateTime.Now.Ticks % 100000000000L * 10;
 
-        static Browser Admin()
-        {
-            var b = new Browser();
-            b.Get("/Manage/Login.aspx");
-            b.PostBack(new Dictionary<string, string> { { "UserNameBox", "admin" }, { "PassWordBox", "admin888" }, { "Button1", "登录" } });
-            return b;
-        }
-
         static int User(decimal money)
         {
             string name = Db.Unique("bo");
@@ -50,7 +42,7 @@ namespace WebPay.Tests
         {
             int uid = User(100);
             long paid = Pay(uid, 2), unpaid = Pay(uid, 0);
-            var b = Admin();
+            var b = Browser.Admin();
             b.Get("/Manage/Kou_List.aspx?action=kou&okxrorderid=" + paid);
             Assert.EndsWith("/Manage/CPSCount.aspx?status=2", b.Url);
             Assert.Equal(3, Col("Status", "User_Pay_Order", "OkxrOrderId", paid));
@@ -79,7 +71,7 @@ namespace WebPay.Tests
             Assert.Equal(60m, Col("Money", "ADUser", "ID", merchant));
             Assert.Equal(40m, Col("Money", "ADUser", "ID", promoter));
 
-            var b = Admin();
+            var b = Browser.Admin();
             b.Get("/Manage/Kou_List.aspx?action=prohuan&okxrorderid=" + id);
             Assert.EndsWith("/Manage/CPSCount.aspx?status=3", b.Url);
             Assert.Equal(2, Col("Status", "User_Pay_Order", "OkxrOrderId", id));
@@ -91,7 +83,7 @@ namespace WebPay.Tests
         [Fact]
         public void GuardedPagesShowTheExpiryAlert()
         {
-            var b = Admin();
+            var b = Browser.Admin();
             foreach (var page in new[] { "CPSCount.aspx?status=2", "DayCount.aspx", "GMDayCount.aspx", "RecentCount.aspx", "RegUserList.aspx", "SendErrList.aspx", "Data_bei.aspx" })
                 Assert.Contains("alert('该网站授权已到期！')", b.Get("/Manage/" + page));
         }
@@ -188,7 +180,7 @@ namespace WebPay.Tests
         public void GameMappingIsAddedSwitchedEditedAndDeleted()
         {
             Db.Scalar("DELETE FROM GameModel WHERE gamebs='cs'");
-            var b = Admin();
+            var b = Browser.Admin();
             b.Get("/Manage/Edit_GameModel.aspx");
             b.PostBack(new Dictionary<string, string> { { "ddlbs", "cs" }, { "txtgamename", "传世" }, { "ddlsqltype", "mssql" }, { "txtdbname", "game" },
                 { "txttablename", "players" }, { "txtuserfield", "account" }, { "txtmoneyfield", "gold" }, { "btnok", "保存" } });
@@ -210,7 +202,7 @@ namespace WebPay.Tests
         {
             long old = Pay(User(0), 2);
             Db.Scalar("UPDATE User_Pay_Order SET AddTime='2000-01-01' WHERE OkxrOrderId=@p0", old);
-            var b = Admin();
+            var b = Browser.Admin();
             b.Get("/Manage/Delete_fill.aspx");
             b.PostBack(new Dictionary<string, string> { { "TextBox2", "wrong" }, { "Button3", "确定" } });
             Assert.Contains("密码输入有误", b.Html);

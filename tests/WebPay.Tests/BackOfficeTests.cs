@@ -11,23 +11,10 @@ namespace WebPay.Tests
     {
         const string ToLogin = "top.location.href='/Manage/Login.aspx'";
 
-        static Browser LogIn(string user = "admin", string password = "admin888")
-        {
-            var b = new Browser();
-            b.Get("/Manage/Login.aspx");
-            b.PostBack(new Dictionary<string, string> { { "UserNameBox", user }, { "PassWordBox", password }, { "Button1", "登录" } });
-            return b;
-        }
-
-        static string Md5(string s)
-        {
-            using (var md5 = MD5.Create()) return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(s))).Replace("-", "");
-        }
-
         [Fact]
         public void SeededAdminSeesFramesAndMenuThenLogsOut()
         {
-            var b = LogIn();
+            var b = Browser.Admin();
             Assert.EndsWith("/Manage/Default.aspx", b.Url);
             Assert.Contains("src=\"Left.aspx\"", b.Html);
             Assert.Contains("管理员：admin", b.Get("/Manage/Top.aspx"));
@@ -44,23 +31,23 @@ namespace WebPay.Tests
         [Fact]
         public void LogInRefusesWrongPasswordAndDeletedAdminAndLevelsGateThePages()
         {
-            var b = LogIn("admin", "wrong");
+            var b = Browser.Admin("admin", "wrong");
             Assert.Contains("用户名或密码错误", b.Html);
             Assert.Contains(ToLogin, b.Get("/Manage/Top.aspx"));
 
             // Rows as Admins.aspx writes them: a finance admin (level 1) and a deleted one (Status 1).
             string finance = Db.Unique("fin"), gone = Db.Unique("gone");
-            Db.Scalar("INSERT INTO Admin (UserName, Password, Level, Status, RelName) VALUES (@p0, @p1, 1, 0, ''), (@p2, @p1, 0, 1, '')", finance, Md5("pw1"), gone);
-            b = LogIn(finance, "pw1");
+            Db.Scalar("INSERT INTO Admin (UserName, Password, Level, Status, RelName) VALUES (@p0, @p1, 1, 0, ''), (@p2, @p1, 0, 1, '')", finance, Db.Md5("pw1"), gone);
+            b = Browser.Admin(finance, "pw1");
             Assert.Contains("管理员：" + finance, b.Get("/Manage/Top.aspx"));
             Assert.Contains(ToLogin, b.Get("/Manage/News/List.aspx"));
-            Assert.Contains("用户名或密码错误", LogIn(gone, "pw1").Html);
+            Assert.Contains("用户名或密码错误", Browser.Admin(gone, "pw1").Html);
         }
 
         [Fact]
         public void GuardedPagesShowTheExpiryAlertAndPaykeyRefusesMadeUpCodes()
         {
-            var b = LogIn();
+            var b = Browser.Admin();
             foreach (var page in new[] { "Admins.aspx", "ChangePassWord.aspx", "background_Template.aspx", "Edit_Template.aspx?file=1/index.html", "Logoup.aspx" })
                 Assert.Contains("alert('该网站授权已到期！')", b.Get("/Manage/" + page));
             b.Get("/Manage/Paykey.aspx");
@@ -76,7 +63,7 @@ namespace WebPay.Tests
         [Fact]
         public void NewsItemIsWrittenEditedListedAndPutInRss()
         {
-            var b = LogIn();
+            var b = Browser.Admin();
             const string P = "ctl00$ContentPlaceHolder1$";
             string title = Db.Unique("News");
             b.Get("/Manage/News/Index.aspx");
@@ -99,7 +86,7 @@ namespace WebPay.Tests
             string title = Db.Unique("Del");
             Db.Scalar("INSERT INTO News (NewsTitle, NewsType, NewsContent) VALUES (@p0, 6, 'x')", title);
             var id = Db.Scalar("SELECT NewsID FROM News WHERE NewsTitle=@p0", title);
-            var b = LogIn();
+            var b = Browser.Admin();
             Assert.DoesNotContain(title, b.Get("/Manage/News/List.aspx?cmd=del&ID=" + id));
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM News WHERE NewsID=@p0", id));
 
@@ -113,7 +100,7 @@ namespace WebPay.Tests
         [Fact]
         public void LabelIsAddedAndAnEditedLabelFillsThePublicPage()
         {
-            var b = LogIn();
+            var b = Browser.Admin();
             string title = Db.Unique("lbl");
             b.Get("/Manage/Single.aspx?action=Add");
             b.PostBack(new Dictionary<string, string> { { "txtTitle", title }, { "txtInfo", "i" }, { "txtSort", "9" }, { "HtmlEdit1$content", "<b>new</b>" }, { "bt_sub", "添加" } });
@@ -138,7 +125,7 @@ namespace WebPay.Tests
         [Fact]
         public void SiteNameChangeShowsOnTheHomePage()
         {
-            var b = LogIn();
+            var b = Browser.Admin();
             string name = Db.Unique("游戏充值平台");
             try
             {
@@ -157,7 +144,7 @@ namespace WebPay.Tests
         [Fact]
         public void TemplateZipIsDownloadedAndUnpacked()
         {
-            var b = LogIn();
+            var b = Browser.Admin();
             b.Get("/Manage/CreateTemplate.aspx");
             b.PostBack(new Dictionary<string, string> { { "txtUrl", Browser.Root + "/soft/template_demo.zip" }, { "btnDownload", "下载并解压" } });
             Assert.Contains("setPgb(100)", b.Html);
@@ -167,7 +154,7 @@ namespace WebPay.Tests
         [Fact]
         public void CacheIsCountedAndCleared()
         {
-            var b = LogIn();
+            var b = Browser.Admin();
             b.Get("/Default.aspx");
             b.Get("/Manage/SetCahce.aspx");
             Assert.DoesNotContain("<span id=\"CacheCountLabel\">0</span>", b.Html);
@@ -181,7 +168,7 @@ namespace WebPay.Tests
             string name = Db.Unique("grp");
             Db.Scalar("INSERT INTO Mir_Group (G_Name, Uid, G_WebName) VALUES (@p0, 424242, 'w')", name);
             var id = Db.Scalar("SELECT G_ID FROM Mir_Group WHERE G_Name=@p0", name);
-            string html = LogIn().Get("/Manage/Mir_Group.aspx");
+            string html = Browser.Admin().Get("/Manage/Mir_Group.aspx");
             Assert.Contains("<td>" + name + "</td>", html);
             Assert.Contains("http://127.0.0.1:8080/?gid=" + id, html);
         }
@@ -189,7 +176,7 @@ namespace WebPay.Tests
         [Fact]
         public void AdIsAddedWithItsPicture()
         {
-            var b = LogIn();
+            var b = Browser.Admin();
             string name = Db.Unique("ad");
             byte[] gif = Convert.FromBase64String("R0lGODlhAQABAIAAAAAAAP///yH5BAEAAAAALAAAAAABAAEAAAIBRAA7");
             b.Get("/Manage/Ads/AddAd.aspx");
@@ -207,7 +194,7 @@ namespace WebPay.Tests
             string name = Db.Unique("ad");
             Db.Scalar("INSERT INTO Ads (Title, TargetType) VALUES (@p0, '')", name);
             var id = Db.Scalar("SELECT ID FROM Ads WHERE Title=@p0", name);
-            var b = LogIn();
+            var b = Browser.Admin();
             b.Get("/Manage/Ads/EditAds.aspx?AdsId=" + id);
             b.PostBack(new Dictionary<string, string> { { "AdsNameBox", name + "e" }, { "DescriptionBox", "d" }, { "PricesBox", "3.5" }, { "HrefBox", "http://x/" }, { "TargetType", "1,8" }, { "Button2", "修改" } });
             Assert.Contains("修改成功", b.Html);

@@ -15,24 +15,16 @@ namespace WebPay.Tests
     /// pages show their expiry alert here, so their tests call the library those pages call.</summary>
     public class BackOfficeUserTests
     {
-        static string Md5(string s)
-        {
-            using (var md5 = MD5.Create()) return BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(s))).Replace("-", "");
-        }
-
         static Browser Admin()
         {
             string name = Db.Unique("adm");
-            Db.Scalar("INSERT INTO Admin (UserName, Password, Level) VALUES (@p0, @p1, 0)", name, Md5("pw"));
-            var b = new Browser();
-            b.Get("/Manage/Login.aspx");
-            b.PostBack(new Dictionary<string, string> { { "UserNameBox", name }, { "PassWordBox", "pw" }, { "Button1", "登录" } });
-            return b;
+            Db.Scalar("INSERT INTO Admin (UserName, Password, Level) VALUES (@p0, @p1, 0)", name, Db.Md5("pw"));
+            return Browser.Admin(name, "pw");
         }
 
         static int Merchant(string name, decimal money = 0, int status = 1, int agentId = 0)
         {
-            Db.Scalar("INSERT INTO ADUser (UserName, Password, Money, Status, U_Group, Agent_Id, PayeeName) VALUES (@p0, @p1, @p2, @p3, 0, @p4, N'张三')", name, Md5("m"), money, status, agentId);
+            Db.Scalar("INSERT INTO ADUser (UserName, Password, Money, Status, U_Group, Agent_Id, PayeeName) VALUES (@p0, @p1, @p2, @p3, 0, @p4, N'张三')", name, Db.Md5("m"), money, status, agentId);
             return Id(name);
         }
 
@@ -51,9 +43,9 @@ namespace WebPay.Tests
             string prefix = Db.Unique("add");
             AddMerchants(b, prefix, 3, "pw3");
             Assert.Contains("添加商户成功", b.Html);
-            Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM ADUser WHERE UserName LIKE @p0 AND Password=@p1 AND Status=0 AND U_Group=0", prefix + "_", Md5("pw3")));
+            Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM ADUser WHERE UserName LIKE @p0 AND Password=@p1 AND Status=0 AND U_Group=0", prefix + "_", Db.Md5("pw3")));
             AddMerchants(b, prefix, 4, "other");
-            Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM ADUser WHERE UserName LIKE @p0 AND Password=@p1", prefix + "_", Md5("pw3")));
+            Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM ADUser WHERE UserName LIKE @p0 AND Password=@p1", prefix + "_", Db.Md5("pw3")));
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM ADUser WHERE UserName=@p0", prefix + "4"));
         }
 
@@ -170,12 +162,12 @@ namespace WebPay.Tests
             u.Email = "new@mail.test";
             u.Member_Type = 2;
             u.Status = 1;
-            u.Password = Md5("np");
+            u.Password = Db.Md5("np");
             Assert.True(UserFactory.UpdateUserInfo(u));
             PromotionUserFactory.Add_PU(new PromotionUserInfo { RegId = id, PID = agent, Prices = 0.5m, P_Status = 1 });
             string note = "UserFactory=" + Db.Unique("log");
             BaseFactory.WriteLogs("管理修改用户信息", "userupdate", note, "");
-            Assert.Equal("new@mail.test|2|1|" + Md5("np"), Db.Scalar("SELECT CONCAT(Email, '|', Member_Type, '|', Status, '|', Password) FROM ADUser WHERE ID=@p0", id));
+            Assert.Equal("new@mail.test|2|1|" + Db.Md5("np"), Db.Scalar("SELECT CONCAT(Email, '|', Member_Type, '|', Status, '|', Password) FROM ADUser WHERE ID=@p0", id));
             Assert.Equal(agent, Db.Scalar("SELECT PID FROM PromotionUser WHERE RegId=@p0", id));
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM SysLogs WHERE Source='userupdate' AND Detail=@p0", note));
         }

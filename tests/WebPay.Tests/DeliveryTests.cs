@@ -20,17 +20,6 @@ namespace WebPay.Tests
             return File.Exists(path) ? File.ReadAllText(path) : "";
         }
 
-        static Browser Agent(out int uid)
-        {
-            string name = Db.Unique("gm");
-            var md5 = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("pw123456"));
-            Db.Scalar("INSERT INTO ADUser (UserName, Password, Status) VALUES (@p0, @p1, 1)", name, BitConverter.ToString(md5).Replace("-", ""));
-            uid = Convert.ToInt32(Db.Scalar("SELECT ID FROM ADUser WHERE UserName=@p0", name));
-            var b = new Browser();
-            b.Post("/User/login.aspx", new Dictionary<string, string> { { "username", name }, { "password", "pw123456" } });
-            return b;
-        }
-
         /// <summary>A cq server: 网银 (100) gives 10% bonus, 支付宝 (101) 5%.</summary>
         static int Cq(int uid, string port, out string name, string prefix = "补发区")
         {
@@ -49,7 +38,7 @@ namespace WebPay.Tests
         [Fact]
         public void AManualRechargeAddsTheChannelsBonusAndIsLogged()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             int sid = Cq(uid, "9901", out string name);
             string player = Db.Unique("player");
             Assert.Contains("value=\"10,100\"", b.Get("/User/ResultVCurrency.aspx?action=send&sid=" + sid));
@@ -63,7 +52,7 @@ namespace WebPay.Tests
         [Fact]
         public void AWholeServerReSendSendsEachPaidOrderInTheRangeOnce()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             int sid = Cq(uid, "9901", out string name);
             string p = Db.Unique("p");
             Db.Scalar("INSERT INTO User_Pay_Order (UserId, MD_ID, UserName, PayType, Amount, Status, CompleteTime) VALUES " +
@@ -85,7 +74,7 @@ namespace WebPay.Tests
         [Fact]
         public void AFailedDeliveryIsReSentAndGoesAnotherIsDeleted()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             int sid = Cq(uid, "9901", out string name);
             string p = Db.Unique("err");
             int resend = SendErr(uid, sid, p + "a"), drop = SendErr(uid, sid, p + "b");
@@ -101,7 +90,7 @@ namespace WebPay.Tests
         [Fact]
         public void TheDeliveryLogListsSendsWithTheServersNameFortyAPage()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             int sid = Cq(uid, "9901", out string name);
             int other = Cq(uid, "9901", out string otherName, "另区");
             for (int i = 0; i < 41; i++)
@@ -122,7 +111,7 @@ namespace WebPay.Tests
         [Fact]
         public void AnUnreachableGatewayGivesEachPagesFailureMessage()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             int sid = Cq(uid, "1", out string name);
             string p = Db.Unique("down");
             b.Get("/User/ResultVCurrency.aspx?action=send&sid=" + sid);

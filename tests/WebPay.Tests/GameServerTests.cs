@@ -28,17 +28,6 @@ namespace WebPay.Tests
             return log.Substring(start, end - start);
         }
 
-        static Browser Agent(out int uid)
-        {
-            string name = Db.Unique("gm");
-            var md5 = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes("pw123456"));
-            Db.Scalar("INSERT INTO ADUser (UserName, Password, Status) VALUES (@p0, @p1, 1)", name, BitConverter.ToString(md5).Replace("-", ""));
-            uid = Convert.ToInt32(Db.Scalar("SELECT ID FROM ADUser WHERE UserName=@p0", name));
-            var b = new Browser();
-            b.Post("/User/login.aspx", new Dictionary<string, string> { { "username", name }, { "password", "pw123456" } });
-            return b;
-        }
-
         static int Group(int uid)
         {
             string name = Db.Unique("组");
@@ -73,7 +62,7 @@ namespace WebPay.Tests
         [Fact]
         public void GroupsAreAddedEditedAndDeletedButNotWhileTheyHoldServers()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             string name = Db.Unique("分组");
             b.Get("/User/Mir_GroupEdit.aspx");
             b.PostBack(new Dictionary<string, string> { { "txtG_Name", name }, { "txtG_WebName", "站" }, { "txtG_Url", "http://a" }, { "btnok", "保存" } });
@@ -94,7 +83,7 @@ namespace WebPay.Tests
         [Fact]
         public void AddingACqServerPushesConfigToTheGatewayAndRefusesTheSameIpAndDirectory()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             int gid = Group(uid);
             string dir = Db.Unique("D:\\Mir");
             Assert.Contains("添加分区成功", AddCq(b, gid, dir, Pwd));
@@ -108,7 +97,7 @@ namespace WebPay.Tests
         [Fact]
         public void AGatewayThatRefusesThePasswordGivesTheFailureMessage()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             string dir = Db.Unique("D:\\Bad");
             Assert.Contains("添加分区失败，检查防火墙或网关是否开启", AddCq(b, Group(uid), dir, "wrongpass"));
             Assert.Matches(" Config," + dir.Replace("\\", "\\\\") + "," + Port + ",wrongpass,.* => -1$", LogLine(dir));
@@ -117,7 +106,7 @@ namespace WebPay.Tests
         [Fact]
         public void ServerListShowsOnlineStateSavesTheOrderAndBulkDeletes()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             int gid = Group(uid);
             int up = Division(uid, gid, "cq", Port, Db.Unique("在线区"));
             int down = Division(uid, gid, "cs", "1", Db.Unique("离线区"));
@@ -142,7 +131,7 @@ namespace WebPay.Tests
         [Fact]
         public void ACqServerIsEditedReloadedAndDeleted()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             int gid = Group(uid);
             int sid = Division(uid, gid, "cq", Port, Db.Unique("编辑区"));
             string name = Db.Unique("新名");
@@ -161,7 +150,7 @@ namespace WebPay.Tests
         [Fact]
         public void EachGamePageAddsListsAndReloadsItsOwnType()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             var pages = new[] {
                 new[] { "AuAdd.aspx", "aulist.aspx", "jiance", "加载成功" },
                 new[] { "Mir3Add.aspx", "mir3list.aspx", "jiazai", "连接成功" },
@@ -190,7 +179,7 @@ namespace WebPay.Tests
         [Fact]
         public void SendVipGrantsATierToAPlayerThroughTheGateway()
         {
-            var b = Agent(out int uid);
+            var b = Browser.Agent(out int uid);
             int sid = Moyu(uid);
             string player = Db.Unique("player");
             b.Get("/User/game/SendVip.aspx?sid=" + sid);

@@ -13,9 +13,7 @@ namespace WebPay.Tests
             var id = Db.Scalar("SELECT NewsID FROM News WHERE NewsTitle=@p0", t1);
 
             // The news lists are cached: the admin clears the cache, as after any news edit.
-            var admin = new Browser();
-            admin.Get("/Manage/Login.aspx");
-            admin.PostBack(new Dictionary<string, string> { { "UserNameBox", "admin" }, { "PassWordBox", "admin888" }, { "Button1", "登录" } });
+            var admin = Browser.Admin();
             admin.Get("/Manage/SetCahce.aspx");
             admin.PostBack(new Dictionary<string, string> { { "Button1", "清除缓存" } });
 

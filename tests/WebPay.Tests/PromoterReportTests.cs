@@ -11,17 +11,11 @@ namespace WebPay.Tests
     /// <summary>Promoters (/Pman/): order lists, deductions, commissions and charts (issue 9).</summary>
     public class PromoterReportTests
     {
-        static string Md5(string s)
-        {
-            using (var md5 = System.Security.Cryptography.MD5.Create())
-                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(s)).Select(b => b.ToString("X2")));
-        }
-
         /// <summary>A new account (group 2 = promoter, 0 = merchant); its ID.</summary>
         static int Account(string name, int group, decimal money = 0)
         {
             return Convert.ToInt32(Db.Scalar("INSERT INTO ADUser (UserName, Password, Status, U_Group, Money) VALUES (@p0, @p1, 1, @p2, @p3); SELECT LAST_INSERT_ID()",
-                name, Md5("pw1"), group, money));
+                name, Db.Md5("pw1"), group, money));
         }
 
         static int Merchant(int promoter, decimal money = 0)

@@ -10,12 +10,6 @@ namespace WebPay.Tests
     /// <summary>Promoters (/Pman/): log-in, console, own merchants, own site and payouts (issue 8).</summary>
     public class PromoterTests
     {
-        static string Md5(string s)
-        {
-            using (var md5 = System.Security.Cryptography.MD5.Create())
-                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(s)).Select(b => b.ToString("X2")));
-        }
-
         static int Id(string name) { return Convert.ToInt32(Db.Scalar("SELECT ID FROM ADUser WHERE UserName=@p0", name)); }
 
         /// <summary>A new account (group 2 = promoter); its user name.</summary>
@@ -23,7 +17,7 @@ namespace WebPay.Tests
         {
             string name = Db.Unique(prefix);
             Db.Scalar("INSERT INTO ADUser (UserName, Password, Status, U_Group, Money, Email, QQ) VALUES (@p0, @p1, @p2, @p3, @p4, 'pm@mail.test', '5566')",
-                name, Md5("pw1"), status, group, money);
+                name, Db.Md5("pw1"), status, group, money);
             return name;
         }
 
@@ -108,7 +102,7 @@ namespace WebPay.Tests
             b.Get("/Pman/PassWord.aspx");
             Assert.Contains("旧密码输入错误", b.PostBack(new Dictionary<string, string> { { "old_password", "nope" }, { "pas", "pw2" } }));
             Assert.Contains("修改成功", b.PostBack(new Dictionary<string, string> { { "old_password", "pw1" }, { "pas", "pw2" } }));
-            Assert.Equal(Md5("pw2"), Db.Scalar("SELECT Password FROM ADUser WHERE ID=@p0", Id(p)));
+            Assert.Equal(Db.Md5("pw2"), Db.Scalar("SELECT Password FROM ADUser WHERE ID=@p0", Id(p)));
         }
 
         [Fact]
@@ -132,7 +126,7 @@ namespace WebPay.Tests
             form["CCode"] = b.Code();
             Assert.Contains("location.href='UserList.aspx'", b.Post("/Pman/AddReg.aspx", form));
             Assert.Equal(Id(p), Convert.ToInt32(Db.Scalar("SELECT PID FROM PromotionUser WHERE RegId=@p0", Id(name))));
-            Assert.Equal(Md5("sub1"), Db.Scalar("SELECT Password FROM ADUser WHERE UserName=@p0", name));
+            Assert.Equal(Db.Md5("sub1"), Db.Scalar("SELECT Password FROM ADUser WHERE UserName=@p0", name));
             Assert.Contains("<td>" + Id(name) + "</td><td>" + name + "</td>", b.Get("/Pman/UserList.aspx"));
             Assert.DoesNotContain("<td>" + others + "</td>", b.Html);
             string found = b.PostBack(new Dictionary<string, string> { { "StatusList", "0" }, { "SeachType", "UserName" }, { "KeyWordBox", name }, { "Button2", "查询" } });

@@ -54,6 +54,25 @@ namespace WebPay.Tests
             }
         }
 
+        /// <summary>A new active agent (password "pw123456") with this balance, logged in at /User/login.aspx.</summary>
+        public static Browser Agent(out int uid, decimal money = 0)
+        {
+            string name = Db.Unique("gm");
+            uid = Convert.ToInt32(Db.Scalar("INSERT INTO ADUser (UserName, Password, Status, Money) VALUES (@p0, @p1, 1, @p2); SELECT LAST_INSERT_ID()", name, Db.Md5("pw123456"), money));
+            var b = new Browser();
+            b.Post("/User/login.aspx", new Dictionary<string, string> { { "username", name }, { "password", "pw123456" } });
+            return b;
+        }
+
+        /// <summary>An admin logged in at /Manage/Login.aspx (by default the seeded level-9 one).</summary>
+        public static Browser Admin(string user = "admin", string password = "admin888")
+        {
+            var b = new Browser();
+            b.Get("/Manage/Login.aspx");
+            b.PostBack(new Dictionary<string, string> { { "UserNameBox", user }, { "PassWordBox", password }, { "Button1", "登录" } });
+            return b;
+        }
+
         public string Get(string path)
         {
             return Read(client.GetAsync(Root + path).Result);
@@ -62,7 +81,7 @@ namespace WebPay.Tests
         /// <summary>Posts plain fields (no WebForms state) to a page.</summary>
         public string Post(string path, IDictionary<string, string> fields)
         {
-            return Read(client.PostAsync(Root + path, new FormUrlEncodedContent(fields)).Result);
+            return Read(client.PostAsync(Root + path, Form(fields)).Result);
         }
 
         /// <summary>Posts the page last read back to itself: its hidden fields, plus the given ones.</summary>
@@ -76,7 +95,7 @@ namespace WebPay.Tests
                 if (name.Success) all[name.Groups[1].Value] = WebUtility.HtmlDecode(value.Success ? value.Groups[1].Value : "");
             }
             foreach (var f in fields) all[f.Key] = f.Value;
-            return Read(client.PostAsync(Url, new FormUrlEncodedContent(all)).Result);
+            return Read(client.PostAsync(Url, Form(all)).Result);
         }
 
         /// <summary>Posts the page last read back as multipart/form-data: its hidden fields, the given ones and one file.</summary>
@@ -93,6 +112,14 @@ namespace WebPay.Tests
             foreach (var f in fields) form.Add(new StringContent(f.Value), f.Key);
             form.Add(new ByteArrayContent(file), fileField, fileName);
             return Read(client.PostAsync(Url, form).Result);
+        }
+
+        /// <summary>The fields URL-encoded (FormUrlEncodedContent refuses a value as long as a big __VIEWSTATE).</summary>
+        static HttpContent Form(IDictionary<string, string> fields)
+        {
+            var body = new System.Text.StringBuilder();
+            foreach (var f in fields) body.Append(body.Length == 0 ? "" : "&").Append(WebUtility.UrlEncode(f.Key)).Append('=').Append(WebUtility.UrlEncode(f.Value));
+            return new StringContent(body.ToString(), System.Text.Encoding.UTF8, "application/x-www-form-urlencoded");
         }
 
         string Read(HttpResponseMessage response)
@@ -120,10 +147,22 @@ namespace WebPay.Tests
             }
         }
 
-        /// <summary>A name no earlier run has used.</summary>
+        /// <summary>The upper-case hex MD5 that the site stores passwords as.</summary>
+        public static string Md5(string s)
+        {
+            using (var md5 = System.Security.Cryptography.MD5.Create())
+                return BitConverter.ToString(md5.ComputeHash(System.Text.Encoding.UTF8.GetBytes(s))).Replace("-", "");
+        }
+
+        static string lastStamp = "";
+
+        /// <summary>A name no earlier run (nor an earlier call) has used.</summary>
         public static string Unique(string prefix)
         {
-            return prefix + DateTime.Now.ToString("HHmmssfff");
+            string stamp;
+            do stamp = DateTime.Now.ToString("HHmmssfff"); while (stamp == lastStamp);
+            lastStamp = stamp;
+            return prefix + stamp;
         }
     }
 }

@@ -48,29 +48,9 @@ namespace AdUnion.Web
         public static DataTable Get_Pro_PayList(int merchantId, int pid, int payType, int mdId, int page, int pageSize, DateTime start, DateTime end,
             int status, out int total, out double merchantDue, out double income, out double commission)
         {
-            string where = " FROM User_Pay_Order O LEFT JOIN Mirdivision M ON O.MD_ID=M.MD_Id WHERE O.UserId IN (SELECT RegId FROM PromotionUser WHERE PID=@PID)"
-                + " AND O.CompleteTime>=@Start AND O.CompleteTime<@End";
-            if (merchantId > 0) where += " AND O.UserId=@UserId";
-            if (payType > 0) where += " AND O.PayType=@PayType";
-            if (mdId > 0) where += " AND O.MD_ID=@MD_ID";
-            if (status > 0) where += " AND O.Status=@Status";
-            SqlParameter[] parms = {
-                Database.MakeInParam("@PID", SqlDbType.Int, 4, pid),
-                Database.MakeInParam("@Start", SqlDbType.DateTime, 8, start),
-                Database.MakeInParam("@End", SqlDbType.DateTime, 8, end),
-                Database.MakeInParam("@UserId", SqlDbType.Int, 4, merchantId),
-                Database.MakeInParam("@PayType", SqlDbType.Int, 4, payType),
-                Database.MakeInParam("@MD_ID", SqlDbType.Int, 4, mdId),
-                Database.MakeInParam("@Status", SqlDbType.Int, 4, status),
-                Database.MakeInParam("@Skip", SqlDbType.Int, 4, page * pageSize),
-                Database.MakeInParam("@Size", SqlDbType.Int, 4, pageSize)
-            };
-            DataRow sums = Database.ExecuteDataset(CommandType.Text, "SELECT COUNT(*),ISNULL(SUM(O.Amount*O.Pay_Price),0),ISNULL(SUM(O.Amount),0),ISNULL(SUM(O.Pro_money),0)" + where, parms).Tables[0].Rows[0];
-            total = Convert.ToInt32(sums[0]);
-            merchantDue = Convert.ToDouble(sums[1]);
-            income = Convert.ToDouble(sums[2]);
-            commission = Convert.ToDouble(sums[3]);
-            return Database.ExecuteDataset(CommandType.Text, "SELECT O.*,M.MD_Name" + where + " ORDER BY O.ID DESC LIMIT @Skip,@Size", parms).Tables[0];
+            double paid;
+            OKXR.Payment.Order mod = new OKXR.Payment.Order { UserId = merchantId, PayType = payType, MD_ID = mdId };
+            return OKXR.Payment.OrderFactory.List(mod, pid, page, pageSize, start, end, status, out total, out income, out commission, out paid, out merchantDue);
         }
 
         /// <summary>The back office's order search (OrderFactory.GetList with an Order filter) kept to promoter pid's merchants.</summary>

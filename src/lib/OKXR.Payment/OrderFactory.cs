@@ -16,28 +16,9 @@ namespace OKXR.Payment
         public static DataTable GetList(int gmUserId, int payType, int unused, int mdId, string userName, int pageIndex, int pageSize,
             DateTime start, DateTime end, int status, ref int total, ref double amount, ref double paid, ref double income)
         {
-            string where = " WHERE O.UserId=@UserId AND O.Status=@Status AND O.CompleteTime>=@Start AND O.CompleteTime<@End";
-            if (payType > 0) where += " AND O.PayType=@PayType";
-            if (mdId > 0) where += " AND O.MD_ID=@MD_ID";
-            if (userName != "") where += " AND O.UserName=@UserName";
-            SqlParameter[] parms = {
-                Database.MakeInParam("@UserId", SqlDbType.Int, 4, gmUserId),
-                Database.MakeInParam("@Status", SqlDbType.Int, 4, status),
-                Database.MakeInParam("@Start", SqlDbType.DateTime, 8, start),
-                Database.MakeInParam("@End", SqlDbType.DateTime, 8, end),
-                Database.MakeInParam("@PayType", SqlDbType.Int, 4, payType),
-                Database.MakeInParam("@MD_ID", SqlDbType.Int, 4, mdId),
-                Database.MakeInParam("@UserName", SqlDbType.VarChar, 50, userName),
-                Database.MakeInParam("@Skip", SqlDbType.Int, 4, pageIndex * pageSize),
-                Database.MakeInParam("@Size", SqlDbType.Int, 4, pageSize)
-            };
-            DataRow sums = Database.ExecuteDataset(CommandType.Text, "SELECT COUNT(*),ISNULL(SUM(O.Amount),0),ISNULL(SUM(O.Amount*O.Ag_money),0),ISNULL(SUM(O.Amount*O.Pay_Price),0) FROM User_Pay_Order O" + where, parms).Tables[0].Rows[0];
-            total = Convert.ToInt32(sums[0]);
-            amount = Convert.ToDouble(sums[1]);
-            paid = Convert.ToDouble(sums[2]);
-            income = Convert.ToDouble(sums[3]);
-            return Database.ExecuteDataset(CommandType.Text, "SELECT O.*,M.MD_Name FROM User_Pay_Order O LEFT JOIN Mirdivision M ON O.MD_ID=M.MD_Id" + where
-                + " ORDER BY O.ID DESC LIMIT @Skip,@Size", parms).Tables[0];
+            double commission;
+            Order mod = new Order { UserId = gmUserId, PayType = payType, MD_ID = mdId, UserName = userName };
+            return List(mod, 0, pageIndex, pageSize, start, end, status, out total, out amount, out commission, out paid, out income);
         }
 
         /// <summary>

@@ -43,28 +43,9 @@ namespace OKXR.Payment
         public static DataTable Get_kou_List(int gid, int payType, int orderstate, int mdid, string keyword, int page, int pageSize, DateTime start, DateTime end,
             int status, out int total, out double totalFee, out double sumMoney, out double totalPayMoney)
         {
-            string where = " WHERE O.Status=3 AND O.CompleteTime>=@Start AND O.CompleteTime<@End";
-            if (gid > 0) where += " AND O.UserId=@UserId";
-            if (payType > 0) where += " AND O.PayType=@PayType";
-            if (mdid > 0) where += " AND O.MD_ID=@MD_ID";
-            if (keyword != "") where += " AND O.UserName=@UserName";
-            SqlParameter[] parms = {
-                Database.MakeInParam("@Start", SqlDbType.DateTime, 8, start),
-                Database.MakeInParam("@End", SqlDbType.DateTime, 8, end),
-                Database.MakeInParam("@UserId", SqlDbType.Int, 4, gid),
-                Database.MakeInParam("@PayType", SqlDbType.Int, 4, payType),
-                Database.MakeInParam("@MD_ID", SqlDbType.Int, 4, mdid),
-                Database.MakeInParam("@UserName", SqlDbType.VarChar, 50, keyword),
-                Database.MakeInParam("@Skip", SqlDbType.Int, 4, page * pageSize),
-                Database.MakeInParam("@Size", SqlDbType.Int, 4, pageSize)
-            };
-            DataRow sums = Database.ExecuteDataset(CommandType.Text, "SELECT COUNT(*),ISNULL(SUM(O.Amount),0),ISNULL(SUM(O.Amount*O.Ag_money),0),ISNULL(SUM(O.Amount*O.Pay_Price),0) FROM User_Pay_Order O" + where, parms).Tables[0].Rows[0];
-            total = Convert.ToInt32(sums[0]);
-            totalFee = Convert.ToDouble(sums[1]);
-            sumMoney = Convert.ToDouble(sums[2]);
-            totalPayMoney = Convert.ToDouble(sums[3]);
-            return Database.ExecuteDataset(CommandType.Text, "SELECT O.*,M.MD_Name FROM User_Pay_Order O LEFT JOIN Mirdivision M ON O.MD_ID=M.MD_Id" + where
-                + " ORDER BY O.ID DESC LIMIT @Skip,@Size", parms).Tables[0];
+            double commission;
+            Order mod = new Order { UserId = gid, PayType = payType, MD_ID = mdid, UserName = keyword };
+            return OrderFactory.List(mod, 0, page, pageSize, start, end, 3, out total, out totalFee, out commission, out sumMoney, out totalPayMoney);
         }
     }
 }
