@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Xunit;
 
 namespace WebPay.Tests
@@ -12,10 +11,7 @@ namespace WebPay.Tests
             Db.Scalar("INSERT INTO News (NewsTitle, NewsType, NewsContent, IsTop) VALUES (@p0, 3, 'a', 9), (@p1, 3, 'b', 9)", t1, t2);
             var id = Db.Scalar("SELECT NewsID FROM News WHERE NewsTitle=@p0", t1);
 
-            // The news lists are cached: the admin clears the cache, as after any news edit.
-            var admin = Browser.Admin();
-            admin.Get("/Manage/SetCahce.aspx");
-            admin.PostBack(new Dictionary<string, string> { { "Button1", "清除缓存" } });
+            Browser.ClearCache();
 
             string html = new Browser().Get("/Default.aspx");
 

@@ -121,6 +121,7 @@ namespace WebPay.Tests
         public void AnnouncementBoxesShowTheirOwnTypesAndLeaveTheHomeListAlone()
         {
             News(Db.Unique("首页"), 3); News(Db.Unique("公告"), 4); News(Db.Unique("结算"), 5);
+            Browser.ClearCache();
             string name = Db.Unique("u");
             var req = new HttpRequestMessage(HttpMethod.Get, Browser.Root + "/help.aspx");
             req.Headers.Add("Cookie", "username=" + name);

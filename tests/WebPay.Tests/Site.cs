@@ -73,6 +73,14 @@ namespace WebPay.Tests
             return b;
         }
 
+        /// <summary>The admin clears the cached news lists, as after any news edit.</summary>
+        public static void ClearCache()
+        {
+            var admin = Admin();
+            admin.Get("/Manage/SetCahce.aspx");
+            admin.PostBack(new Dictionary<string, string> { { "Button1", "清除缓存" } });
+        }
+
         public string Get(string path)
         {
             return Read(client.GetAsync(Root + path).Result);
