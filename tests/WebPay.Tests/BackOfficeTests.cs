@@ -71,8 +71,9 @@ namespace WebPay.Tests
             Assert.Contains("操作成功", b.Html);
             var id = Db.Scalar("SELECT NewsID FROM News WHERE NewsTitle=@p0 AND NewsType=4", title);
             Assert.Contains(title, b.Get("/Manage/News/List.aspx"));
+            Assert.Contains("ID=" + id + "\">修改", b.PostBack(new Dictionary<string, string> { { "ddl_type", "4" }, { "Button1", "查看" } }));
             Assert.Contains("newsid=" + id + "\">" + title + "</a>", b.Get("/News_List.aspx?ID=4"));
-            Assert.Contains("<title>" + title + "</title>\n <link>/ReadNews.aspx?id=" + id + "</link>", b.Get("/rss/rss_4.xml").Replace("\r", ""));
+            Assert.Contains("<title>" + title + "</title>\n <link>/ReadNews.aspx?newsid=" + id + "</link>", b.Get("/rss/rss_4.xml").Replace("\r", ""));
 
             b.Get("/Manage/News/Index.aspx?cmd=edit&ID=" + id);
             Assert.Contains("value=\"" + title + "\"", b.Html);

@@ -103,7 +103,7 @@ namespace WebPay.Manage.News
             {
                 strb.AppendLine("<item>");
                 strb.AppendLine("<title>" + dr["NewsTitle"].ToString() + "</title>");
-                strb.AppendLine(" <link>/ReadNews.aspx?id="+dr["NewsID"].ToString()+"</link>");
+                strb.AppendLine(" <link>/ReadNews.aspx?newsid="+dr["NewsID"].ToString()+"</link>");
                 strb.AppendLine("<author>" + System.Enum.GetName(typeof(newsType), ID) + "</author>");
                 strb.AppendLine("<category/>");
                 strb.AppendLine("<pubDate>" + dr["AddTime"].ToString() + "</pubDate>");

@@ -11,8 +11,8 @@
     <asp:BoundField DataField="NewsTitle" HeaderText="标题" />
     <asp:BoundField DataField="TypeName" HeaderText="分类" />
     <asp:BoundField DataField="AddTime" HeaderText="时间" />
-    <asp:HyperLinkField DataNavigateUrlFields="NewsID" DataNavigateUrlFormatString="Index.aspx?cmd=edit&amp;ID={0}" Text="修改" />
-    <asp:HyperLinkField DataNavigateUrlFields="NewsID" DataNavigateUrlFormatString="List.aspx?cmd=del&amp;ID={0}" Text="删除" />
+    <asp:TemplateField><ItemTemplate><a href="Index.aspx?cmd=edit&amp;ID=<%# Eval("NewsID") %>">修改</a></ItemTemplate></asp:TemplateField>
+    <asp:TemplateField><ItemTemplate><a href="List.aspx?cmd=del&amp;ID=<%# Eval("NewsID") %>">删除</a></ItemTemplate></asp:TemplateField>
   </Columns>
 </asp:GridView>
 </form></body></html>
