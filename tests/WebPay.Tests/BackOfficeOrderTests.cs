@@ -62,7 +62,7 @@ namespace WebPay.Tests
         }
 
         [Fact]
-        public void KouListReturnsAPromotersDeductionToTheMerchant()
+        public void KouListReturnsADeductionToTheMerchantAndTakesBackOnlyAPromotersShare()
         {
             int merchant = User(100), promoter = User(0);
             Db.Scalar("INSERT INTO PromotionUser (PID, RegId) VALUES (@p0, @p1)", promoter, merchant);
@@ -78,6 +78,13 @@ namespace WebPay.Tests
             Assert.Equal(100m, Col("Money", "ADUser", "ID", merchant));
             Assert.Equal(0m, Col("Money", "ADUser", "ID", promoter));
             Assert.Equal(2m, Col("Pro_money", "User_Pay_Order", "OkxrOrderId", id));
+
+            long admins = Pay(merchant, 2);
+            b.Get("/Manage/Kou_List.aspx?action=kou&okxrorderid=" + admins);
+            b.Get("/Manage/Kou_List.aspx?action=prohuan&okxrorderid=" + admins);
+            Assert.Equal(100m, Col("Money", "ADUser", "ID", merchant));
+            Assert.Equal(0m, Col("Money", "ADUser", "ID", promoter));
+            Assert.Equal(2m, Col("Pro_money", "User_Pay_Order", "OkxrOrderId", admins));
         }
 
         [Fact]

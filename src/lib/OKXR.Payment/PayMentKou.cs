@@ -8,7 +8,8 @@ namespace OKXR.Payment
     /// <summary>
     /// Deductions ("扣量"): a paid order (Status 2) is moved to deducted (3) and its merchant's share (Amount*Pay_Price)
     /// leaves his balance (ADUser.Money); a return moves it back. The platform's variants keep the share; the promoter's
-    /// (_pro) give it to the merchant's promoter (PromotionUser.PID): his balance and the order's Pro_money.
+    /// (_pro) give it to the merchant's promoter (PromotionUser.PID): his balance and the order's Pro_money. A _pro return
+    /// takes it back from the promoter only while Pro_money still holds it, i.e. when the deduction was the promoter's.
     /// </summary>
     public class PayMentKou
     {
@@ -31,7 +32,7 @@ namespace OKXR.Payment
                 + sign + "O.Amount*O.Pay_Price WHERE O.OkxrOrderId=@Id AND O.Status=@From", parms) == 0 || !pro) return;
             string back = sign == "-" ? "+" : "-";
             Database.ExecuteNonQuery(CommandType.Text, "UPDATE User_Pay_Order O INNER JOIN PromotionUser P ON P.RegId=O.UserId INNER JOIN ADUser U ON U.ID=P.PID"
-                + " SET U.Money=U.Money" + back + "O.Amount*O.Pay_Price,O.Pro_money=O.Pro_money" + back + "O.Amount*O.Pay_Price WHERE O.OkxrOrderId=@Id", parms);
+                + " SET U.Money=U.Money" + back + "O.Amount*O.Pay_Price,O.Pro_money=O.Pro_money" + back + "O.Amount*O.Pay_Price WHERE O.OkxrOrderId=@Id" + (back == "-" ? " AND O.Pro_money>=O.Amount*O.Pay_Price" : ""), parms);
         }
 
         /// <summary>
