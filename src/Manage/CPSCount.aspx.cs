@@ -287,6 +287,7 @@ namespace WebPay.Manage
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
+            this.PBox1.CurrentPage = 0;
             BindData();
         }
 

@@ -166,6 +166,7 @@ namespace WebPay.Pman
 
         protected void Button1_Click(object sender, EventArgs e)
         {
+            this.PBox1.CurrentPage = 0;
             BindData();
         }
 

@@ -61,13 +61,19 @@ namespace WebPay.Tests
             string late = Order(m1, Division(m1), 100, 5, now), early = Order(m2, Division(m2), 50, 2.5m, now), risky = Order(m2, 0, 10, 0.5m, now.AddMinutes(10));
             string theirs = Order(om, 0, 70, 3, now);
             Db.Scalar("INSERT INTO UserTime (userid, endtime) VALUES (@p0, @p1), (@p2, @p3)", m1, now.AddHours(-2), m2, now.AddMinutes(5));
-            string html = LogIn(p).Get("/Pman/CPSCount.aspx?status=2");
+            var b = LogIn(p);
+            string html = b.Get("/Pman/CPSCount.aspx?status=2");
             Assert.Contains("充值总额：160.00元　推广提成：8.00元", html);
             Assert.Contains("商户应收：128.00元", html);
             Assert.Contains("okxrorderid=" + late + "\">扣</a>", html);
             Assert.Contains("okxrorderid=" + risky + "\">危险</a>", html);
             Assert.Matches(early + "</td>.*<td>不能</td>", html);
             Assert.DoesNotContain(theirs, html);
+
+            for (int i = 0; i < 15; i++) Order(m1, 0, 1, 0, now);
+            b.Get("/Pman/CPSCount.aspx?status=2");
+            b.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", "PBox1" }, { "__EVENTARGUMENT", "1" } });
+            Assert.Contains(early, b.PostBack(new Dictionary<string, string> { { "txtgmid", m2.ToString() }, { "Button1", "查询" } }));
         }
 
         [Fact]

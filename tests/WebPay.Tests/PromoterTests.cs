@@ -129,6 +129,8 @@ namespace WebPay.Tests
             Assert.Equal(Db.Md5("sub1"), Db.Scalar("SELECT Password FROM ADUser WHERE UserName=@p0", name));
             Assert.Contains("<td>" + Id(name) + "</td><td>" + name + "</td>", b.Get("/Pman/UserList.aspx"));
             Assert.DoesNotContain("<td>" + others + "</td>", b.Html);
+            for (int i = 0; i < 20; i++) Merchant(p);
+            b.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", "PBox1" }, { "__EVENTARGUMENT", "1" } });
             string found = b.PostBack(new Dictionary<string, string> { { "StatusList", "0" }, { "SeachType", "UserName" }, { "KeyWordBox", name }, { "Button2", "查询" } });
             Assert.Contains("共1条", found);
             Assert.Contains("?cmd=ok&ID=" + Id(name), found);
