@@ -27,7 +27,7 @@
           <tr>
             <td align="center"><div>
               <asp:GridView ID="GridView2" runat="server" AllowSorting="True" 
-                            AutoGenerateColumns="False" AllowPaging="True" width="100%" 
+                            AutoGenerateColumns="False" AllowPaging="True" width="100%" OnPageIndexChanging="GridView2_PageIndexChanging" OnSorting="GridView2_Sorting" 
                             cellpadding="0" cellspacing="0" 
                   class="table table-condensed table-hover table-bordered table-striped" border="1">
                 <RowStyle CssClass="KMTableRow" HorizontalAlign="Center" VerticalAlign="Middle" />

@@ -29,5 +29,19 @@ namespace WebPay.User
             this.GridView2.DataSource = model;
             this.GridView2.DataBind();
         }
+
+        protected void GridView2_PageIndexChanging(object sender, System.Web.UI.WebControls.GridViewPageEventArgs e)
+        {
+            this.GridView2.PageIndex = e.NewPageIndex;
+            Button1_Click(sender, e);
+        }
+
+        protected void GridView2_Sorting(object sender, System.Web.UI.WebControls.GridViewSortEventArgs e)
+        {
+            DataView view = DayData.GetDayData(DateTime.Parse(this.StimeBox.Text.Trim()), DateTime.Parse(this.EtimeBox.Text.Trim()), UserId).DefaultView;
+            view.Sort = e.SortExpression;
+            this.GridView2.DataSource = view;
+            this.GridView2.DataBind();
+        }
     }
 }

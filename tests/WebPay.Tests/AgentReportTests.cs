@@ -140,9 +140,13 @@ namespace WebPay.Tests
             int ad = Convert.ToInt32(Db.Scalar("INSERT INTO Ads (Title, AdsStatus) VALUES (@p0, 1); SELECT LAST_INSERT_ID()", title));
             Db.Scalar("INSERT INTO AdsDayData (Uid, AdsID, [Date], ShowNumber, ClickNumber, Earning) VALUES (@p0, @p1, @p2, 345, 67, 8.90), (@p0, @p1, @p3, 999, 99, 9.99)",
                 id, ad, DateTime.Today.AddDays(-2), DateTime.Today.AddDays(-20));
+            for (int i = 1; i <= 10; i++)
+                Db.Scalar("INSERT INTO AdsDayData (Uid, AdsID, [Date], ShowNumber) VALUES (@p0, 0, @p1, @p2)", id, DateTime.Today.AddDays(-2), 1000 + i);
             b.Get("/User/UserDayData.aspx");
             string day = DateTime.Today.AddDays(-2).ToString("yyyy-MM-dd");
-            string html = b.PostBack(Form("StimeBox", day, "EtimeBox", day, "Button1", "查询"));
+            Assert.DoesNotContain(title, b.PostBack(Form("StimeBox", day, "EtimeBox", day, "Button1", "查询")));
+            Assert.Contains(title, b.PostBack(Form("__EVENTTARGET", "GridView2", "__EVENTARGUMENT", "Sort$ShowNumber")));
+            string html = b.PostBack(Form("__EVENTTARGET", "GridView2", "__EVENTARGUMENT", "Page$Next"));
             Assert.Matches(title + "</td><td>[^<]*</td><td[^>]*>345</td><td[^>]*>67</td><td[^>]*>8.90</td>", html);
             Assert.DoesNotContain(">999<", html);
         }
