@@ -67,6 +67,7 @@ pid $VAR/run/nginx.pid;
 error_log $VAR/log/nginx-error.log;
 events { worker_connections 64; }
 http {
+  include /etc/nginx/mime.types;
   access_log $VAR/log/nginx-access.log;
   client_body_temp_path $VAR/nginx/body;
   fastcgi_temp_path $VAR/nginx/fastcgi;
@@ -78,6 +79,9 @@ http {
     listen 127.0.0.1:$WEB_PORT;
     root $SITE;
     location ^~ /template/ { alias $SITE/Template/; }
+    location ^~ /logo/ { alias $SITE/Logo/; }
+    location ^~ /Module/bootstrap/ { alias /usr/share/javascript/bootstrap/; }
+    location ^~ /Module/jQuery/ { alias /usr/share/javascript/jquery/; }
     location / {
       index Default.aspx;
       fastcgi_index Default.aspx;

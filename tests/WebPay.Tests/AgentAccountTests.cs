@@ -129,6 +129,8 @@ namespace WebPay.Tests
             Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT CPADrate FROM ADUser WHERE UserName=@p0", name)));
             Assert.Equal("/logo/logo.gif", b.Get("/Ajax.aspx?logo=1"));
             Assert.Contains("uin=20001", b.Get("/Ajax.aspx?domain=2"));
+            foreach (Match image in Regex.Matches(b.Html, "<img[^>]*src=\"([^\"]+)\""))
+                Assert.True(b.Serves(image.Groups[1].Value), image.Groups[1].Value);
         }
 
         [Fact]

@@ -149,6 +149,8 @@ namespace WebPay.Tests
             string html = b.PostBack(Form("__EVENTTARGET", "GridView2", "__EVENTARGUMENT", "Page$Next"));
             Assert.Matches(title + "</td><td>[^<]*</td><td[^>]*>345</td><td[^>]*>67</td><td[^>]*>8.90</td>", html);
             Assert.DoesNotContain(">999<", html);
+            foreach (var file in new[] { "/Module/bootstrap/css/bootstrap.min.css", "/Module/bootstrap/js/bootstrap.min.js", "/Module/jQuery/jquery.min.js" })
+                Assert.True(b.Serves(file), file);
         }
 
         [Fact]
@@ -175,6 +177,7 @@ namespace WebPay.Tests
             string servers = b.Get("/User/Mir_DayCount.aspx");
             Assert.Contains("<td>" + md1Name + "</td><td>150.00</td><td>120.00</td>", servers);
             Assert.Contains("<span id=\"lbmoney\">180.00</span>", servers);
+            Assert.True(b.Serves("/User/images/bar1.gif"));
 
             string yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
             b.Get("/User/PayConut2.aspx");

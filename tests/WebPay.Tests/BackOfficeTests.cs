@@ -150,6 +150,7 @@ namespace WebPay.Tests
             b.PostBack(new Dictionary<string, string> { { "txtUrl", Browser.Root + "/soft/template_demo.zip" }, { "btnDownload", "下载并解压" } });
             Assert.Contains("setPgb(100)", b.Html);
             Assert.Contains("demo template", b.Get("/Template/demo/index.html"));
+            Assert.True(b.Serves("/Style/loading.gif"));
         }
 
         [Fact]
@@ -187,6 +188,7 @@ namespace WebPay.Tests
             var id = Db.Scalar("SELECT ID FROM Ads WHERE Title=@p0", name);
             Assert.Equal("/images/ads/" + id + ".gif", Db.Scalar("SELECT AdsPicPath FROM AdsPic WHERE PicId=@p0 AND SizeX=1 AND SizeY=1", id));
             Assert.StartsWith("GIF89a", b.Get("/images/ads/" + id + ".gif"));
+            Assert.True(b.Serves("/images/s1.gif"));
         }
 
         [Fact]

@@ -22,6 +22,7 @@ namespace WebPay.Tests
             Assert.Contains("商务合作 20001", html);
             Assert.Contains("Copyright 游戏充值平台", html);
             Assert.DoesNotContain("{$", html);
+            Assert.True(new Browser().Serves("/logo/logo.gif"));
         }
     }
 }

@@ -131,6 +131,7 @@ namespace WebPay.Tests
             string servers = b.PostBack(new Dictionary<string, string> { { "gmid", m1.ToString() }, { "Button1", "查询" } });
             Assert.Contains("<span id=\"lbmoney\">125.00</span>", servers);
             Assert.Contains("&nbsp;&nbsp;80.00%", servers);
+            Assert.True(b.Serves("/Pman/images/bar1.gif"));
             Assert.Contains("商户信息不正确", b.PostBack(new Dictionary<string, string> { { "gmid", om.ToString() }, { "Button1", "查询" } }));
         }
 

@@ -86,6 +86,12 @@ namespace WebPay.Tests
             return Read(client.GetAsync(Root + path).Result);
         }
 
+        /// <summary>Whether the site answers 200 for a file that a page names; the page last read stays.</summary>
+        public bool Serves(string path)
+        {
+            return client.GetAsync(Root + path).Result.StatusCode == HttpStatusCode.OK;
+        }
+
         /// <summary>Posts plain fields (no WebForms state) to a page.</summary>
         public string Post(string path, IDictionary<string, string> fields)
         {
