@@ -22,6 +22,7 @@ namespace WebPay.Tests
         {
             client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer(), AllowAutoRedirect = true });
             if (host != null) client.DefaultRequestHeaders.Host = host;
+            client.DefaultRequestHeaders.Referrer = new Uri(Root + "/");
         }
 
         /// <summary>Fetches the verification-code image (it sets Session["CCode"]) and reads its four letters by
@@ -86,6 +87,14 @@ namespace WebPay.Tests
             return Read(client.GetAsync(Root + path).Result);
         }
 
+        /// <summary>Opens a page the way a link or image on another site does: with that site as the Referer.</summary>
+        public string GetFromElsewhere(string path)
+        {
+            var request = new HttpRequestMessage(HttpMethod.Get, Root + path);
+            request.Headers.Referrer = new Uri("http://elsewhere.example/");
+            return Read(client.SendAsync(request).Result);
+        }
+
         /// <summary>Whether the site answers 200 for a file that a page names; the page last read stays.</summary>
         public bool Serves(string path)
         {
@@ -139,6 +148,7 @@ namespace WebPay.Tests
         string Read(HttpResponseMessage response)
         {
             Url = response.RequestMessage.RequestUri.ToString();
+            client.DefaultRequestHeaders.Referrer = response.RequestMessage.RequestUri;
             Html = response.Content.ReadAsStringAsync().Result;
             if ((int)response.StatusCode >= 500) throw new Exception(Url + " answered " + (int)response.StatusCode + ":\n" + Html);
             return Html;

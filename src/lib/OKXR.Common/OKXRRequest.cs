@@ -12,6 +12,13 @@ namespace OKXR.Common
             return HttpContext.Current.Request.HttpMethod.Equals("POST", StringComparison.OrdinalIgnoreCase);
         }
 
+        /// <summary>True when the browser came from a page of this site (not from a link or form of another site).</summary>
+        public static bool IsFromThisSite()
+        {
+            Uri from = HttpContext.Current.Request.UrlReferrer;
+            return from != null && from.Host.Equals(HttpContext.Current.Request.Url.Host, StringComparison.OrdinalIgnoreCase);
+        }
+
         /// <summary>The query-string value, else the form value, else "".</summary>
         public static string GetString(string strName)
         {
