@@ -95,7 +95,7 @@ namespace WebPay.Manage
             {
                 sql = "INSERT INTO [Admin] ([UserName],[Password],[Level],[Status],[RelName]) VALUES (@UserName ,@Password," + levels + ",0,@RelName)";
             }
-            OKXR.Common.Database.ExecuteNonQuery(CommandType.Text, sql, sqlparams);
+            if (sql != "") OKXR.Common.Database.ExecuteNonQuery(CommandType.Text, sql, sqlparams);
             Response.Redirect("Admins.aspx");
         }
 

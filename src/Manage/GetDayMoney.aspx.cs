@@ -114,6 +114,11 @@ namespace WebPay.Manage
                                 PayFactory.Update(info);
                             }
                         }
+                        else
+                        {
+                            info.Status=(int)PayStatus.PayfulSuccess;
+                            PayFactory.Update(info);
+                        }
                     }
                     Response.Write("<script>alert('批量自动审核成功');location.href='PayMoney.aspx';</script>");
 
@@ -155,7 +160,7 @@ namespace WebPay.Manage
                             if(str==dr["ID"].ToString())
                             {
                                 
-                                strxls.Append(dr["UserName"].ToString() + ";" + dr["PayeeName"] + ";" + dr["Account"] + ";" + dr["PayeeBank"] + ";--;--;" + Request.Form["tm"+str].ToString().Trim());
+                                strxls.Append(dr["UserName"].ToString() + ";--;" + dr["PayeeName"] + ";" + dr["Account"] + ";" + dr["PayeeBank"] + ";--;--;" + Request.Form["tm"+str].ToString().Trim());
                             }
                         }
                         strxls.Append("\r\n");		

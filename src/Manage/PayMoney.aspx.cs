@@ -132,7 +132,7 @@ namespace WebPay.Manage
 
 			foreach (DataRow dr in datatable.Rows)
 			{
-                sb.Append(dr["UserName"].ToString() + ";" + dr["PayeeName"] + ";" + dr["Account"] + ";" + dr["PayeeBank"] + ";--;--;" + dr["Money"]);
+                sb.Append(dr["UserName"].ToString() + ";" + dr["ID"] + ";" + dr["PayeeName"] + ";" + dr["Account"] + ";" + dr["PayeeBank"] + ";--;--;" + dr["Money"]);
             	sb.Append("\r\n");
 			}
 			string strResult = sb.ToString();
@@ -160,7 +160,7 @@ namespace WebPay.Manage
 	        var str=value.Split(',');
         	foreach(var s in str){
         		var model= PayFactory.GetModel(int.Parse(s));
-				if (!(model.Status==(int)AdUnion.Web.PayStatus.结算成功))
+				if (model.Status==(int)AdUnion.Web.PayStatus.审核通过)
                 {
                     model.PayTime = DateTime.Now;
                     model.Status = (int)AdUnion.Web.PayStatus.结算成功;

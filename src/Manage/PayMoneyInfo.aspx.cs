@@ -62,7 +62,7 @@ namespace WebPay.Manage
         protected void PaymoneyButton_Click(object sender, EventArgs e)
         {
             PayListInfo plinfo = PayFactory.GetModel(OKXR.Common.OKXRRequest.GetInt("ID", 0));
-            if (plinfo.Status == 3)
+            if (plinfo.Status != 1)
             {
                 Response.Redirect("PayMoney.aspx");
             }

@@ -58,7 +58,7 @@ namespace WebPay.Manage
             if (!IsPostBack)
             {
                 bindview();
-                if (Request["Pri_Type"] != null)
+                if (Request["Pri_Type"] != null && ConfigurationManager.AppSettings["OperationPwd"].ToString().Equals(Session["OperationPwd"]))
                 {
                     ShowInfo();
                     this.panel1.Visible = false;
@@ -229,6 +229,7 @@ namespace WebPay.Manage
         {
             if (ConfigurationManager.AppSettings["OperationPwd"].ToString().Equals(TextBox2.Text))
             {
+                Session["OperationPwd"] = TextBox2.Text;
                 panel1.Visible = false;
                 panel2.Visible = true;
             }

@@ -42,6 +42,11 @@ namespace WebPay.Manage
                     if (action.StartsWith("send"))
                     {
                         DataTable Failuretable = Database.ExecuteDataset(System.Data.CommandType.Text, "select * from SendErr where ID = " + OKXRRequest.GetInt("id", 0)).Tables[0];
+                        if (Failuretable.Rows.Count == 0)
+                        {
+                            dataview();
+                            return;
+                        }
 
                         string MD_IP, MD_Pay, MD_Type, MD_Port, MD_BZ, MD_XY, MD_Envir, MD_PassWord;
                         //商户

@@ -59,19 +59,19 @@ namespace WebPay.Manage
             {
                 MessageObject.Show("网站名称不能为空!");
             }
-            if (txtDomain.Text == "")
+            else if (txtDomain.Text == "")
             {
                 MessageObject.Show("域名不能为空!");
             }
-            if (txtPhone.Text == "")
+            else if (txtPhone.Text == "")
             {
                 MessageObject.Show("联系电话不能为空!");
             }
-            if (txtJSQQ.Text.IndexOf(',') == -1)
+            else if (Array.Exists(txtJSQQ.Text.Split('|'), qq => qq.IndexOf(',') == -1))
             {
                 MessageObject.Show("技术QQ填写有误! ");
             }
-            else if (txtKFQQ.Text.IndexOf(',') == -1)
+            else if (Array.Exists(txtKFQQ.Text.Split('|'), qq => qq.IndexOf(',') == -1))
             {
                 MessageObject.Show("客户QQ填写有误! ");
             }

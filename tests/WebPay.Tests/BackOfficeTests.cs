@@ -67,9 +67,10 @@ namespace WebPay.Tests
             const string P = "ctl00$ContentPlaceHolder1$";
             string title = Db.Unique("News");
             b.Get("/Manage/News/Index.aspx");
-            b.PostBack(new Dictionary<string, string> { { P + "ddl_type", "4" }, { P + "tb_title", title }, { P + "HtmlEdit1$content", "<p>body</p>" }, { P + "bt_sub", "保存" } });
+            b.PostBack(new Dictionary<string, string> { { P + "ddl_type", "4" }, { P + "tb_title", title }, { P + "HtmlEdit1$content", "<p>body's</p>" }, { P + "bt_sub", "保存" } });
             Assert.Contains("操作成功", b.Html);
             var id = Db.Scalar("SELECT NewsID FROM News WHERE NewsTitle=@p0 AND NewsType=4", title);
+            Assert.Equal("<p>body's</p>", Db.Scalar("SELECT NewsContent FROM News WHERE NewsID=@p0", id));
             Assert.Contains(title, b.Get("/Manage/News/List.aspx"));
             Assert.Contains("ID=" + id + "\">修改", b.PostBack(new Dictionary<string, string> { { "ddl_type", "4" }, { "Button1", "查看" } }));
             Assert.Contains("newsid=" + id + "\">" + title + "</a>", b.Get("/News_List.aspx?ID=4"));
@@ -135,10 +136,15 @@ namespace WebPay.Tests
                 Assert.Contains("value=\"" + name + "\"", b.Html);
                 Assert.Contains(name, new Browser().Get("/Default.aspx"));
                 Assert.Contains("theAds[1]=", b.Get("/Template/default/js/1qqservice.js"));
+                b.Get("/Manage/SiteInfo.aspx");
+                b.PostBack(new Dictionary<string, string> { { "txtName", "" }, { "Button1", "保存" } });
+                b.PostBack(new Dictionary<string, string> { { "txtName", "x" }, { "txtJSQQ", "技术支持,10001|技术小王" }, { "Button1", "保存" } });
+                Assert.Contains("技术QQ填写有误", b.Html);
+                Assert.Equal(name + "|技术支持,10001|技术小王,10002", Db.Scalar("SELECT CONCAT(Name, '|', JSQQ) FROM WebInfo WHERE ID=1"));
             }
             finally
             {
-                Db.Scalar("UPDATE WebInfo SET Name='游戏充值平台' WHERE ID=1");
+                Db.Scalar("UPDATE WebInfo SET Name='游戏充值平台', JSQQ='技术支持,10001|技术小王,10002' WHERE ID=1");
             }
         }
 
@@ -199,11 +205,16 @@ namespace WebPay.Tests
             var id = Db.Scalar("SELECT ID FROM Ads WHERE Title=@p0", name);
             var b = Browser.Admin();
             b.Get("/Manage/Ads/EditAds.aspx?AdsId=" + id);
+            b.PostBack(new Dictionary<string, string> { { "AdsNameBox", name + "x" }, { "PricesBox", "" }, { "Button2", "修改" } });
+            Assert.Contains("单价格式不正确", b.Html);
+            Assert.Equal(name, Db.Scalar("SELECT Title FROM Ads WHERE ID=@p0", id));
             b.PostBack(new Dictionary<string, string> { { "AdsNameBox", name + "e" }, { "DescriptionBox", "d" }, { "PricesBox", "3.5" }, { "HrefBox", "http://x/" }, { "TargetType", "1,8" }, { "Button2", "修改" } });
             Assert.Contains("修改成功", b.Html);
             Assert.Equal(name + "e|3.50|1,8", Db.Scalar("SELECT CONCAT(Title, '|', Price, '|', TargetType) FROM Ads WHERE ID=@p0", id));
 
             b.Get("/Manage/Ads/List.aspx?ID=" + id + "&cmd=status");
+            Assert.Equal(1, Db.Scalar("SELECT AdsStatus FROM Ads WHERE ID=@p0", id));
+            b.PostBack(new Dictionary<string, string> { { "Button1", "搜索" } });
             Assert.Equal(1, Db.Scalar("SELECT AdsStatus FROM Ads WHERE ID=@p0", id));
             b.Get("/Manage/Ads/List.aspx?ID=" + id + "&cmd=status");
             Assert.Equal(2, Db.Scalar("SELECT AdsStatus FROM Ads WHERE ID=@p0", id));

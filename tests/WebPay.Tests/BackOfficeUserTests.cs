@@ -47,6 +47,9 @@ namespace WebPay.Tests
             AddMerchants(b, prefix, 4, "other");
             Assert.Equal(3L, Db.Scalar("SELECT COUNT(*) FROM ADUser WHERE UserName LIKE @p0 AND Password=@p1", prefix + "_", Db.Md5("pw3")));
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM ADUser WHERE UserName=@p0", prefix + "4"));
+            string anon = Db.Unique("anon");
+            AddMerchants(new Browser(), anon, 1, "pw");
+            Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM ADUser WHERE UserName=@p0", anon + "1"));
         }
 
         [Fact]
@@ -56,8 +59,12 @@ namespace WebPay.Tests
             string prefix = Db.Unique("web");
             AddMerchants(b, prefix, 2, "pw");
             var site = Db.Scalar("SELECT W.ID FROM WebSite W INNER JOIN ADUser A ON A.ID=W.Uid WHERE A.UserName=@p0 AND W.Domain='www.demo-site.example'", prefix + "1");
+            b.GetFromElsewhere("/Manage/User/WebSiteList.aspx?ID=" + site);
+            Assert.Equal(0, Db.Scalar("SELECT Status FROM WebSite WHERE ID=@p0", site));
             b.Get("/Manage/User/WebSiteList.aspx?ID=" + site);
             Assert.Equal(1, Db.Scalar("SELECT Status FROM WebSite WHERE ID=@p0", site));
+            Db.Scalar("UPDATE WebSite SET Description='a<b>c' WHERE ID=@p0", site);
+            Assert.Contains(">a&lt;b&gt;c<", b.Get("/Manage/User/WebSiteList.aspx"));
             b.PostBack(new Dictionary<string, string> { { "StatusList", "0" }, { "SeachType", "SiteName" }, { "KeyWordBox", prefix }, { "Button1", "搜索" } });
             Assert.Contains(prefix + "2", b.Html);
             Assert.DoesNotContain(prefix + "1", b.Html);
@@ -75,6 +82,10 @@ namespace WebPay.Tests
             string list = b.Get("/Manage/User/AgeUser.aspx?cmd=pok&ID=" + id);
             Assert.Contains(">" + name + "</a></td><td></td><td><a href=\"../ViewPrice.aspx?Pri_Type=100\">代理</a></td><td>Dali</td>", list);
             Assert.Contains("AgexiaUser.aspx?proid=" + id, list);
+            Assert.DoesNotContain(">" + name + "<", b.PostBack(new Dictionary<string, string> { { "StatusList", "1" }, { "Button2", "搜索" } }));
+            b.PostBack(new Dictionary<string, string> { { "StatusList", "0" }, { "SeachType", "UserName" }, { "TextBox1", name }, { "Button2", "搜索" } });
+            Assert.Contains("View.aspx?ID=" + id + "\"", b.Html);
+            Assert.Single(System.Text.RegularExpressions.Regex.Matches(b.Html, "View.aspx"));
             b.Get("/Manage/User/AgeUser.aspx?cmd=ok&ID=" + id);
             Assert.Equal("2|100|1", Db.Scalar("SELECT CONCAT(U_Group, '|', Member_Type, '|', Status) FROM ADUser WHERE ID=@p0", id));
             b.Get("/Manage/User/AgeUser.aspx?cmd=del&ID=" + id);
@@ -93,6 +104,7 @@ namespace WebPay.Tests
             Assert.Contains("View.aspx?ID=" + mine, html);
             Assert.DoesNotContain("View.aspx?ID=" + other, html);
             Assert.Contains("?cmd=ok&ID=" + mine, html);
+            Assert.DoesNotContain("View.aspx?ID=" + mine, b.PostBack(new Dictionary<string, string> { { "StatusList", "1" }, { "Button2", "搜索" } }));
             b.Get("/Manage/User/AgexiaUser.aspx?proid=" + agent + "&cmd=ok&ID=" + mine);
             Assert.EndsWith("/Manage/User/AgeUser.aspx", b.Url);
             Assert.Equal(1, Db.Scalar("SELECT Status FROM ADUser WHERE ID=@p0", mine));

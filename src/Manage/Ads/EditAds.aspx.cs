@@ -78,9 +78,14 @@ namespace WebPay.Manage.Ads
                     {
                         info.AdsName = AdsNameBox.Text.Trim();
                         info.Description = DescriptionBox.Text.Trim();
-                        // decimal.Parse throws on an empty or non-numeric price; nothing catches
-                        // it here.
-                        info.Prices = decimal.Parse(PricesBox.Text.Trim());
+                        // An empty or non-numeric price is refused and the form is shown again.
+                        decimal prices;
+                        if (!decimal.TryParse(PricesBox.Text.Trim(), out prices))
+                        {
+                            Response.Write("<script>alert('单价格式不正确！');history.back();</script>");
+                            return;
+                        }
+                        info.Prices = prices;
                         info.Href = HrefBox.Text.Trim().ToLower();
                         // Checked boxes sharing one name post as "1,3,5", the same format the
                         // loader splits; none checked stores an empty string.

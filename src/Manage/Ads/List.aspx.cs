@@ -18,7 +18,7 @@ namespace WebPay.Manage.Ads
         {
             AdUnion.Web.Admin.chkAdmin(0);
 
-            if (Request.QueryString["cmd"] != null && Request.QueryString["ID"] != null)
+            if (!IsPostBack && Request.QueryString["cmd"] != null && Request.QueryString["ID"] != null && OKXRRequest.IsFromThisSite())
             {
                 int ID = int.Parse(Request.QueryString["ID"].ToString());
                 AdUnion.Web.AdsInfo adsinfo = AdUnion.Web.AdsFactory.GetInfo(ID);

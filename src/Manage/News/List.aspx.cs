@@ -34,7 +34,7 @@ namespace WebPay.Manage.News
                 }
             }
 
-            if (OKXRRequest.GetString("cmd") == "del" && OKXRRequest.GetInt("ID", 0) > 0)
+            if (OKXRRequest.GetString("cmd") == "del" && OKXRRequest.GetInt("ID", 0) > 0 && OKXRRequest.IsFromThisSite())
             {
                 string sql = "DELETE FROM [News] WHERE [NewsID]=" + OKXRRequest.GetInt("ID", 0);
                 Database.ExecuteNonQuery(CommandType.Text, sql);

@@ -13,6 +13,7 @@ namespace WebPay.Manage.User
 	{
 		protected void Page_Load(object sender, EventArgs e)
 		{
+			Admin.chkAdmin(new int[] { 0 });
 		}
 
 		protected void btnSave_Click(object sender, EventArgs e)

@@ -26,7 +26,7 @@ namespace WebPay.Manage.User
             AdUnion.Web.Admin.chkAdmin(new int[1]);
             if (!IsPostBack)
             {
-                if (OKXRRequest.GetString("cmd") != null && OKXRRequest.GetInt("ID", 0) > 0)
+                if (OKXRRequest.GetString("cmd") != null && OKXRRequest.GetInt("ID", 0) > 0 && OKXRRequest.IsFromThisSite())
                 {
                     AdUnion.Web.UserInfo ui = AdUnion.Web.UserFactory.GetUserInfoById(OKXRRequest.GetInt("ID", 0));
                     if (OKXRRequest.GetString("cmd") == "ok")
@@ -57,19 +57,24 @@ namespace WebPay.Manage.User
         private void BindData()
         {
             int StatusListSearch = 0;
+            string sqlwhere = "";
+            string _UserName = "";
             if (StatusList.SelectedValue != "999")
             {
                 StatusListSearch = int.Parse(StatusList.SelectedValue);
+                sqlwhere += " and status = " + StatusListSearch;
             }
             if (SeachType.SelectedValue != "999")
             {
                 if (SeachType.SelectedValue == "Uid")
                 {
-                    int _Uid = OKXRRequest.GetInt("KeyWordBox", 0);
+                    int _Uid = OKXRRequest.GetInt("TextBox1", 0);
+                    sqlwhere += " and id = " + _Uid;
                 }
                 else if (SeachType.SelectedValue == "UserName")
                 {
-                    string _UserName = OKXRRequest.GetString("KeyWordBox");
+                    _UserName = OKXRRequest.GetString("TextBox1");
+                    sqlwhere += " and username = @UserName";
                 }
             }
 
@@ -77,7 +82,7 @@ namespace WebPay.Manage.User
             DataTable MemberTypeInfo = PF.GetList(" 1=1").Tables[0];
             DataTable dt = null;
 
-            dt = OKXR.Common.Database.ExecuteDataset(System.Data.CommandType.Text, "select * from aduser where u_group = " + ((int)AdUnion.Web.UserType.Dali) + " order by id desc").Tables[0];
+            dt = OKXR.Common.Database.ExecuteDataset(System.Data.CommandType.Text, "select * from aduser where u_group = " + ((int)AdUnion.Web.UserType.Dali) + sqlwhere + " order by id desc", Database.MakeInParam("@UserName", SqlDbType.NVarChar, 50, _UserName)).Tables[0];
 
             DataTable webinfodt = OKXR.Common.Database.ExecuteDataset(System.Data.CommandType.Text, "select * from webinfo").Tables[0];
 

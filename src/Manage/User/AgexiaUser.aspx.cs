@@ -23,7 +23,7 @@ namespace WebPay.Manage.User
             Admin.chkAdmin(0);
             if(!IsPostBack)
             {
-                if(OKXRRequest.GetString("cmd")!=null && OKXRRequest.GetInt("ID",0)>0)
+                if(OKXRRequest.GetString("cmd")!=null && OKXRRequest.GetInt("ID",0)>0 && OKXRRequest.IsFromThisSite())
                 {
                     UserInfo info = UserFactory.GetUserInfoById(OKXRRequest.GetInt("ID",0));
 
@@ -56,20 +56,25 @@ namespace WebPay.Manage.User
         private void BindData()
         {
             int selvalue = 0;
+            string sqlwhere = "";
+            string username = "";
             if(StatusList.SelectedValue!="999")
             {
                 selvalue = Int32.Parse(StatusList.SelectedValue);
+                sqlwhere += " and ADUser.Status = " + selvalue;
             }
 
             if(SeachType.SelectedValue!="999")
             {
                 if(SeachType.SelectedValue=="Uid")
                 {
-                    int key=OKXRRequest.GetInt("KeyWordBox",0);
+                    int key=OKXRRequest.GetInt("TextBox1",0);
+                    sqlwhere += " and ADUser.ID = " + key;
                 }
                 else if(SeachType.SelectedValue=="UserName")
                 {
-                    string key=OKXRRequest.GetString("KeyWordBox");
+                    username=OKXRRequest.GetString("TextBox1");
+                    sqlwhere += " and ADUser.UserName = @UserName";
                 }
                 
             }
@@ -77,7 +82,7 @@ namespace WebPay.Manage.User
             DataTable dt=null;
             if(OKXRRequest.GetInt("proid",0)>0)
             {
-                dt=Database.ExecuteDataset(CommandType.Text,"SELECT ADUser.* FROM ADUser inner join PromotionUser on ADUser.ID = PromotionUser.RegId where PromotionUser.PID ="+OKXRRequest.GetInt("proid",0)).Tables[0];
+                dt=Database.ExecuteDataset(CommandType.Text,"SELECT ADUser.* FROM ADUser inner join PromotionUser on ADUser.ID = PromotionUser.RegId where PromotionUser.PID ="+OKXRRequest.GetInt("proid",0)+sqlwhere,Database.MakeInParam("@UserName",SqlDbType.NVarChar,50,username)).Tables[0];
             }
 
             dt.Columns.Add("StatusText");

@@ -202,7 +202,7 @@ namespace WebPay.Manage.User
                     {
                         this.StatusList.Items.FindByValue(OKXRRequest.GetInt("UserStatus", 0).ToString()).Selected = true;
                     }
-                    if ((OKXRRequest.GetString("cmd") != null) && (OKXRRequest.GetInt("ID", 0) > 0))
+                    if ((OKXRRequest.GetString("cmd") != null) && (OKXRRequest.GetInt("ID", 0) > 0) && OKXRRequest.IsFromThisSite())
                     {
                         UserInfo userInfoById = UserFactory.GetUserInfoById(OKXRRequest.GetInt("ID", 0));
                         if (OKXRRequest.GetString("cmd") == "ok")

@@ -48,7 +48,7 @@ namespace WebPay.Manage.User
 					{
 						dt = pp.GetList("Pri_Type >=100").Tables[0];
 					}
-					if (_user.U_Group == 0)
+					else
 					{
 						dt = pp.GetList("Pri_Type >=0 and Pri_Type<100").Tables[0];
 					}
@@ -62,7 +62,7 @@ namespace WebPay.Manage.User
 					}
 					catch
 					{
-                        ddlvip.Items.FindByValue("100").Selected = true;
+                        ddlvip.Items.FindByValue(_user.U_Group == 2 ? "100" : "0").Selected = true;
 					}
 					foreach (int status in Enum.GetValues(typeof(CPS.FillMoneyStatusEnum)))
 					{
@@ -141,7 +141,8 @@ namespace WebPay.Manage.User
                 }
                 catch
                 {
-                    OKXR.Common.Database.ExecuteNonQuery(CommandType.Text, "delete PromotionUser where RegId=" + _user.ID);
+                    MessageObject.Show("代理商保存失败");
+                    return;
                 }
             }
             //记录系统日志

@@ -34,7 +34,7 @@ namespace WebPay.Manage.User
                     StatusList.Items.Add(new ListItem(Enum.GetName(typeof(AdUnion.Web.WebSiteStatus), ty), ty.ToString()));
                 }
             }
-            if (Request.QueryString["ID"] != null)
+            if (Request.QueryString["ID"] != null && OKXRRequest.IsFromThisSite())
             {
                 AdUnion.Web.WebSiteInfo ws = AdUnion.Web.WebSiteFactory.GetWebSiteInfoById(int.Parse(Request.QueryString["ID"].ToString()));
                 if (ws.Status == 0)
@@ -87,11 +87,11 @@ namespace WebPay.Manage.User
             foreach (DataRow dr in dt.Rows)
             {
                 sb.Append("<tr>");
-                sb.Append("<td align=\"center\" width=\"100\"><span class=\"TableRow1\">" + dr["UserName"].ToString() + "</span></td>");
+                sb.Append("<td align=\"center\" width=\"100\"><span class=\"TableRow1\">" + HttpUtility.HtmlEncode(dr["UserName"].ToString()) + "</span></td>");
                 sb.Append("<td align=\"center\" width=\"100\"><span class=\"TableRow1\">" + dr["ID"].ToString() + "</span></td>");
-                sb.Append("<td align=\"center\" width=\"100\"><span class=\"TableRow1\">" + dr["SiteName"].ToString() + "</span></td>");
-                sb.Append("<td align=\"center\" width=\"200\"><span class=\"TableRow1\"><a href=\"http://" + dr["Domain"].ToString() + "\" target=\"_blank\">" + dr["Domain"].ToString() + "</a></span></td>");
-                sb.Append("<td align=\"center\" width=\"120\">" + dr["Description"].ToString() + "</a></td>");
+                sb.Append("<td align=\"center\" width=\"100\"><span class=\"TableRow1\">" + HttpUtility.HtmlEncode(dr["SiteName"].ToString()) + "</span></td>");
+                sb.Append("<td align=\"center\" width=\"200\"><span class=\"TableRow1\"><a href=\"http://" + HttpUtility.HtmlEncode(dr["Domain"].ToString()) + "\" target=\"_blank\">" + HttpUtility.HtmlEncode(dr["Domain"].ToString()) + "</a></span></td>");
+                sb.Append("<td align=\"center\" width=\"120\">" + HttpUtility.HtmlEncode(dr["Description"].ToString()) + "</a></td>");
                 sb.Append("<td align=\"center\"><span class=\"TableRow1\">" + Enum.GetName(typeof(AdUnion.Web.SiteType), (int)dr["SiteType"]) + "</span></td>");
                 sb.Append("<td align=\"center\"><span class=\"TableRow1\">" + dr["AddTime"].ToString() + "</span></td>");
                 sb.Append("<td align=\"center\"><span class=\"TableRow1\"><a href=\"?ID=" + dr["ID"].ToString() + "\"><font color=\"#009900\">" + Enum.GetName(typeof(AdUnion.Web.WebSiteStatus), (int)dr["Status"]) + "</font></a></span></td>");

@@ -15,7 +15,7 @@ namespace WebPay.Manage.News.Controls
 
         public static string GetHtmlEditReplace(string str)
         {
-            return str.Replace("'", "''").Replace(",", "，").Replace("%", "％").Replace("script", "").Replace(".js", "");
+            return str.Replace(",", "，").Replace("%", "％").Replace("script", "").Replace(".js", "");
         }
 
         protected void Page_Load(object sender, EventArgs e)
