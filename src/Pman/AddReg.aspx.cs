@@ -35,6 +35,7 @@ namespace WebPay.Pman
 					Response.Write("<script>alert('验证码错误！');</script>");
 					return;
 				}
+				this.Session.Remove("CCode");
 
                 UserInfo info = new UserInfo();
                 info.UserName = OKXRRequest.GetString("user");

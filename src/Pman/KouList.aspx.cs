@@ -23,16 +23,27 @@ namespace WebPay.Pman
                 {
                     if (OKXRRequest.GetString("okxrorderid") != "")
                     {
-                        PayMentKou.orderkou_pro(OKXRRequest.GetString("okxrorderid"));
+                        if (IsMine())
+                            PayMentKou.orderkou_pro(OKXRRequest.GetString("okxrorderid"));
                         Response.Redirect("CPSCount.aspx?status=2");
                     }
                 }
                 else if (OKXRRequest.GetString("action") == "prohuan" && OKXRRequest.GetString("okxrorderid") != "")
                 {
-                    PayMentKou.orderhuan_pro(OKXRRequest.GetString("okxrorderid"));
+                    if (IsMine())
+                        PayMentKou.orderhuan_pro(OKXRRequest.GetString("okxrorderid"));
                     Response.Redirect("CPSCount.aspx?status=3");
                 }
             }
+        }
+
+        /// <summary>A link of this site's, for an order of one of his own merchants.</summary>
+        bool IsMine()
+        {
+            return OKXRRequest.IsFromThisSite() && Convert.ToInt32(Database.ExecuteScalar(System.Data.CommandType.Text,
+                "SELECT COUNT(*) FROM User_Pay_Order O INNER JOIN PromotionUser P ON P.RegId=O.UserId WHERE O.OkxrOrderId=@Id AND P.PID=@PID",
+                Database.MakeInParam("@Id", System.Data.SqlDbType.BigInt, 8, long.Parse(OKXRRequest.GetString("okxrorderid"))),
+                Database.MakeInParam("@PID", System.Data.SqlDbType.Int, 4, UserId))) > 0;
         }
     }
 }

@@ -28,6 +28,7 @@ namespace WebPay.Pman
                 }
                 else
                 {
+                    Session.Remove("CCode");
                     string username = OKXRRequest.GetString("UserNameBox");
                     string pass = OKXR.Common.Utils.MD5(OKXRRequest.GetString("pas"));
                     UserInfo userInfo = UserFactory.Login(username, pass);

@@ -10,7 +10,7 @@ namespace WebPay.Pman
     public class Pro_regcode : PUserBasepage
     {
         protected System.Web.UI.HtmlControls.HtmlForm form1;
-        protected static string code = string.Empty;
+        protected string code = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
             code = WebInfoFactory.GetWebInfoById(UserId).Domain + "/User/reg.aspx?pid=" + UserId.ToString();

@@ -133,7 +133,7 @@ namespace WebPay.Pman
                 webinfo.Kfqq = txtKFQQ.Text;
                 webinfo.TemplateId = hdTemplate.Value;
                 webinfo.Code = txtCode.Text;
-                if (txtlogpaht.Text.Substring(txtlogpaht.Text.LastIndexOf(".") + 1) != "gif")
+                if (txtlogpaht.Text != "" && txtlogpaht.Text.Substring(txtlogpaht.Text.LastIndexOf(".") + 1) != "gif")
                 {
                     MessageObject.Show("只能为gif格式!");
                     return;
@@ -142,17 +142,26 @@ namespace WebPay.Pman
 
                 #region 判断
                 if (txtName.Text == "")
+                {
                     MessageObject.Show("网站名称不能为空!");
+                    return;
+                }
                 if (txtDomain.Text == "")
+                {
                     MessageObject.Show("域名不能为空!");
+                    return;
+                }
                 if (txtPhone.Text == "")
+                {
                     MessageObject.Show("联系电话不能为空!");
-                if (txtJSQQ.Text.IndexOf(',') == -1)
+                    return;
+                }
+                if (txtJSQQ.Text.Split('|').Any(qq => qq.IndexOf(',') == -1))
                 {
                     MessageObject.Show("技术QQ填写有误! ");
                     return;
                 }
-                if (txtKFQQ.Text.IndexOf(',') == -1)
+                if (txtKFQQ.Text.Split('|').Any(qq => qq.IndexOf(',') == -1))
                 {
                     MessageObject.Show("客户QQ填写有误! ");
                     return;
@@ -204,17 +213,26 @@ namespace WebPay.Pman
 
                 #region 判断
                 if (txtName.Text == "")
+                {
                     MessageObject.Show("网站名称不能为空!");
+                    return;
+                }
                 if (txtDomain.Text == "")
+                {
                     MessageObject.Show("域名不能为空!");
+                    return;
+                }
                 if (txtPhone.Text == "")
+                {
                     MessageObject.Show("联系电话不能为空!");
-                if (txtJSQQ.Text.IndexOf(',') == -1)
+                    return;
+                }
+                if (txtJSQQ.Text.Split('|').Any(qq => qq.IndexOf(',') == -1))
                 {
                     MessageObject.Show("技术QQ填写有误! ");
                     return;
                 }
-                if (txtKFQQ.Text.IndexOf(',') == -1)
+                if (txtKFQQ.Text.Split('|').Any(qq => qq.IndexOf(',') == -1))
                 {
                     MessageObject.Show("客户QQ填写有误! ");
                     return;

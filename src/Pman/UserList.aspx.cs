@@ -23,7 +23,8 @@ namespace WebPay.Pman
         {
             if (!IsPostBack)
             {
-                if (OKXRRequest.GetString("cmd") != null && OKXRRequest.GetInt("ID", 0) > 0)
+                if (OKXRRequest.GetString("cmd") != null && OKXRRequest.GetInt("ID", 0) > 0 && OKXRRequest.IsFromThisSite()
+                    && PromotionUserFactory.GetModel(OKXRRequest.GetInt("ID", 0)).PID == UserId)
                 {
                     UserInfo muser = UserFactory.GetUserInfoById(OKXRRequest.GetInt("ID", 0));
                     if (OKXRRequest.GetString("cmd") == "ok")

@@ -36,7 +36,7 @@ namespace WebPay.Pman
         {
             if (!IsPostBack)
             {
-                if (OKXRRequest.GetInt("ID", 0) > 0)
+                if (OKXRRequest.GetInt("ID", 0) > 0 && AdUnion.Web.PromotionUserFactory.GetModel(OKXRRequest.GetInt("ID", 0)).PID == UserId)
                 {
                     //用于不可编辑.
                     AccountBox.Enabled = false;
@@ -87,6 +87,8 @@ namespace WebPay.Pman
         protected void Button1_Click(object sender, EventArgs e)
         {
             AdUnion.Web.UserInfo info = AdUnion.Web.UserFactory.GetUserInfoById(int.Parse(UserIDLabel.Text));
+            if (AdUnion.Web.PromotionUserFactory.GetModel(info.ID).PID != UserId)
+                return;
 
             info.Account = AccountBox.Text.Trim();
             info.CPSDrate = int.Parse(CPSDrateBox.Text.Trim());

@@ -82,6 +82,10 @@ namespace WebPay.Tests
             int p = Account(Db.Unique("pm"), 2, 10), m = Merchant(p, 200);
             string order = Order(m, 0, 100, 5, DateTime.Now);
             var b = LogIn(p);
+            LogIn(Account(Db.Unique("pmo"), 2)).Get("/Pman/Kou_List.aspx?action=prokou&okxrorderid=" + order);
+            b.GetFromElsewhere("/Pman/Kou_List.aspx?action=prokou&okxrorderid=" + order);
+            Assert.Equal(2, Convert.ToInt32(Db.Scalar("SELECT Status FROM User_Pay_Order WHERE OkxrOrderId=@p0", order)));
+            b.Get("/Pman/CPSCount.aspx?status=2");
             b.Get("/Pman/Kou_List.aspx?action=prokou&okxrorderid=" + order);
             Assert.EndsWith("/Pman/CPSCount.aspx?status=2", b.Url);
             Assert.DoesNotContain(order, b.Html);

@@ -61,6 +61,10 @@ namespace WebPay.Tests
             Assert.Contains("验证码错误", b.Post("/Pman/Login.aspx", new Dictionary<string, string> { { "CCode", code == "AAAA" ? "BBBB" : "AAAA" }, { "UserNameBox", p }, { "pas", "pw1" } }));
             Assert.Contains("用户名或密码错误", LogIn(p, "wrong").Html);
             Assert.Contains("帐户已被锁定", LogIn(locked).Html);
+            var again = new Browser();
+            string solved = again.Code();
+            again.Post("/Pman/Login.aspx", new Dictionary<string, string> { { "CCode", solved }, { "UserNameBox", p }, { "pas", "wrong" } });
+            Assert.Contains("验证码已失效", again.Post("/Pman/Login.aspx", new Dictionary<string, string> { { "CCode", solved }, { "UserNameBox", p }, { "pas", "pw1" } }));
         }
 
         [Fact]
@@ -125,6 +129,8 @@ namespace WebPay.Tests
                 { "bankname", "李四" }, { "bankacc", "6228" }, { "slbankname", "工商银行" }, { "txtwebrul", "" }, { "CCode", "0000" } };
             form["CCode"] = b.Code();
             Assert.Contains("location.href='UserList.aspx'", b.Post("/Pman/AddReg.aspx", form));
+            form["user"] = name + "b";
+            Assert.Contains("验证码失效", b.Post("/Pman/AddReg.aspx", form));
             Assert.Equal(Id(p), Convert.ToInt32(Db.Scalar("SELECT PID FROM PromotionUser WHERE RegId=@p0", Id(name))));
             Assert.Equal(Db.Md5("sub1"), Db.Scalar("SELECT Password FROM ADUser WHERE UserName=@p0", name));
             Assert.Contains("<td>" + Id(name) + "</td><td>" + name + "</td>", b.Get("/Pman/UserList.aspx"));
@@ -135,6 +141,11 @@ namespace WebPay.Tests
             Assert.Contains("共1条", found);
             Assert.Contains("?cmd=ok&ID=" + Id(name), found);
             Assert.Contains("共0条", b.PostBack(new Dictionary<string, string> { { "StatusList", "999" }, { "SeachType", "Uid" }, { "KeyWordBox", others.ToString() }, { "Button2", "查询" } }));
+            b.Get("/Pman/UserList.aspx?cmd=del&ID=" + others);
+            b.GetFromElsewhere("/Pman/UserList.aspx?cmd=ok&ID=" + Id(name));
+            Assert.Equal("1|0", Db.Scalar("SELECT CONCAT((SELECT Status FROM ADUser WHERE ID=@p0),'|',Status) FROM ADUser WHERE ID=@p1", others, Id(name)));
+            b.Get("/Pman/UserList.aspx?cmd=ok&ID=" + Id(name));
+            Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT Status FROM ADUser WHERE ID=@p0", Id(name))));
         }
 
         [Fact]
@@ -143,6 +154,7 @@ namespace WebPay.Tests
             string p = Account("pm");
             int m = Merchant(p);
             var b = LogIn(p);
+            Assert.DoesNotContain("value=\"5566\"", b.Get("/Pman/ViewUser.aspx?ID=" + Merchant(Account("pmo"))));
             Assert.Contains("value=\"5566\"", b.Get("/Pman/ViewUser.aspx?ID=" + m));
             Assert.Contains("保存成功", b.PostBack(new Dictionary<string, string> { { "EmailBox", "New@Mail.test" }, { "QQBox", "123456" }, { "TELBox", "139" },
                 { "CPSDrateBox", "7" }, { "ddlvip", "3" }, { "UserStatusList", "2" }, { "Button1", "保存" } }));
@@ -168,6 +180,12 @@ namespace WebPay.Tests
             Assert.Contains("value=\"" + domain + "\"", b.Html);
             Assert.Contains("信息编辑成功", b.PostBack(Site(name + "二", domain, "/logo/my.gif")));
             Assert.Equal(name + "二", Db.Scalar("SELECT Name FROM WebInfo WHERE ID=@p0", Id(p)));
+            Assert.Contains("信息编辑成功", b.PostBack(Site(name + "三", domain, "")));
+            b.PostBack(Site("", domain, ""));
+            var qq = Site(name + "四", domain, "");
+            qq["txtKFQQ"] = "客服,31002|";
+            Assert.Contains("客户QQ填写有误", b.PostBack(qq));
+            Assert.Equal(name + "三|客服,31002", Db.Scalar("SELECT CONCAT(Name,'|',KFQQ) FROM WebInfo WHERE ID=@p0", Id(p)));
             var rival = LogIn(Account("pmr"));
             rival.Get("/Pman/SiteInfo.aspx");
             rival.PostBack(Site("R", Db.Unique("r") + ".test", ""));
