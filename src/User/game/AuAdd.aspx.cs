@@ -81,7 +81,7 @@ namespace WebPay.User.game
                     {
                         Response.Redirect("aulist.aspx");
                     }
-                    this.ddlmgroup.Items.FindByValue(bznc.G_ID.ToString()).Selected = true;
+                    this.ddlmgroup.SelectedIndex = this.ddlmgroup.Items.IndexOf(this.ddlmgroup.Items.FindByValue(bznc.G_ID.ToString()));
                     txtgamename.Text = bznc.MD_Name;
                     txtgameduan.Text = bznc.MD_Port;
                     txtkey.Text = bznc.MD_PassWord;
@@ -140,9 +140,10 @@ namespace WebPay.User.game
                             }
                         }
                         _js = _js + "document.getElementById(\"bili" + i + "\").value=\"" + HttpUtility.JavaScriptStringEncode(bili) + "\";";
+                        _js = _js + "document.getElementsByName(\"Ischeckok" + i + "\")[0].checked=" + (Ischeck == "1" ? "true" : "false") + ";";
                     }
                 }
-                else if (OKXRRequest.GetString("action") == "del")
+                else if (OKXRRequest.GetString("action") == "del" && OKXRRequest.IsFromThisSite())
                 {
                     MirDivisionInfo bz1 = MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
                     if (bz1.GM_ID != UserId)

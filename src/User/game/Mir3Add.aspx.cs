@@ -45,7 +45,7 @@ namespace WebPay.User.game
                     {
                         Response.Redirect("mir3list.aspx");
                     }
-                    ddlmgroup.Items.FindByValue(model.G_ID.ToString()).Selected = true;
+                    ddlmgroup.SelectedIndex = ddlmgroup.Items.IndexOf(ddlmgroup.Items.FindByValue(model.G_ID.ToString()));
 
                     txtgamename.Text = model.MD_Name;
                     txtgameduan.Text = model.MD_Port;
@@ -80,16 +80,17 @@ namespace WebPay.User.game
                         {
                             if (int.Parse(str.Split(',')[0]) == i)
                             {
-                                bili = str.Split(',')[1];
-                                Ischeckok = str.Split(',')[2];
-                                paystatus = str.Split(',')[3];
+                                paystatus = str.Split(',')[1];
+                                bili = str.Split(',')[2];
+                                Ischeckok = str.Split(',')[3];
                             }
                         }
 
-                        _js += "document.getElementById(\"bili" + i.ToString() + "\").value=\"" + Ischeckok + "\";";
+                        _js += "document.getElementById(\"bili" + i.ToString() + "\").value=\"" + HttpUtility.JavaScriptStringEncode(bili) + "\";";
+                        _js += "document.getElementsByName(\"Ischeckok" + i.ToString() + "\")[0].checked=" + (Ischeckok == "1" ? "true" : "false") + ";";
                     }
                 }
-                else if (OKXRRequest.GetString("action") == "del")//删除分区
+                else if (OKXRRequest.GetString("action") == "del" && OKXRRequest.IsFromThisSite())//删除分区
                 {
                     if (MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0)).GM_ID != UserId)
                     {

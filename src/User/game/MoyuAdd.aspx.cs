@@ -50,7 +50,7 @@ namespace WebPay.User.game
                     if (mdinfo.GM_ID != UserId)
                         Response.Redirect("moyulist.aspx");
 
-                    ddlmgroup.Items.FindByValue(mdinfo.G_ID.ToString()).Selected = true;
+                    ddlmgroup.SelectedIndex = ddlmgroup.Items.IndexOf(ddlmgroup.Items.FindByValue(mdinfo.G_ID.ToString()));
 
                     txtgamename.Text = mdinfo.MD_Name;
                     txtgameduan.Text = mdinfo.MD_Port;
@@ -91,10 +91,11 @@ namespace WebPay.User.game
                                 _isck = pay.Split(',')[3];
                             }
                         }
-                        _js += "document.getElementById(\"" + "bili" + _payType.ToString() + "\").value=\"" + _fei + "\";";
+                        _js += "document.getElementById(\"" + "bili" + _payType.ToString() + "\").value=\"" + HttpUtility.JavaScriptStringEncode(_fei) + "\";";
+                        _js += "document.getElementsByName(\"" + "Ischeckok" + _payType.ToString() + "\")[0].checked=" + (_isck == "1" ? "true" : "false") + ";";
                     }
                 }
-                else if (OKXRRequest.GetString("action") == "del")
+                else if (OKXRRequest.GetString("action") == "del" && OKXRRequest.IsFromThisSite())
                 {
                     MirDivisionInfo mdinfo = MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
                     if (mdinfo.GM_ID != UserId)
@@ -493,14 +494,14 @@ namespace WebPay.User.game
                     {
                         string sql = "UPDATE advip set woooid= @woooid,vipa= @vipa,vipudta= @vipudta,iiexjma= @iiexjma,levela= @levela,lya= @lya,meina= @meina,tga= @tga,voa= @voa where woooid= @woooid and vipudta= @vipudta";
                         SqlParameter[] parms = new SqlParameter[]{
-                            Database.MakeInParam("@vipa",SqlDbType.Int,4,Request["vipa"+i.ToString()]),
-                            Database.MakeInParam("@vipudta",SqlDbType.Int,4,Request["vipudta"+i.ToString()]),
-                            Database.MakeInParam("@iiexjma",SqlDbType.Int,4,Request["iiexjma"+i.ToString()]),
-                            Database.MakeInParam("@levela",SqlDbType.Int,4,Request["levela"+i.ToString()]),
-                            Database.MakeInParam("@lya",SqlDbType.Int,4,Request["lya"+i.ToString()]),
-                            Database.MakeInParam("@meina",SqlDbType.Int,4,Request["meina"+i.ToString()]),
-                            Database.MakeInParam("@tga",SqlDbType.Int,4,Request["tga"+i.ToString()]),
-                            Database.MakeInParam("@voa",SqlDbType.Int,4,Request["voa"+i.ToString()]),
+                            Database.MakeInParam("@vipa",SqlDbType.Int,4,OKXRRequest.GetInt("vipa"+i.ToString(), 0)),
+                            Database.MakeInParam("@vipudta",SqlDbType.Int,4,OKXRRequest.GetInt("vipudta"+i.ToString(), 0)),
+                            Database.MakeInParam("@iiexjma",SqlDbType.Int,4,OKXRRequest.GetInt("iiexjma"+i.ToString(), 0)),
+                            Database.MakeInParam("@levela",SqlDbType.Int,4,OKXRRequest.GetInt("levela"+i.ToString(), 0)),
+                            Database.MakeInParam("@lya",SqlDbType.Int,4,OKXRRequest.GetInt("lya"+i.ToString(), 0)),
+                            Database.MakeInParam("@meina",SqlDbType.Int,4,OKXRRequest.GetInt("meina"+i.ToString(), 0)),
+                            Database.MakeInParam("@tga",SqlDbType.Int,4,OKXRRequest.GetInt("tga"+i.ToString(), 0)),
+                            Database.MakeInParam("@voa",SqlDbType.Int,4,OKXRRequest.GetInt("voa"+i.ToString(), 0)),
                             Database.MakeInParam("@woooid",SqlDbType.Int,4,sid)
                     };
                         Database.ExecuteNonQuery(CommandType.Text, sql, parms);
@@ -510,14 +511,14 @@ namespace WebPay.User.game
                     {
                         string sql = "insert into advip(woooid,vipa,vipudta,iiexjma,levela,lya,meina,tga,voa) values (@woooid,@vipa,@vipudta,@iiexjma,@levela,@lya,@meina,@tga,@voa)";
                         SqlParameter[] parms = new SqlParameter[]{
-                            Database.MakeInParam("@vipa",SqlDbType.Int,4,Request["vipa"+i.ToString()]),
-                            Database.MakeInParam("@vipudta",SqlDbType.Int,4,Request["vipudta"+i.ToString()]),
-                            Database.MakeInParam("@iiexjma",SqlDbType.Int,4,Request["iiexjma"+i.ToString()]),
-                            Database.MakeInParam("@levela",SqlDbType.Int,4,Request["levela"+i.ToString()]),
-                            Database.MakeInParam("@lya",SqlDbType.Int,4,Request["lya"+i.ToString()]),
-                            Database.MakeInParam("@meina",SqlDbType.Int,4,Request["meina"+i.ToString()]),
-                            Database.MakeInParam("@tga",SqlDbType.Int,4,Request["tga"+i.ToString()]),
-                            Database.MakeInParam("@voa",SqlDbType.Int,4,Request["voa"+i.ToString()]),
+                            Database.MakeInParam("@vipa",SqlDbType.Int,4,OKXRRequest.GetInt("vipa"+i.ToString(), 0)),
+                            Database.MakeInParam("@vipudta",SqlDbType.Int,4,OKXRRequest.GetInt("vipudta"+i.ToString(), 0)),
+                            Database.MakeInParam("@iiexjma",SqlDbType.Int,4,OKXRRequest.GetInt("iiexjma"+i.ToString(), 0)),
+                            Database.MakeInParam("@levela",SqlDbType.Int,4,OKXRRequest.GetInt("levela"+i.ToString(), 0)),
+                            Database.MakeInParam("@lya",SqlDbType.Int,4,OKXRRequest.GetInt("lya"+i.ToString(), 0)),
+                            Database.MakeInParam("@meina",SqlDbType.Int,4,OKXRRequest.GetInt("meina"+i.ToString(), 0)),
+                            Database.MakeInParam("@tga",SqlDbType.Int,4,OKXRRequest.GetInt("tga"+i.ToString(), 0)),
+                            Database.MakeInParam("@voa",SqlDbType.Int,4,OKXRRequest.GetInt("voa"+i.ToString(), 0)),
                             Database.MakeInParam("@woooid",SqlDbType.Int,4,sid)
                     };
                         Database.ExecuteNonQuery(CommandType.Text, sql, parms);

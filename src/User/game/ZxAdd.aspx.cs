@@ -45,7 +45,7 @@ namespace WebPay.User.game
                 {
                     AdUnion.Web.MirDivisionInfo _mirdivision = AdUnion.Web.MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
                     if (_mirdivision.GM_ID != this.UserId) Response.Redirect("zxlist.aspx");
-                    this.ddlmgroup.Items.FindByValue(_mirdivision.G_ID.ToString()).Selected = true;
+                    this.ddlmgroup.SelectedIndex = this.ddlmgroup.Items.IndexOf(this.ddlmgroup.Items.FindByValue(_mirdivision.G_ID.ToString()));
                     this.txtgamename.Text = _mirdivision.MD_Name;
                     this.txtgameduan.Text = _mirdivision.MD_Port;
                     this.txtkey.Text = _mirdivision.MD_PassWord;
@@ -87,12 +87,13 @@ namespace WebPay.User.game
                                 bz = s.Split(',')[3];
                             }
                         }
-                        _js += "document.getElementById(\"bili" + type.ToString() + "\").value=\"" + bns + "\";";
+                        _js += "document.getElementById(\"bili" + type.ToString() + "\").value=\"" + HttpUtility.JavaScriptStringEncode(bns) + "\";";
+                        _js += "document.getElementsByName(\"Ischeckok" + type.ToString() + "\")[0].checked=" + (bz == "1" ? "true" : "false") + ";";
 
 
                     }
                 }
-                else if (OKXRRequest.GetString("action") == "del")
+                else if (OKXRRequest.GetString("action") == "del" && OKXRRequest.IsFromThisSite())
                 {
                     AdUnion.Web.MirDivisionInfo _mirdivision = AdUnion.Web.MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
                     if (_mirdivision.GM_ID != this.UserId) Response.Redirect("zxlist.aspx");

@@ -72,7 +72,8 @@ namespace WebPay.User.game
 
             foreach (string sonid in fenduan)
             {
-                MirDivisionFactory.DeleteMDbyid(int.Parse(sonid));
+                if (MirDivisionFactory.GetMDbyid(int.Parse(sonid)).GM_ID == this.UserId)
+                    MirDivisionFactory.DeleteMDbyid(int.Parse(sonid));
             }
             Response.Write("<script>alert('批量删除成功');location.href='zxlist.aspx';</script>");
         }
