@@ -210,6 +210,13 @@ CREATE TABLE advip (
   voa INT NULL
 );
 
+-- The VIP tiers players have claimed on vip/myvip.aspx (woooid = MD_Id, vipudta = the tier): each once.
+CREATE TABLE VipClaim (
+  woooid INT NOT NULL,
+  username VARCHAR(50) NOT NULL,
+  vipudta VARCHAR(10) NOT NULL
+);
+
 -- The back office's per-game templates (GameModel; gamebs = MD_Type).
 CREATE TABLE GameModel (
   gamebs VARCHAR(50) NOT NULL PRIMARY KEY,
@@ -235,7 +242,7 @@ CREATE TABLE SysLogs (
   AddTime DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
 
--- Password-reset requests (FindPwd mails a link to Pwd.aspx?ID=; status 1 = open, 2 = used). The procedure keeps the callers' parameter names: MySqlConnector matches them by name.
+-- Password-reset requests (FindPwd mails a link to Pwd.aspx?ID=&key=, key = the row's random token; status 1 = open, 2 = used). The procedure keeps the callers' parameter names: MySqlConnector matches them by name.
 CREATE TABLE PwdLog (
   ID INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
   uid INT NOT NULL,
@@ -243,13 +250,14 @@ CREATE TABLE PwdLog (
   oldpwd VARCHAR(100) NOT NULL DEFAULT '',
   newpwd VARCHAR(100) NOT NULL DEFAULT '',
   status INT NOT NULL DEFAULT 1,
-  addtimer DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
+  addtimer DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP,
+  token VARCHAR(50) NULL
 );
 
 DELIMITER //
-CREATE PROCEDURE UP_PwdLog_ADD(OUT ID INT, IN uid INT, IN username VARCHAR(50), IN oldpwd VARCHAR(100), IN newpwd VARCHAR(100), IN status INT, IN addtimer DATETIME)
+CREATE PROCEDURE UP_PwdLog_ADD(OUT ID INT, IN uid INT, IN username VARCHAR(50), IN oldpwd VARCHAR(100), IN newpwd VARCHAR(100), IN status INT, IN addtimer DATETIME, IN token VARCHAR(50))
 BEGIN
-  INSERT INTO PwdLog (uid, username, oldpwd, newpwd, status, addtimer) VALUES (uid, username, oldpwd, newpwd, status, addtimer);
+  INSERT INTO PwdLog (uid, username, oldpwd, newpwd, status, addtimer, token) VALUES (uid, username, oldpwd, newpwd, status, addtimer, token);
   SET ID = LAST_INSERT_ID();
 END //
 DELIMITER ;

@@ -86,7 +86,7 @@ namespace WebPay
                 sb.AppendLine("<h2>推广经理</h2><a style=\"padding-right: 4px; margin-top: -18px; display: block; float: right\" onclick=divout(); href=\"#\"><img src=\"/template/default/style/gbi.gif\"></a>");
                 sb.AppendLine("<ul>");
 
-                string[] jsqq = web.Jsqq.Split('|');
+                string[] jsqq = web.Jsqq.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string qq in jsqq)
                 {
                     sb.AppendLine("<li class=\"odd\"><a href=\"tencent://message/?uin=" + qq.Split(',')[1] + "&amp;Menu=yes\" title=\"" + qq.Split(',')[1] + "\"><img border=\"0\" src=\"/Template/default/Style/qq.gif\"  />" + qq.Split(',')[0] + qq.Split(',')[1] + "</a></li>");
@@ -95,7 +95,7 @@ namespace WebPay
                 sb.AppendLine("</ul>");
                 sb.AppendLine("<h2>商务合作</h2>");
                 sb.AppendLine("<ul>");
-                string[] kfqq = web.Kfqq.Split('|');
+                string[] kfqq = web.Kfqq.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string qq in kfqq)
                 {
                     sb.AppendLine("<li class=\"odd\"><a href=\"tencent://message/?uin=" + qq.Split(',')[1] + "&amp;Menu=yes\" title=\"" + qq.Split(',')[1] + "\"><img border=\"0\" src=\"/Template/default/Style/qq.gif\"  />" + qq.Split(',')[0] + qq.Split(',')[1] + "</a></li>");
@@ -120,6 +120,11 @@ namespace WebPay
 
             if (OKXRRequest.GetString("isEditUserInfo") != "")
             {
+                if (Session["UserId"] == null)
+                {
+                    Response.Write("NoLogin");
+                    return;
+                }
                 int isEditUserInfo = OKXRRequest.GetString("isEditUserInfo") == "true" ? 1 : 0;
                 UserInfo userInfo = UserFactory.GetUserInfoById((int)Session["UserId"]);
 

@@ -129,15 +129,15 @@ namespace WebPay
         protected String htmlContact()
         {
             String AddTxt = "<span>";
-            // Each Jsqq and Kfqq entry is "name,number" separated by "|"; an entry without a comma
-            // throws IndexOutOfRange.
-            String[] jsArrayQQ = webinfo.Jsqq.Split('|');
+            // Each Jsqq and Kfqq entry is "name,number" separated by "|" (an empty list gives no
+            // entries); an entry without a comma throws IndexOutOfRange.
+            String[] jsArrayQQ = webinfo.Jsqq.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string qq in jsArrayQQ)
             {
                 AddTxt = AddTxt + "<a href=\"tencent://message/?uin=" + qq.Split(',')[1] + "&amp;Menu=yes\" title=\"" + qq.Split(',')[1] + "\"><img border='0' src='http://wpa.qq.com/pa?p=2:" + qq.Split(',')[1] + ":42' alt='点击这里给我发消息' title='点击这里给我发消息'></a>" + qq.Split(',')[0] + qq.Split(',')[1] + "<br/>";
             }
             AddTxt += "</span><span>";
-            String[] kfArrayQQ = webinfo.Kfqq.Split('|');
+            String[] kfArrayQQ = webinfo.Kfqq.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string qq in kfArrayQQ)
             {
                 AddTxt = AddTxt + "<a href=\"tencent://message/?uin=" + qq.Split(',')[1] + "&amp;Menu=yes\" title=\"" + qq.Split(',')[1] + "\"><img border='0' src='http://wpa.qq.com/pa?p=2:" + qq.Split(',')[1] + ":42' alt='点击这里给我发消息' title='点击这里给我发消息'></a>" + qq.Split(',')[0] + qq.Split(',')[1] + "<br/>";
@@ -151,7 +151,7 @@ namespace WebPay
         {
             string code = string.Empty;
             int s = 1;
-            string[] jsArray = webinfo.Jsqq.Split('|');
+            string[] jsArray = webinfo.Jsqq.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string t in jsArray)
             {
                 // Builds numbered theAds[n] script lines starting at 1. The slashes in the tencent
@@ -169,7 +169,7 @@ namespace WebPay
         {
             string code = string.Empty;
             int s = 1;
-            string[] kfArray = webinfo.Kfqq.Split('|');
+            string[] kfArray = webinfo.Kfqq.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
             foreach (string t in kfArray)
             {
                 code = code + "<li class=\"odd\"><a href=\"tencent:\\/\\/message/?uin=" + t.Split(',')[1] + "&amp;Menu=yes\" title=\"" + t.Split(',')[1] + "\"><img border=\"0\" src=\"/Template/default/Style/qq.gif\"  />" + t.Split(',')[0] + "" + t.Split(',')[1] + "</a></li>";
@@ -196,7 +196,7 @@ namespace WebPay
                 loopTemp = PageStr.Substring(pos, posEnd - pos);
                 temp = PageStr.Substring(pos - 18, posEnd - pos + 37);
                 string addTemp = string.Empty;
-                string[] jsArray = webinfo.Jsqq.Split('|');
+                string[] jsArray = webinfo.Jsqq.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string ss in jsArray)
                 {
                     addTemp += loopTemp.Replace("{$QQ$}", ss.Split(',')[1]).Replace("{$QQName$}", ss.Split(',')[0]);
@@ -221,7 +221,7 @@ namespace WebPay
                 loopTemp = PageStr.Substring(pos, posEnd - pos);
                 temp = PageStr.Substring(pos - 18, posEnd - pos + 37);
                 string addTemp = string.Empty;
-                string[] kfArray = webinfo.Kfqq.Split('|');
+                string[] kfArray = webinfo.Kfqq.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
                 foreach (string ss in kfArray)
                 {
                     addTemp += loopTemp.Replace("{$QQ$}", ss.Split(',')[1]).Replace("{$QQName$}", ss.Split(',')[0]);

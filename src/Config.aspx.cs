@@ -30,13 +30,16 @@ namespace WebPay
                 {
                     if (Utils.GetCookie("userName") != "" && Utils.GetCookie("pawd") != "")
                     {
-
                         UserInfo mud = UserFactory.Login(Utils.GetCookie("userName"), Utils.GetCookie("pawd"));
-                        Session["UserId"] = mud.ID;
-                        Session["UserStatus"] = mud.Status;
-                        Session["LIP"] =mud.LastLoginIp;
-                        Session["LTime"] = mud.LastLoginTime;
-                        Response.Redirect("User/MirDivisionManage.aspx?ip=" + SafeCookie.GetCookie("cip"));
+                        // A wrong password, or an account not approved or locked, logs nobody in (as btnLogin_Click).
+                        if (mud.ID > 0 && mud.Status == 1)
+                        {
+                            Session["UserId"] = mud.ID;
+                            Session["UserStatus"] = mud.Status;
+                            Session["LIP"] =mud.LastLoginIp;
+                            Session["LTime"] = mud.LastLoginTime;
+                            Response.Redirect("User/MirDivisionManage.aspx?ip=" + SafeCookie.GetCookie("cip"));
+                        }
                     }
                 }
         }

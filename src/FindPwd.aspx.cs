@@ -15,6 +15,7 @@ namespace WebPay
             {
                 UserInfo _userinfo = GetUserInfoByName(Request.Form["txtUserName"].ToString());
                 int i = 0;
+                string key = Guid.NewGuid().ToString("N");
                 if (_userinfo.ID > 0)
                 {
                     SqlParameter _var1 = Database.MakeOutParam("@ID", System.Data.SqlDbType.Int, 4);
@@ -25,7 +26,8 @@ namespace WebPay
 						    Database.MakeInParam("@oldpwd",System.Data.SqlDbType.VarChar,100,_userinfo.Password),
 						    Database.MakeInParam("@newpwd",System.Data.SqlDbType.VarChar,100,""),
 						    Database.MakeInParam("@status",System.Data.SqlDbType.Int,4,1),
-						    Database.MakeInParam("@addtimer",System.Data.SqlDbType.DateTime,4,DateTime.Now)};
+						    Database.MakeInParam("@addtimer",System.Data.SqlDbType.DateTime,4,DateTime.Now),
+						    Database.MakeInParam("@token",System.Data.SqlDbType.VarChar,50,key)};
 
                     if (Database.ExecuteNonQuery(System.Data.CommandType.StoredProcedure, "UP_PwdLog_ADD", _var) == 1)
                     {
@@ -78,7 +80,7 @@ namespace WebPay
                         _html.Append("</tr>");
                         _html.Append("<tr>");
                         _html.Append(" <td style='padding-left: 10px' colspan='2'>");
-                        _html.Append(" <font style='font-size: 14px'><a style='color: #0000cc; text-decoration: underline' href='http://" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + "/pwd.aspx?ID=" + i + "' target='_blank'>http://" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + "/pwd.aspx?ID=" + i + "</a></font></td>");
+                        _html.Append(" <font style='font-size: 14px'><a style='color: #0000cc; text-decoration: underline' href='http://" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + "/pwd.aspx?ID=" + i + "&key=" + key + "' target='_blank'>http://" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + "/pwd.aspx?ID=" + i + "&key=" + key + "</a></font></td>");
                         _html.Append("</tr>");
                         _html.Append("<tr>");
                         _html.Append(" <td style='padding-left: 10px; height: 40px;' colspan='2'>");

@@ -41,7 +41,10 @@ namespace WebPay
                 };
                 dt = Database.ExecuteDataset(CommandType.Text, strQuery,sqlparams).Tables[0];
                 dt.Columns.Add("TypeName");
-                cache.AddObject("newid" + newsid, dt);
+                if (dt.Rows.Count > 0)
+                {
+                    cache.AddObject("newid" + newsid, dt);
+                }
             }
             foreach (DataRow dr in dt.Rows)
             {

@@ -52,7 +52,7 @@ namespace WebPay
                         {
                             dr["payname"] = System.Enum.GetName(typeof(OKXR.Payment.PayMentFactory.PayType), (int)dr["PayType"]);
                         }
-                        str += "<tr bgcolor=\"#F7F7DE\"><td>" + dr["OutOrderId"] + "</td><td>" + dr["payname"] + "</td><td>" + Convert.ToDecimal(dr["Amount"]).ToString("c2") + " 元</td><td>" + dr["UserName"] + "</td><td>" + dr["stuasname"] + "</td><td>" + dr["CompleteTime"] + "</td></tr>";
+                        str += "<tr bgcolor=\"#F7F7DE\"><td>" + HttpUtility.HtmlEncode(dr["OutOrderId"].ToString()) + "</td><td>" + dr["payname"] + "</td><td>" + Convert.ToDecimal(dr["Amount"]).ToString("c2") + " 元</td><td>" + HttpUtility.HtmlEncode(dr["UserName"].ToString()) + "</td><td>" + dr["stuasname"] + "</td><td>" + dr["CompleteTime"] + "</td></tr>";
 
 
                     }

@@ -38,7 +38,7 @@ namespace WebPay
                 {
                     try
                     {
-                        DataTable table = Database.ExecuteDataset(CommandType.Text, "SELECT * FROM PWDLOG WHERE ID =" + id).Tables[0];
+                        DataTable table = Database.ExecuteDataset(CommandType.Text, "SELECT * FROM PWDLOG WHERE ID =" + id + " AND token=@token", Database.MakeInParam("@token", SqlDbType.VarChar, 50, OKXRRequest.GetString("key"))).Tables[0];
                         if ((int)table.Rows[0]["status"] == 1)
                         {
                             base.Session["pwduid"] = (int)table.Rows[0]["uid"];

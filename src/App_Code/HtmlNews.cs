@@ -43,11 +43,15 @@ namespace WebPay.App_Code
                 SqlParameter[] paramPairs = { Database.MakeInParam("@newsid", SqlDbType.Int, 4, newsid) };
 
                 dt = Database.ExecuteDataset(CommandType.Text, sql, paramPairs).Tables[0];
+                if (dt.Rows.Count == 0)
+                {
+                    HttpContext.Current.Response.StatusCode = 404;
+                    HttpContext.Current.Response.End();
+                }
                 dt.Columns.Add("TypeName");
                 cache.AddObject("newid" + newsid,dt);
             }
-            // A newsid with no row leaves the table empty, and Rows[0] throws; that empty table is
-            // also cached under the id.
+            // A newsid with no row answers 404 above, before anything is cached under the id.
             PageStr = PageStr.Replace("{$title$}", dt.Rows[0]["newstitle"].ToString());
             // NewsType must map to a newsType enum value, or the group name is replaced with an
             // empty result.

@@ -29,7 +29,6 @@ namespace WebPay.App_Code
         /// <returns></returns>
         public static string GetHtmlEditReplace(string theString)
         {
-            theString = theString.Replace("&amp;", "&");
             theString = theString.Replace("&gt;", ">");
             theString = theString.Replace("&lt;", "<");
             theString = theString.Replace("&nbsp;", " ");
@@ -37,6 +36,7 @@ namespace WebPay.App_Code
             theString = theString.Replace("&quot;", "\"");
             theString = theString.Replace("&#39;", "'");
             theString = theString.Replace("<br/> ", "\n");
+            theString = theString.Replace("&amp;", "&");
             return theString;
         }
 

@@ -88,7 +88,9 @@ namespace WebPay.User
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            _data=List("2010-07-31");
+            DateTime day;
+            if (DateTime.TryParse(StimeBox.Text.Trim(), out day))
+                _data=List(StimeBox.Text.Trim());
         }
     }
 }

@@ -62,8 +62,13 @@ namespace WebPay.User
             {
                 username=txtusername.Text;
             }
-            DateTime stime=DateTime.Parse(StimeBox.Text.Trim());
-            DateTime otime=DateTime.Parse(EtimeBox.Text.Trim()).AddDays(1);
+            DateTime stime,otime;
+            if(!DateTime.TryParse(StimeBox.Text.Trim(),out stime)||!DateTime.TryParse(EtimeBox.Text.Trim(),out otime))
+            {
+                OKXR.Utils.MessageObject.Show("请输入正确的日期！");
+                return;
+            }
+            otime=otime.AddDays(1);
             DataTable dt=OrderFactory.GetList(base.UserId,payType,0,mdid,username,PBox1.CurrentPage,20,stime,otime,2,ref TotalRow,ref TotalAmount,ref TotalAmount2,ref TotalMoney);
             dt.Columns.Add("payname");
             PBox1.Total=TotalRow;

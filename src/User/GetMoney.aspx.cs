@@ -81,18 +81,14 @@ namespace WebPay.User
                     pi.ID = PayFactory.Add(pi);
                     if (pi.ID > 0)
                     {
-                        UserInfo ui = UserFactory.GetUserInfoById(pi.Uid);
-                        if (ui.Money >= pi.Money)
+                        if (OKXR.Common.Database.ExecuteNonQuery(CommandType.Text, "UPDATE ADUser SET [Money]=[Money]-@Money WHERE ID=@ID AND [Money]>=@Money",
+                            OKXR.Common.Database.MakeInParam("@Money", SqlDbType.Decimal, 9, pi.Money), OKXR.Common.Database.MakeInParam("@ID", SqlDbType.Int, 4, pi.Uid)) == 0)
                         {
-                            ui.Money -= pi.Money;
-                            if (!UserFactory.UpdateUserInfo(ui))
-                            {
-                                pi.Status = 2;
+                            pi.Status = 2;
 
-                                PayFactory.Update(pi);
-                                errLabel.Text = "申请提现失败！请稍后重试。";
-                                return;
-                            }
+                            PayFactory.Update(pi);
+                            errLabel.Text = "申请提现失败！请稍后重试。";
+                            return;
                         }
 
                         GetMoneyBox.Visible = false;

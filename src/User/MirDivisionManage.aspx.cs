@@ -43,6 +43,7 @@ namespace WebPay.User
             }
             foreach (string str3 in str.Split(new char[] { ',' }))
             {
+                if (MirDivisionFactory.GetMDbyid(int.Parse(str3)).GM_ID != base.UserId) continue;
                 MirDivisionFactory.DeleteMDbyid(int.Parse(str3));
             }
             base.Response.Write("<script>alert('批量删除成功');location.href='MirDivisionManage.aspx';</script>");

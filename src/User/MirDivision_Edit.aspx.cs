@@ -148,7 +148,8 @@ namespace WebPay.User
                                 cks = pay.Split(',')[3];
                             }
                         }
-                        this._js += "document.getElementById(\"bili" + item.ToString() + "\").value=\"" + bl + "\";";
+                        this._js += "document.getElementById(\"bili" + item.ToString() + "\").value=\"" + HttpUtility.JavaScriptStringEncode(bl) + "\";";
+                        this._js += "document.getElementsByName(\"Ischeckok" + item.ToString() + "\")[0].checked=" + (cks == "1" ? "true" : "false") + ";";
                         this.count++;
                     }
                 }

@@ -49,8 +49,13 @@ namespace WebPay.User
 
         protected void BtnallSend_Click(object sender, EventArgs e)
         {
-            DateTime Stime = DateTime.Parse(StimeBox.Text.Trim());
-            DateTime Etime = DateTime.Parse(EtimeBox.Text.Trim()).AddDays(1);
+            DateTime Stime, Etime;
+            if (!DateTime.TryParse(StimeBox.Text.Trim(), out Stime) || !DateTime.TryParse(EtimeBox.Text.Trim(), out Etime))
+            {
+                MessageObject.Show("请输入正确的日期！");
+                return;
+            }
+            Etime = Etime.AddDays(1);
 
             int md_id = OKXRRequest.GetInt("sid",0);
 
@@ -58,6 +63,10 @@ namespace WebPay.User
 
             DataTable dt = Database.ExecuteDataset(CommandType.Text, strsql).Tables[0];
             MirDivisionInfo md = MirDivisionFactory.GetMDbyid( OKXRRequest.GetInt("sid",0));
+            if (md.GM_ID != UserId)
+            {
+                Response.Redirect("MirDivisionManage.aspx");
+            }
             foreach(DataRow dr in dt.Rows)
             {
                 double Amount = double.Parse(  dr["Amount"].ToString());                

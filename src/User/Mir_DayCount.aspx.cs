@@ -31,8 +31,12 @@ namespace WebPay.User
         {
             decimal sumzongjine = 0;
             string bilinum = "";
-            DateTime stime = System.DateTime.Parse(this.StimeBox.Text.Trim());
-            System.DateTime etime = System.DateTime.Parse(this.EtimeBox.Text.Trim());
+            System.DateTime stime, etime;
+            if (!System.DateTime.TryParse(this.StimeBox.Text.Trim(), out stime) || !System.DateTime.TryParse(this.EtimeBox.Text.Trim(), out etime))
+            {
+                OKXR.Utils.MessageObject.Show("请输入正确的日期！");
+                return;
+            }
             DataTable dt = AdUnion.Web.DayData.GetGMDayData(stime, etime, UserId);
 
             double szmoney = 0; //总消费

@@ -31,7 +31,8 @@ namespace WebPay.User
                 if(Request["action"] != null &&  OKXRRequest.GetString("action").StartsWith("del"))
                 {
                     AdUnion.Web.Mir_Group group = new AdUnion.Web.Mir_Group();
-                    if (!group.Delete(OKXRRequest.GetInt("gid", 0)))
+                    group.GetModel(OKXRRequest.GetInt("gid", 0));
+                    if (group.Uid == UserId && !group.Delete(OKXRRequest.GetInt("gid", 0)))
                     {
                         Response.Write("<script>alert('改组下面有分区不能删除');</script>");
                     }

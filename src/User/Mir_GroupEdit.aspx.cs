@@ -25,6 +25,10 @@ namespace WebPay.User
                 {
                     AdUnion.Web.Mir_Group GroupInfo = new AdUnion.Web.Mir_Group();
                     GroupInfo.GetModel(OKXRRequest.GetInt("gid", 0));
+                    if (GroupInfo.Uid != UserId)
+                    {
+                        Response.Redirect("Mir_Group.aspx");
+                    }
 
                     txtG_Name.Text = GroupInfo.G_Name;
                     txtG_Url.Text = GroupInfo.G_Url;
@@ -66,6 +70,11 @@ namespace WebPay.User
 
 
                     AdUnion.Web.Mir_Group _Group = new AdUnion.Web.Mir_Group();
+                    _Group.GetModel(G_ID);
+                    if (_Group.Uid != UserId)
+                    {
+                        Response.Redirect("Mir_Group.aspx");
+                    }
                     _Group.G_ID = G_ID;
                     _Group.G_Name = G_Name;
                     _Group.Uid = UserId;

@@ -12,7 +12,7 @@ namespace WebPay.User
     /// </summary>
     public class ReadNews : UserBasePage
     {
-        protected static string mscontent = string.Empty, mstitle = string.Empty;
+        protected string mscontent = string.Empty, mstitle = string.Empty;
 
 
         protected void Page_Load(object sender, System.EventArgs e)
@@ -30,8 +30,11 @@ namespace WebPay.User
 
                 DataTable dt = Database.ExecuteDataset(CommandType.Text, sql, pars).Tables[0];
 
-                mscontent = dt.Rows[0]["newscontent"].ToString();
-                mstitle = dt.Rows[0]["newstitle"].ToString();
+                if (dt.Rows.Count > 0)
+                {
+                    mscontent = dt.Rows[0]["newscontent"].ToString();
+                    mstitle = dt.Rows[0]["newstitle"].ToString();
+                }
 
 
             }

@@ -69,7 +69,7 @@ namespace WebPay.User
                             ui.CPADrate = CPADrate;
 
                             int CPSDrate = 0;
-                            int.TryParse(ConfigurationManager.AppSettings["CPADrate"], out CPSDrate);
+                            int.TryParse(ConfigurationManager.AppSettings["CPSDrate"], out CPSDrate);
                             ui.CPSDrate = CPSDrate;
                             if (Session["pid"] != null)
                             {

@@ -23,8 +23,13 @@ namespace WebPay.User
             this.PBox1.Clear();
             int total = 0;
             int groupid = int.Parse(this.ChannelList.SelectedValue);
-            DateTime StartTime = DateTime.Parse(this.StimeBox.Text.Trim());
-            DateTime EndTime = DateTime.Parse(this.EtimeBox.Text.Trim()).AddDays(1.0);
+            DateTime StartTime, EndTime;
+            if (!DateTime.TryParse(this.StimeBox.Text.Trim(), out StartTime) || !DateTime.TryParse(this.EtimeBox.Text.Trim(), out EndTime))
+            {
+                OKXR.Utils.MessageObject.Show("请输入正确的日期！");
+                return;
+            }
+            EndTime = EndTime.AddDays(1.0);
             DataTable list = TCPserver.Getsendmsg(base.UserId, groupid, this.PBox1.CurrentPage, 40, StartTime, EndTime, ref total);
             this.PBox1.Total = total;
             this.Repeater1.DataSource = list.DefaultView;

@@ -32,7 +32,7 @@ namespace WebPay.User
                         if (gid > 0)
                             showPhoto.InnerHtml = "<a href='" + _url + "/?gid=" + gid + "' target='_blank'><img height='" + adinfo.SizeY + "' width='" + adinfo.SizeX + "' src='" + adinfo.AdsPicPath + "'  border='0'></a>";
                         else
-                            showPhoto.InnerHtml = "<a href='" + _url + "/?gmid=" + Request.QueryString["PCID"].Split('|')[1] + "' target='_blank'><img height='" + adinfo.SizeY + "' width='" + adinfo.SizeX + "' src='" + adinfo.AdsPicPath + "'  border='0'></a>";
+                            showPhoto.InnerHtml = "<a href='" + _url + "/?gmid=" + HttpUtility.HtmlEncode(Request.QueryString["PCID"].Split('|')[1]) + "' target='_blank'><img height='" + adinfo.SizeY + "' width='" + adinfo.SizeX + "' src='" + adinfo.AdsPicPath + "'  border='0'></a>";
                     }
                 }
                 catch { }

@@ -22,8 +22,12 @@ namespace WebPay.User
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            DateTime now = DateTime.Parse(this.StimeBox.Text.Trim());
-            DateTime now2 = DateTime.Parse(this.EtimeBox.Text.Trim());
+            DateTime now, now2;
+            if (!DateTime.TryParse(this.StimeBox.Text.Trim(), out now) || !DateTime.TryParse(this.EtimeBox.Text.Trim(), out now2))
+            {
+                OKXR.Utils.MessageObject.Show("请输入正确的日期！");
+                return;
+            }
             DataTable model = null;
             model = DayData.GetDayData(now, now2, UserId);
             this.GridView2.DataSource = model;
@@ -38,7 +42,13 @@ namespace WebPay.User
 
         protected void GridView2_Sorting(object sender, System.Web.UI.WebControls.GridViewSortEventArgs e)
         {
-            DataView view = DayData.GetDayData(DateTime.Parse(this.StimeBox.Text.Trim()), DateTime.Parse(this.EtimeBox.Text.Trim()), UserId).DefaultView;
+            DateTime now, now2;
+            if (!DateTime.TryParse(this.StimeBox.Text.Trim(), out now) || !DateTime.TryParse(this.EtimeBox.Text.Trim(), out now2))
+            {
+                OKXR.Utils.MessageObject.Show("请输入正确的日期！");
+                return;
+            }
+            DataView view = DayData.GetDayData(now, now2, UserId).DefaultView;
             view.Sort = e.SortExpression;
             this.GridView2.DataSource = view;
             this.GridView2.DataBind();

@@ -34,8 +34,13 @@ namespace WebPay.User
 		}
 		private void BindData()
 		{
-			DateTime Stime = DateTime.Parse(StimeBox.Text.Trim());
-			DateTime Etime = DateTime.Parse(EtimeBox.Text.Trim()).AddDays(1);
+			DateTime Stime, Etime;
+			if (!DateTime.TryParse(StimeBox.Text.Trim(), out Stime) || !DateTime.TryParse(EtimeBox.Text.Trim(), out Etime))
+			{
+				MessageObject.Show("请输入正确的日期！");
+				return;
+			}
+			Etime = Etime.AddDays(1);
 			
 			DataTable dt = UserPayTop.GetList(Convert.ToDateTime(Stime).ToString(), Convert.ToDateTime(Etime).ToString(), this.UserId).Tables[0];
 

@@ -62,7 +62,7 @@ namespace WebPay.User
                             Session.Add("LIP", userinfo.LastLoginIp);
                             //写入用户最后登录时间
                             Session.Add("LTime", userinfo.LastLoginTime);
-							if (OKXRRequest.GetString("url") != "")
+							if (OKXRRequest.GetString("url").StartsWith("/") && !OKXRRequest.GetString("url").StartsWith("//") && !OKXRRequest.GetString("url").StartsWith("/\\"))
 							{
 								Response.Redirect(OKXRRequest.GetString("url"));
 							}

@@ -29,7 +29,7 @@ namespace WebPay.vip
         {
             if (this.txtusername.Text.Trim() != "")
             {
-                Response.Redirect("myvip.aspx?sid=" + OKXRRequest.GetInt("sid", 0) + "&username=" + this.txtusername.Text.Trim());
+                Response.Redirect("myvip.aspx?sid=" + OKXRRequest.GetInt("sid", 0) + "&username=" + HttpUtility.UrlEncode(this.txtusername.Text.Trim()));
             }
             else
             {

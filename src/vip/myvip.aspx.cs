@@ -44,6 +44,27 @@ namespace WebPay.vip
 		{
 			int wwid = OKXRRequest.GetInt("sid", 0);
 
+			// getstr set vip only when this account's paid total reaches a tier (else it has said why).
+			if (this.vip == null)
+			{
+				return;
+			}
+			// "," and "|" part the message's fields, so a name holding them cannot be sent.
+			if (this.number.IndexOfAny(new char[] { ',', '|' }) >= 0)
+			{
+				Response.Write("<script>alert('VIP领取失败,游戏账号含有非法字符！');window.history.back();</script>");
+				return;
+			}
+			SqlParameter[] claim = {
+					OKXR.Common.Database.MakeInParam("@woooid", SqlDbType.Int, 4, wwid),
+					OKXR.Common.Database.MakeInParam("@username", SqlDbType.VarChar, 50, this.number),
+					OKXR.Common.Database.MakeInParam("@vipudta", SqlDbType.VarChar, 10, this.vip)};
+			if (Convert.ToInt32(Database.ExecuteScalar(CommandType.Text, "select count(*) from VipClaim where woooid=@woooid and username=@username and vipudta=@vipudta", claim)) > 0)
+			{
+				Response.Write("<script>alert('VIP" + this.vip + "已经领取过！');window.history.back();</script>");
+				return;
+			}
+
 			mdsqlmodel msqlmodel = mdsqlmodelFactory.GetModel(wwid);
 
 
@@ -67,6 +88,7 @@ namespace WebPay.vip
 			}
 			else
 			{
+				Database.ExecuteNonQuery(CommandType.Text, "insert into VipClaim (woooid,username,vipudta) values (@woooid,@username,@vipudta)", claim);
 				Response.Write("<script>alert('VIP" + this.vip + "领取成功！');window.history.back();</script>");
 			}
 		}
@@ -88,7 +110,7 @@ namespace WebPay.vip
 			{
 				Price = umoneyd;
 
-				this.Label1.Text = number;
+				this.Label1.Text = HttpUtility.HtmlEncode(number);
 
 				MirDivisionInfo huodivmodel = MirDivisionFactory.GetMDbyid(wwid);
 

@@ -43,6 +43,7 @@ namespace WebPay.Tests
             Assert.Equal("False", b.Get("/Ajax.aspx?existsusername=true&UserName=" + name));
             Assert.Contains("注册成功", b.Post("/User/Reg.aspx", RegForm(name, b.Code())));
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT Status FROM ADUser WHERE UserName=@p0 AND Password=@p1 AND PayeeBank=N'招商银行'", name, Db.Md5("regpw1"))));
+            Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT CPSDrate FROM ADUser WHERE UserName=@p0", name)));
             Assert.Equal("True", b.Get("/Ajax.aspx?existsusername=true&UserName=" + name));
             Assert.Contains("/User/Default.aspx", LogIn(name, "regpw1").Url);
         }
@@ -93,6 +94,13 @@ namespace WebPay.Tests
             Assert.Contains("<td>" + name + "</td><td>player</td><td></td><td>网银</td><td>200.00</td><td>0.9</td><td>180.00</td>", index2);
             string newsId = Db.Scalar("SELECT NewsID FROM News WHERE NewsTitle=@p0", notice).ToString();
             Assert.Contains("公告正文", b.Get("/User/ReadNews.aspx?newsid=" + newsId));
+            Assert.DoesNotContain(notice, b.Get("/User/ReadNews.aspx"));
+            Assert.DoesNotContain("公告正文", b.Get("/User/ReadNews.aspx?newsid=2147483647"));
+
+            b.Post("/User/login.aspx?url=" + Uri.EscapeDataString("/User/Index.aspx"), new Dictionary<string, string> { { "username", name }, { "password", "pw1" } });
+            Assert.EndsWith("/User/Index.aspx", b.Url);
+            b.Post("/User/login.aspx?url=" + Uri.EscapeDataString("http://elsewhere.example/"), new Dictionary<string, string> { { "username", name }, { "password", "pw1" } });
+            Assert.EndsWith("/User/Default.aspx", b.Url);
         }
 
         [Fact]
@@ -127,6 +135,7 @@ namespace WebPay.Tests
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT CPADrate FROM ADUser WHERE UserName=@p0", name)));
             Assert.Equal("停止显示到支付页面!", b.Get("/Ajax.aspx?isEditUserInfo=false"));
             Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT CPADrate FROM ADUser WHERE UserName=@p0", name)));
+            Assert.Equal("NoLogin", new Browser().Get("/Ajax.aspx?isEditUserInfo=true"));
             Assert.Equal("/logo/logo.gif", b.Get("/Ajax.aspx?logo=1"));
             Assert.Contains("uin=20001", b.Get("/Ajax.aspx?domain=2"));
             foreach (Match image in Regex.Matches(b.Html, "<img[^>]*src=\"([^\"]+)\""))
@@ -143,7 +152,8 @@ namespace WebPay.Tests
                 .Select(body => Encoding.UTF8.GetString(Convert.FromBase64String(body.Replace("\n", ""))))
                 .Single(html => html.Contains("Hi, " + name + "<"));
             Assert.Contains("href='http://127.0.0.1' target='_blank'><img src='http://127.0.0.1/logo/logo.gif'", mail);
-            string link = Regex.Match(mail, "http://127.0.0.1(/pwd.aspx\\?ID=\\d+)").Groups[1].Value;
+            string link = Regex.Match(mail, "http://127.0.0.1(/pwd.aspx\\?ID=\\d+&key=\\w+)'").Groups[1].Value;
+            Assert.Contains("链接已失效", new Browser().Get(link.Substring(0, link.IndexOf('&'))));
             var b = new Browser();
             b.Get(link);
             Assert.Contains("重设密码成功", b.Post("/pwd.aspx", new Dictionary<string, string> { { "txtpwd", "found1" }, { "txtpwd2", "found1" } }));
@@ -159,6 +169,9 @@ namespace WebPay.Tests
             b.Get("/Config.aspx?ip=10.9.8.7");
             b.PostBack(new Dictionary<string, string> { { "tbName", name }, { "tbPassword", "gw" }, { "cbok", "on" }, { "btnLogin.x", "3" }, { "btnLogin.y", "3" } });
             Assert.Contains("/User/MirDivisionManage.aspx?ip=10.9.8.7", b.Url);
+            Db.Scalar("UPDATE ADUser SET Status=2 WHERE UserName=@p0", name);
+            Assert.Contains("tbPassword", b.Get("/Config.aspx"));
+            Db.Scalar("UPDATE ADUser SET Status=1 WHERE UserName=@p0", name);
             b.Get("/Config.aspx");
             Assert.Contains("/User/MirDivisionManage.aspx?ip=10.9.8.7", b.Url);
             Assert.Contains("tbPassword", b.Get("/User/gameout.aspx"));

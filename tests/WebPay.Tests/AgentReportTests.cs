@@ -43,6 +43,20 @@ namespace WebPay.Tests
             string history = b.Get("/User/user_pay.aspx");
             Assert.Contains("<td>150.00</td>", history);
             Assert.Contains("<td>等待审核</td>", history);
+
+            Browser.Agent(out id, 500);
+            string user = Db.Scalar("SELECT UserName FROM ADUser WHERE ID=@p0", id).ToString();
+            var tabs = new List<Browser>();
+            for (int i = 0; i < 4; i++)
+            {
+                var tab = new Browser();
+                tab.Post("/User/login.aspx", Form("username", user, "password", "pw123456"));
+                tab.Get("/User/GetMoney.aspx");
+                tabs.Add(tab);
+            }
+            System.Threading.Tasks.Parallel.ForEach(tabs, tab => tab.PostBack(Form("GetMoneyBox", "300", "GetmoneyButton", "申请提现")));
+            Assert.Equal(200m, Convert.ToDecimal(Db.Scalar("SELECT Money FROM ADUser WHERE ID=@p0", id)));
+            Assert.Equal(300m, Convert.ToDecimal(Db.Scalar("SELECT SUM(Money) FROM PayList WHERE Uid=@p0 AND Status=0", id)));
         }
 
         [Fact]
@@ -105,6 +119,7 @@ namespace WebPay.Tests
             Assert.DoesNotContain("<td>网银</td>", html);
             Assert.Contains("<td>100.00</td><td>0.8</td><td>80.00</td>", html);
             Assert.Contains("实付总额：<span id=\"total2\">150.00元</span>　代理收入：<span id=\"total\">120.00元</span>", html);
+            Assert.Contains("请输入正确的日期", b.PostBack(Form("StimeBox", "x", "EtimeBox", Today, "Button1", "查询")));
         }
 
         [Fact]
@@ -129,6 +144,7 @@ namespace WebPay.Tests
 
             string banner = new Browser().Get("/User/Show.aspx?PCID=" + ad + "|" + id + "|0");
             Assert.Contains("<a href='http://127.0.0.1:8080/?gmid=" + id + "' target='_blank'><img height='60' width='468' src='/images/ad.gif'", banner);
+            Assert.Contains("/?gmid=a&lt;b&gt;c' target", new Browser().Get("/User/Show.aspx?PCID=" + ad + "|" + Uri.EscapeDataString("a<b>c") + "|0"));
         }
 
         [Fact]
@@ -149,6 +165,8 @@ namespace WebPay.Tests
             string html = b.PostBack(Form("__EVENTTARGET", "GridView2", "__EVENTARGUMENT", "Page$Next"));
             Assert.Matches(title + "</td><td>[^<]*</td><td[^>]*>345</td><td[^>]*>67</td><td[^>]*>8.90</td>", html);
             Assert.DoesNotContain(">999<", html);
+            Assert.Contains("请输入正确的日期", b.PostBack(Form("StimeBox", "x", "EtimeBox", day, "Button1", "查询")));
+            Assert.Contains("请输入正确的日期", b.PostBack(Form("StimeBox", "x", "EtimeBox", day, "__EVENTTARGET", "GridView2", "__EVENTARGUMENT", "Sort$ShowNumber")));
             foreach (var file in new[] { "/Module/bootstrap/css/bootstrap.min.css", "/Module/bootstrap/js/bootstrap.min.js", "/Module/jQuery/jquery.min.js" })
                 Assert.True(b.Serves(file), file);
         }
@@ -174,9 +192,11 @@ namespace WebPay.Tests
             Assert.Contains("<td>120.00</td></tr>", groups);
             string top = b.Get("/User/UserPayTop.aspx");
             Assert.Matches("<td>1</td><td>alice</td><td>2</td><td>130.00</td>.*<td>2</td><td>bob</td><td>1</td><td>50.00</td>", top.Replace("\n", ""));
+            Assert.Contains("请输入正确的日期", b.PostBack(Form("StimeBox", "", "EtimeBox", Today, "Button1", "查询")));
             string servers = b.Get("/User/Mir_DayCount.aspx");
             Assert.Contains("<td>" + md1Name + "</td><td>150.00</td><td>120.00</td>", servers);
             Assert.Contains("<span id=\"lbmoney\">180.00</span>", servers);
+            Assert.Contains("请输入正确的日期", b.PostBack(Form("StimeBox", "x", "EtimeBox", Today, "Button1", "查询")));
             Assert.True(b.Serves("/User/images/bar1.gif"));
 
             string yesterday = DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd");
@@ -192,7 +212,13 @@ namespace WebPay.Tests
             string name = Db.Unique("饼区");
             int md = Division(1044, name);
             Order(1044, md, 101, 40, new DateTime(2010, 7, 31, 10, 0, 0));
-            Assert.Contains("{\"value\":32.00,\"label\":\"" + name + "收入：32.00元\"}", new Browser().Get("/User/ChartPies.aspx"));
+            var b = new Browser();
+            Assert.Contains("{\"value\":32.00,\"label\":\"" + name + "收入：32.00元\"}", b.Get("/User/ChartPies.aspx"));
+            string other = Db.Unique("昨日区");
+            Order(1044, Division(1044, other), 101, 10, DateTime.Today.AddDays(-1));
+            string chosen = b.PostBack(Form("StimeBox", DateTime.Today.AddDays(-1).ToString("yyyy-MM-dd"), "Button1", "查询"));
+            Assert.Contains(other + "收入：8.00元", chosen);
+            Assert.DoesNotContain(name, chosen);
         }
     }
 }

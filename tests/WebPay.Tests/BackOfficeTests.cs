@@ -80,6 +80,8 @@ namespace WebPay.Tests
             Assert.Contains("value=\"" + title + "\"", b.Html);
             b.PostBack(new Dictionary<string, string> { { P + "tb_title", title + "e" }, { P + "bt_sub", "保存" } });
             Assert.Equal(title + "e", Db.Scalar("SELECT NewsTitle FROM News WHERE NewsID=@p0", id));
+            Db.Scalar("UPDATE News SET NewsContent='a &amp;lt; b' WHERE NewsID=@p0", id);
+            Assert.Contains("a &amp;lt; b</textarea>", b.Get("/Manage/News/Index.aspx?cmd=edit&ID=" + id));
         }
 
         [Fact]

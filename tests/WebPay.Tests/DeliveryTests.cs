@@ -63,6 +63,11 @@ namespace WebPay.Tests
             string day = DateTime.Now.ToString("yyyy-MM-dd");
             b.PostBack(new Dictionary<string, string> { { "StimeBox", day }, { "EtimeBox", day }, { "BtnallSend", "补发该区订单" } });
             Assert.Contains("发送完成", b.Html);
+            Assert.Contains("请输入正确的日期", b.PostBack(new Dictionary<string, string> { { "StimeBox", "x" }, { "EtimeBox", day }, { "BtnallSend", "补发该区订单" } }));
+            var other = Browser.Agent(out int otherUid);
+            other.Get("/User/MirSend_all.aspx?action=send&sid=" + Cq(otherUid, "9901", out string otherName));
+            other.Url = Browser.Root + "/User/MirSend_all.aspx?action=send&sid=" + sid;
+            other.PostBack(new Dictionary<string, string> { { "StimeBox", day }, { "EtimeBox", day }, { "BtnallSend", "补发该区订单" } });
             string log = GatewayLog();
             Assert.Single(Regex.Matches(log, Regex.Escape(" Pay,D:\\Mirserver," + Pwd + "," + p + "a,110.0,2," + p + "a  整区补发:100.00 => 0")));
             Assert.Single(Regex.Matches(log, Regex.Escape(" Pay,D:\\Mirserver," + Pwd + "," + p + "b,52.5,2," + p + "b  整区补发:50.00 => 0")));
@@ -106,6 +111,7 @@ namespace WebPay.Tests
             b.PostBack(new Dictionary<string, string> { { "ChannelList", other.ToString() }, { "Button1", "查询" } });
             Assert.Contains("共1条", b.Html);
             Assert.Contains("<td>" + otherName + "</td>", b.Html);
+            Assert.Contains("请输入正确的日期", b.PostBack(new Dictionary<string, string> { { "StimeBox", "x" }, { "Button1", "查询" } }));
         }
 
         [Fact]

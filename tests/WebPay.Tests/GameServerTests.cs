@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace WebPay.Tests
@@ -73,6 +74,14 @@ namespace WebPay.Tests
             b.PostBack(new Dictionary<string, string> { { "txtG_Name", name + "改" }, { "txtG_WebName", "站" }, { "txtG_Url", "http://a" }, { "btnok", "保存" } });
             Assert.Contains(name + "改", b.Html);
 
+            var other = Browser.Agent(out int otherUid);
+            Assert.DoesNotContain(name, other.Get("/User/Mir_GroupEdit.aspx?gid=" + gid));
+            other.Get("/User/Mir_GroupEdit.aspx");
+            other.Url = Browser.Root + "/User/Mir_GroupEdit.aspx?gid=" + gid;
+            other.PostBack(new Dictionary<string, string> { { "txtG_Name", "他组" }, { "txtG_WebName", "站" }, { "txtG_Url", "http://a" }, { "btnok", "保存" } });
+            other.Get("/User/Mir_Group.aspx?action=del&gid=" + gid);
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM Mir_Group WHERE G_ID=@p0 AND Uid=@p1 AND G_Name=@p2", gid, uid, name + "改"));
+
             int sid = Division(uid, gid, "cq", Port, Db.Unique("分区"));
             Assert.Contains("改组下面有分区不能删除", b.Get("/User/Mir_Group.aspx?action=del&gid=" + gid));
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM Mir_Group WHERE G_ID=@p0", gid));
@@ -121,11 +130,15 @@ namespace WebPay.Tests
             b.PostBack(new Dictionary<string, string> { { "ddlmgroup", gid.ToString() }, { "txt" + up, "5" }, { "txt" + down, "6" }, { "btnsort", "保存排序" } });
             Assert.Contains("服务器修改排序已成功", b.Html);
             Assert.Equal(5, Db.Scalar("SELECT MD_Sort FROM Mirdivision WHERE MD_Id=@p0", up));
+            b.PostBack(new Dictionary<string, string> { { "ddlmgroup", "0" }, { "txt" + up, "7" }, { "btnsort", "保存排序" } });
+            Assert.Equal(7, Db.Scalar("SELECT MD_Sort FROM Mirdivision WHERE MD_Id=@p0", up));
 
+            int foreign = Division(0, 0, "cq", Port, Db.Unique("他区"));
             b.Get("/User/MirDivisionManage.aspx");
-            b.PostBack(new Dictionary<string, string> { { "ddlmgroup", "0" }, { "ischecked", up + "," + down }, { "Button1", "删除所选" } });
+            b.PostBack(new Dictionary<string, string> { { "ddlmgroup", "0" }, { "ischecked", up + "," + down + "," + foreign }, { "Button1", "删除所选" } });
             Assert.Contains("批量删除成功", b.Html);
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM Mirdivision WHERE GM_ID=@p0", uid));
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM Mirdivision WHERE MD_Id=@p0", foreign));
         }
 
         [Fact]
@@ -136,9 +149,13 @@ namespace WebPay.Tests
             int sid = Division(uid, gid, "cq", Port, Db.Unique("编辑区"));
             string name = Db.Unique("新名");
             b.Get("/User/MirDivision_Edit.aspx?action=edit&sid=" + sid);
+            Assert.Contains("getElementsByName(\"Ischeckok100\")[0].checked=true;", b.Html);
+            Assert.Contains("getElementsByName(\"Ischeckok101\")[0].checked=false;", b.Html);
             b.PostBack(new Dictionary<string, string> { { "txtgamename", name }, { "btnok", "提交" } });
             Assert.Contains("修改分区成功", b.Html);
             Assert.Equal(name, Db.Scalar("SELECT MD_Name FROM Mirdivision WHERE MD_Id=@p0", sid));
+            Db.Scalar("UPDATE Mirdivision SET MD_Pay='100,0,5\",1' WHERE MD_Id=@p0", sid);
+            Assert.Contains("getElementById(\"bili100\").value=\"5\\\"\";", b.Get("/User/MirDivision_Edit.aspx?action=edit&sid=" + sid));
 
             Assert.Contains("加载脚本成功", b.Get("/User/MirDivision_Edit.aspx?action=jiazai&sid=" + sid));
             Assert.Contains("Config,D:\\Mirserver," + Port + "," + Pwd + ",1," + sid + ",cq,", GatewayLog());
@@ -163,7 +180,7 @@ namespace WebPay.Tests
                 names.Add(name);
                 b.Get("/User/game/" + p[0]);
                 b.PostBack(new Dictionary<string, string> { { "txtgamename", name }, { "txtgameip", "127.0.0.1" }, { "txtgameduan", Port },
-                    { "txtkey", Pwd }, { "txtyb", "10" }, { "txtdbname", db }, { "btnok", "提交" } });
+                    { "txtkey", Pwd }, { "txtyb", "10" }, { "txtdbname", db }, { "bili100", "1\"2" }, { "Ischeckok101", "1" }, { "btnok", "提交" } });
                 Assert.DoesNotContain("失败", b.Html);
                 string list = b.Get("/User/game/" + p[1]);
                 Assert.Contains(name, list);
@@ -172,7 +189,21 @@ namespace WebPay.Tests
                 int sid = Convert.ToInt32(Db.Scalar("SELECT MD_Id FROM Mirdivision WHERE MD_Name=@p0", name));
                 Assert.Contains(p[3], b.Get("/User/game/" + p[0] + "?action=" + p[2] + "&sid=" + sid));
                 Assert.Matches(" Config[,|]" + Pwd + "[,|].* => 0$", LogLine(db));
+
+                Db.Scalar("UPDATE Mirdivision SET G_ID=@p0 WHERE MD_Id=@p1", Group(0).ToString(), sid);
+                string edit = b.Get("/User/game/" + p[0] + "?action=edit&sid=" + sid);
+                Assert.Contains("getElementById(\"bili100\").value=\"1\\\"2\";", edit);
+                Assert.Contains("getElementsByName(\"Ischeckok100\")[0].checked=false;", edit);
+                Assert.Contains("getElementsByName(\"Ischeckok101\")[0].checked=true;", edit);
+                b.GetFromElsewhere("/User/game/" + p[0] + "?action=del&sid=" + sid);
+                Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM Mirdivision WHERE MD_Id=@p0", sid));
+                Assert.Contains("删除成功", b.Get("/User/game/" + p[0] + "?action=del&sid=" + sid));
+                Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM Mirdivision WHERE MD_Id=@p0", sid));
             }
+            int foreign = Division(0, 0, "zx", Port, Db.Unique("他区"));
+            b.Get("/User/game/zxlist.aspx");
+            b.PostBack(new Dictionary<string, string> { { "ischecked", foreign.ToString() }, { "Button1", "删除所选" } });
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM Mirdivision WHERE MD_Id=@p0", foreign));
             Assert.Contains("txtdbname", b.Get("/User/game/Mirsql_add.aspx?action=edit&sid=1"));
         }
 
@@ -202,6 +233,17 @@ namespace WebPay.Tests
             b.PostBack(new Dictionary<string, string> { { "Button1", "领取VIP" } });
             Assert.Contains("VIP2领取成功", b.Html);
             Assert.Contains("Vip|" + Pwd + "|moyu|127.0.0.1," + player + ",2,", GatewayLog());
+            Assert.Contains("VIP2已经领取过", b.PostBack(new Dictionary<string, string> { { "Button1", "领取VIP" } }));
+            Assert.Single(Regex.Matches(GatewayLog(), Regex.Escape("," + player + ",2,")));
+
+            string poor = Db.Unique("poor"), odd = Db.Unique("odd") + "<i>,9";
+            Db.Scalar("INSERT INTO User_Pay_Order (MD_ID, UserName, Amount, Status, CompleteTime) VALUES (@p0, @p1, 50, 2, NOW()), (@p0, @p2, 150, 2, NOW())", sid, poor, odd);
+            b.Get("/vip/myvip.aspx?sid=" + sid + "&username=" + poor);
+            b.PostBack(new Dictionary<string, string> { { "Button1", "领取VIP" } });
+            Assert.Contains("<span id=\"Label1\">" + odd.Replace("<", "&lt;").Replace(">", "&gt;") + "</span>", b.Get("/vip/myvip.aspx?sid=" + sid + "&username=" + Uri.EscapeDataString(odd)));
+            b.PostBack(new Dictionary<string, string> { { "Button1", "领取VIP" } });
+            Assert.DoesNotContain("," + poor + ",", GatewayLog());
+            Assert.DoesNotContain(odd, GatewayLog());
 
             Assert.Contains("您还没有消费", b.Get("/vip/myvip.aspx?sid=" + sid + "&username=" + Db.Unique("nobody")));
         }

@@ -23,6 +23,11 @@ namespace WebPay.Tests
             Assert.Contains("Copyright 游戏充值平台", html);
             Assert.DoesNotContain("{$", html);
             Assert.True(new Browser().Serves("/logo/logo.gif"));
+
+            string domain = Db.Unique("noqq") + ".test";
+            Db.Scalar("INSERT INTO WebInfo (ID, Domain, Name, Footer) SELECT GREATEST(MAX(ID) + 1, 1000000), @p0, N'无客服站', 'Copyright x' FROM WebInfo", domain);
+            Assert.Contains("Copyright x", new Browser(domain).Get("/Default.aspx"));
+            Assert.Contains("divout()", new Browser(domain).Get("/Ajax.aspx?domain=2"));
         }
     }
 }

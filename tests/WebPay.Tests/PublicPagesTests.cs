@@ -47,6 +47,11 @@ namespace WebPay.Tests
             Assert.Contains("<h2>" + t + "</h2>", html);
             Assert.Contains("<p>新闻动态 ", html);
             Assert.Contains("<div>内容" + t + "</div>", html);
+            int next = Convert.ToInt32(Db.Scalar("SELECT MAX(NewsID) FROM News")) + 1000;
+            Assert.DoesNotContain("<h2>", new Browser().Get("/ReadNews.aspx?newsid=" + next));
+            new Browser().Get("/HelpNews.aspx?newsid=" + next);
+            Db.Scalar("INSERT INTO News (NewsID, NewsTitle, NewsType, NewsContent) VALUES (@p0, @p1, 3, 'x')", next, t + "2");
+            Assert.Contains("<h2>" + t + "2</h2>", new Browser().Get("/ReadNews.aspx?newsid=" + next));
         }
 
         [Fact]
@@ -102,6 +107,9 @@ namespace WebPay.Tests
             Assert.Matches("<td>" + no + "</td><td>神州行</td><td>[^<]*30.00 元</td><td>player1</td><td>支付成功</td>", found);
             Assert.DoesNotContain("#F7F7DE", b.Post("/OrderSearch.aspx", new Dictionary<string, string> { { "name", no + "9" }, { "ddlpaytype", "103" } }));
             Assert.DoesNotContain("#F7F7DE", b.Post("/OrderSearch.aspx", new Dictionary<string, string> { { "name", no }, { "ddlpaytype", "100" } }));
+            Db.Scalar("INSERT INTO User_Pay_Order (OutOrderId, PayType, Amount, UserName, Status, CompleteTime) VALUES (@p0, 103, 30, 'a<b>c', 2, NOW())", no + "<i>");
+            Assert.Contains("<td>" + no + "&lt;i&gt;</td><td>神州行</td>", b.Post("/OrderSearch.aspx", new Dictionary<string, string> { { "name", no + "<i>" }, { "ddlpaytype", "103" } }));
+            Assert.Contains("<td>a&lt;b&gt;c</td>", b.Html);
         }
 
         [Fact]
