@@ -46,7 +46,7 @@ namespace WebPay.Manage
                         }
                         dr.Close();
                     }
-                    else if (Request.QueryString["cmd"].ToString() == "del")
+                    else if (Request.QueryString["cmd"].ToString() == "del" && OKXR.Common.OKXRRequest.IsFromThisSite())
                     {
                         string sql2 = "UPDATE [Admin] SET [Status] = 1 WHERE [ID] = " + ID; 
                         OKXR.Common.Database.ExecuteNonQuery(CommandType.Text, sql2);

@@ -56,9 +56,9 @@ namespace WebPay.Manage
                         this.ddlbs.Items.Add(new ListItem(gm.gamename, gm.gamebs));
 
                     }
-                    else if (OKXRRequest.GetString("type") == "del")
+                    else if (OKXRRequest.GetString("type") == "del" && OKXRRequest.IsFromThisSite())
                     {
-                        // Delete runs on a GET with type=del, as soon as the page loads.
+                        // Delete runs on a GET with type=del from this site's list, as soon as the page loads.
                         GameModelFactory.Delete(OKXRRequest.GetString("gamebs"));
 
                         MessageObject.ShowRedirect("删除成功", "GameModelManage.aspx");

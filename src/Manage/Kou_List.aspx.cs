@@ -41,7 +41,7 @@ namespace WebPay.Manage
                 }
                 ddlpayType.Items.Add(new ListItem("短信", "300"));
 
-                if (Request["action"] != null)
+                if (Request["action"] != null && OKXR.Common.OKXRRequest.IsFromThisSite())
                 {
                     if (OKXR.Common.OKXRRequest.GetString("action") == "kou" && OKXR.Common.OKXRRequest.GetString("okxrorderid")!="")
                     {

@@ -36,7 +36,7 @@ namespace WebPay.Manage
             {
                 StimeBox.Text = DateTime.Now.ToString("yyyy-MM-1");
                 EtimeBox.Text = DateTime.Now.ToString("yyyy-MM-dd");
-                if (Request["action"] != null)
+                if (Request["action"] != null && OKXRRequest.IsFromThisSite())
                 {
                     string action = OKXRRequest.GetString("action");
                     if (action.StartsWith("send"))

@@ -52,7 +52,7 @@ namespace WebPay.User
             if (!Page.IsPostBack && Request["action"] != null)
             {
                 string action = OKXRRequest.GetString("action");
-                if (action.StartsWith("del"))
+                if (action.StartsWith("del") && OKXRRequest.IsFromThisSite())
                 {
 
                     if (MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0)).GM_ID != UserId)

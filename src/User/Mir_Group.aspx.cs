@@ -28,7 +28,7 @@ namespace WebPay.User
 
             if (!IsPostBack)
             {
-                if(Request["action"] != null &&  OKXRRequest.GetString("action").StartsWith("del"))
+                if(Request["action"] != null &&  OKXRRequest.GetString("action").StartsWith("del") && OKXRRequest.IsFromThisSite())
                 {
                     AdUnion.Web.Mir_Group group = new AdUnion.Web.Mir_Group();
                     group.GetModel(OKXRRequest.GetInt("gid", 0));

@@ -45,6 +45,7 @@ namespace WebPay.User
                         }
                         else
                         {
+                            Session.Remove("CCode");
                             UserInfo ui = new UserInfo();
 
 

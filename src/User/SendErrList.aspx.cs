@@ -21,7 +21,7 @@ namespace WebPay.User
         {
             if (!IsPostBack)
             {
-                if (Request["action"] != null)
+                if (Request["action"] != null && OKXRRequest.IsFromThisSite())
                 {
                     string action = OKXRRequest.GetString("action");
                     if (action.StartsWith("send"))

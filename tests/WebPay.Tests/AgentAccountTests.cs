@@ -41,7 +41,9 @@ namespace WebPay.Tests
             Assert.Contains("/ValidateCode.aspx", b.Get("/User/Reg.aspx"));
             string name = Db.Unique("reg");
             Assert.Equal("False", b.Get("/Ajax.aspx?existsusername=true&UserName=" + name));
-            Assert.Contains("注册成功", b.Post("/User/Reg.aspx", RegForm(name, b.Code())));
+            string code = b.Code();
+            Assert.Contains("注册成功", b.Post("/User/Reg.aspx", RegForm(name, code)));
+            Assert.Contains("验证码失效", b.Post("/User/Reg.aspx", RegForm(name + "b", code)));
             Assert.Equal(1, Convert.ToInt32(Db.Scalar("SELECT Status FROM ADUser WHERE UserName=@p0 AND Password=@p1 AND PayeeBank=N'招商银行'", name, Db.Md5("regpw1"))));
             Assert.Equal(0, Convert.ToInt32(Db.Scalar("SELECT CPSDrate FROM ADUser WHERE UserName=@p0", name)));
             Assert.Equal("True", b.Get("/Ajax.aspx?existsusername=true&UserName=" + name));

@@ -43,6 +43,8 @@ namespace WebPay.Tests
             int uid = User(100);
             long paid = Pay(uid, 2), unpaid = Pay(uid, 0);
             var b = Browser.Admin();
+            b.GetFromElsewhere("/Manage/Kou_List.aspx?action=kou&okxrorderid=" + paid);
+            Assert.Equal(2, Col("Status", "User_Pay_Order", "OkxrOrderId", paid));
             b.Get("/Manage/Kou_List.aspx?action=kou&okxrorderid=" + paid);
             Assert.EndsWith("/Manage/CPSCount.aspx?status=2", b.Url);
             Assert.Equal(3, Col("Status", "User_Pay_Order", "OkxrOrderId", paid));
@@ -200,6 +202,8 @@ namespace WebPay.Tests
             Assert.Equal(0, Col("gamestatus", "GameModel", "gamebs", "cs"));
 
             Assert.Contains("<option selected=\"selected\" value=\"mssql\">", b.Get("/Manage/Edit_GameModel.aspx?type=edit&gamebs=cs"));
+            b.GetFromElsewhere("/Manage/Edit_GameModel.aspx?type=del&gamebs=cs");
+            Assert.Equal("cs", Col("gamebs", "GameModel", "gamebs", "cs"));
             Assert.Contains("删除成功", b.Get("/Manage/Edit_GameModel.aspx?type=del&gamebs=cs"));
             Assert.Null(Col("gamebs", "GameModel", "gamebs", "cs"));
         }

@@ -91,6 +91,8 @@ namespace WebPay.Tests
             Db.Scalar("INSERT INTO News (NewsTitle, NewsType, NewsContent) VALUES (@p0, 6, 'x')", title);
             var id = Db.Scalar("SELECT NewsID FROM News WHERE NewsTitle=@p0", title);
             var b = Browser.Admin();
+            b.GetFromElsewhere("/Manage/News/List.aspx?cmd=del&ID=" + id);
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM News WHERE NewsID=@p0", id));
             Assert.DoesNotContain(title, b.Get("/Manage/News/List.aspx?cmd=del&ID=" + id));
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM News WHERE NewsID=@p0", id));
 
@@ -220,6 +222,8 @@ namespace WebPay.Tests
             Assert.Equal(1, Db.Scalar("SELECT AdsStatus FROM Ads WHERE ID=@p0", id));
             b.Get("/Manage/Ads/List.aspx?ID=" + id + "&cmd=status");
             Assert.Equal(2, Db.Scalar("SELECT AdsStatus FROM Ads WHERE ID=@p0", id));
+            b.GetFromElsewhere("/Manage/Ads/List.aspx?ID=" + id + "&cmd=del");
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM Ads WHERE ID=@p0", id));
             b.Get("/Manage/Ads/List.aspx?ID=" + id + "&cmd=del");
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM Ads WHERE ID=@p0", id));
         }

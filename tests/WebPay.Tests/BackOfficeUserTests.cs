@@ -88,6 +88,8 @@ namespace WebPay.Tests
             Assert.Single(System.Text.RegularExpressions.Regex.Matches(b.Html, "View.aspx"));
             b.Get("/Manage/User/AgeUser.aspx?cmd=ok&ID=" + id);
             Assert.Equal("2|100|1", Db.Scalar("SELECT CONCAT(U_Group, '|', Member_Type, '|', Status) FROM ADUser WHERE ID=@p0", id));
+            b.GetFromElsewhere("/Manage/User/AgeUser.aspx?cmd=del&ID=" + id);
+            Assert.Equal(1, Db.Scalar("SELECT Status FROM ADUser WHERE ID=@p0", id));
             b.Get("/Manage/User/AgeUser.aspx?cmd=del&ID=" + id);
             Assert.Equal(2, Db.Scalar("SELECT Status FROM ADUser WHERE ID=@p0", id));
             Assert.DoesNotContain(">" + name + "<", b.Get("/Manage/User/AgeUser.aspx?cmd=pdel&ID=" + id));
@@ -105,6 +107,8 @@ namespace WebPay.Tests
             Assert.DoesNotContain("View.aspx?ID=" + other, html);
             Assert.Contains("?cmd=ok&ID=" + mine, html);
             Assert.DoesNotContain("View.aspx?ID=" + mine, b.PostBack(new Dictionary<string, string> { { "StatusList", "1" }, { "Button2", "搜索" } }));
+            b.GetFromElsewhere("/Manage/User/AgexiaUser.aspx?proid=" + agent + "&cmd=ok&ID=" + mine);
+            Assert.Equal(0, Db.Scalar("SELECT Status FROM ADUser WHERE ID=@p0", mine));
             b.Get("/Manage/User/AgexiaUser.aspx?proid=" + agent + "&cmd=ok&ID=" + mine);
             Assert.EndsWith("/Manage/User/AgeUser.aspx", b.Url);
             Assert.Equal(1, Db.Scalar("SELECT Status FROM ADUser WHERE ID=@p0", mine));

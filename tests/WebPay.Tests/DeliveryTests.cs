@@ -88,6 +88,8 @@ namespace WebPay.Tests
             Assert.Contains(" Pay,D:\\Mirserver," + Pwd + "," + p + "a,110,2," + p + "a  失败重发:100.00 => 0", GatewayLog());
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM SendErr WHERE ID=@p0", resend));
             Assert.Contains(p + "b", b.Html);
+            b.GetFromElsewhere("/User/SendErrList.aspx?action=del&id=" + drop);
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM SendErr WHERE ID=@p0", drop));
             Assert.DoesNotContain(p + "b", b.Get("/User/SendErrList.aspx?action=del&id=" + drop));
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM SendErr WHERE ID=@p0", drop));
         }

@@ -86,6 +86,8 @@ namespace WebPay.Tests
             Assert.Contains("改组下面有分区不能删除", b.Get("/User/Mir_Group.aspx?action=del&gid=" + gid));
             Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM Mir_Group WHERE G_ID=@p0", gid));
             Db.Scalar("DELETE FROM Mirdivision WHERE MD_Id=@p0", sid);
+            b.GetFromElsewhere("/User/Mir_Group.aspx?action=del&gid=" + gid);
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM Mir_Group WHERE G_ID=@p0", gid));
             Assert.DoesNotContain(name, b.Get("/User/Mir_Group.aspx?action=del&gid=" + gid));
         }
 
@@ -160,6 +162,8 @@ namespace WebPay.Tests
             Assert.Contains("加载脚本成功", b.Get("/User/MirDivision_Edit.aspx?action=jiazai&sid=" + sid));
             Assert.Contains("Config,D:\\Mirserver," + Port + "," + Pwd + ",1," + sid + ",cq,", GatewayLog());
 
+            b.GetFromElsewhere("/User/MirDivision_Edit.aspx?action=del&sid=" + sid);
+            Assert.Equal(1L, Db.Scalar("SELECT COUNT(*) FROM Mirdivision WHERE MD_Id=@p0", sid));
             Assert.Contains("删除分区成功", b.Get("/User/MirDivision_Edit.aspx?action=del&sid=" + sid));
             Assert.Equal(0L, Db.Scalar("SELECT COUNT(*) FROM Mirdivision WHERE MD_Id=@p0", sid));
         }
