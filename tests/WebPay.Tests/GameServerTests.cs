@@ -221,6 +221,9 @@ namespace WebPay.Tests
             b.PostBack(new Dictionary<string, string> { { "ddlvip", "2" }, { "TxtUser", player }, { "BtnSend", "发放" } });
             Assert.Contains("VIP2领取成功", b.Html);
             Assert.Contains("Vip|" + Pwd + "|moyu|127.0.0.1," + player + ",2,21,25,23,24,22|mydb,money|3306|root|pw|mysql|| => 0", GatewayLog());
+            b.PostBack(new Dictionary<string, string> { { "ddlvip", "2" }, { "TxtUser", player + ",x" }, { "BtnSend", "发放" } });
+            Assert.Contains("非法字符", b.Html);
+            Assert.DoesNotContain(player + ",x", GatewayLog());
         }
 
         [Fact]

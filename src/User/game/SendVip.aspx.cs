@@ -86,6 +86,12 @@ namespace WebPay.User.game
                     voa = DT.Rows[0]["voa"].ToString();
                     Pricea = DT.Rows[0]["iiexjma"].ToString(); 
                 }
+                // "," and "|" part the message's fields, so a name holding them cannot be sent.
+                if (TxtUser.Text.Trim().IndexOfAny(new char[] { ',', '|' }) >= 0)
+                {
+                    Response.Write("<script>alert('VIP领取失败,游戏账号含有非法字符！');window.history.back();</script>");
+                    return;
+                }
                 string b, u, s;//b命令，u数据,s发送内容组合
                 b = string.Empty + "Vip|" + midiv.MD_PassWord + "|" + midiv.MD_Type + "|";
                 u = (midiv.MD_IP + ",") + (TxtUser.Text.Trim() + ",") + (this.vip + ",") + (levela + ",") + (voa + ",") + (meina + ",") + (tga + ",") + (lya) + "|";
