@@ -69,12 +69,12 @@ namespace WebPay.Manage.User
                 if (SeachType.SelectedValue == "Uid")
                 {
                     int _Uid = OKXRRequest.GetInt("TextBox1", 0);
-                    sqlwhere += " and id = " + _Uid;
+                    if (_Uid > 0) sqlwhere += " and id = " + _Uid;
                 }
                 else if (SeachType.SelectedValue == "UserName")
                 {
                     _UserName = OKXRRequest.GetString("TextBox1");
-                    sqlwhere += " and username = @UserName";
+                    if (_UserName != "") sqlwhere += " and username = @UserName";
                 }
             }
 

@@ -69,12 +69,12 @@ namespace WebPay.Manage.User
                 if(SeachType.SelectedValue=="Uid")
                 {
                     int key=OKXRRequest.GetInt("TextBox1",0);
-                    sqlwhere += " and ADUser.ID = " + key;
+                    if (key > 0) sqlwhere += " and ADUser.ID = " + key;
                 }
                 else if(SeachType.SelectedValue=="UserName")
                 {
                     username=OKXRRequest.GetString("TextBox1");
-                    sqlwhere += " and ADUser.UserName = @UserName";
+                    if (username != "") sqlwhere += " and ADUser.UserName = @UserName";
                 }
                 
             }
