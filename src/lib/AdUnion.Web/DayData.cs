@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Data.SqlClient;
 using OKXR.Common;
 
 namespace AdUnion.Web
@@ -37,9 +38,9 @@ namespace AdUnion.Web
                 + " GROUP BY O.UserId,U.UserName ORDER BY O.UserId", Range(from, to, 0)).Tables[0];
         }
 
-        static System.Data.SqlClient.SqlParameter[] Range(DateTime from, DateTime to, int uid)
+        static SqlParameter[] Range(DateTime from, DateTime to, int uid)
         {
-            return new System.Data.SqlClient.SqlParameter[] {
+            return new SqlParameter[] {
                 Database.MakeInParam("@Start", SqlDbType.DateTime, 8, from.Date),
                 Database.MakeInParam("@End", SqlDbType.DateTime, 8, to.Date.AddDays(1)),
                 Database.MakeInParam("@Uid", SqlDbType.Int, 4, uid)
