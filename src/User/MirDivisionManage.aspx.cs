@@ -23,8 +23,7 @@ namespace WebPay.User
 
         protected void BindData()
         {
-            DataTable dt = null;
-            dt = MirDivisionFactory.GetMDbyGmidtypelike(base.UserId, "c");
+            DataTable dt = MirDivisionFactory.GetMDbyGmidtypelike(base.UserId, "c");
             dt.Columns.Add("mirstuas");
             foreach (DataRow row in dt.Rows)
             {
@@ -36,38 +35,38 @@ namespace WebPay.User
 
         protected void btndel_Click(object sender, EventArgs e)
         {
-            string str = base.Request.Form["ischecked"];
-            if (string.IsNullOrEmpty(str))
+            string checkedIds = base.Request.Form["ischecked"];
+            if (string.IsNullOrEmpty(checkedIds))
             {
                 return;
             }
-            foreach (string str3 in str.Split(new char[] { ',' }))
+            foreach (string id in checkedIds.Split(','))
             {
-                if (MirDivisionFactory.GetMDbyid(int.Parse(str3)).GM_ID != base.UserId) continue;
-                MirDivisionFactory.DeleteMDbyid(int.Parse(str3));
+                if (MirDivisionFactory.GetMDbyid(int.Parse(id)).GM_ID != base.UserId) continue;
+                MirDivisionFactory.DeleteMDbyid(int.Parse(id));
             }
             base.Response.Write("<script>alert('批量删除成功');location.href='MirDivisionManage.aspx';</script>");
         }
 
         protected void btnsort_Click(object sender, EventArgs e)
         {
-            DataTable mDbyGmid = null;
-            int num = int.Parse(this.ddlmgroup.SelectedValue);
-            if (num > 0)
+            DataTable divisions;
+            int groupId = int.Parse(this.ddlmgroup.SelectedValue);
+            if (groupId > 0)
             {
-                mDbyGmid = MirDivisionFactory.GetMdbyGID(num);
+                divisions = MirDivisionFactory.GetMdbyGID(groupId);
             }
             else
             {
-                mDbyGmid = MirDivisionFactory.GetMDbyGmid(base.UserId);
+                divisions = MirDivisionFactory.GetMDbyGmid(base.UserId);
             }
-            foreach (DataRow row in mDbyGmid.Rows)
+            foreach (DataRow row in divisions.Rows)
             {
-                int result = 0;
+                int sort = 0;
                 if (OKXRRequest.GetString("txt" + row["MD_ID"].ToString()) == "") continue;
-                int.TryParse(base.Request.Form["txt" + row["MD_ID"].ToString()].ToString(), out result);
+                int.TryParse(base.Request.Form["txt" + row["MD_ID"].ToString()].ToString(), out sort);
                 string cmdText = "update Mirdivision set MD_Sort = @MD_Sort where MD_ID = @MD_ID";
-                SqlParameter[] parameterValues = new SqlParameter[] { Database.MakeInParam("@MD_Sort", SqlDbType.Int, 4, result), Database.MakeInParam("@MD_ID", SqlDbType.Int, 4, row["MD_ID"].ToString()) };
+                SqlParameter[] parameterValues = new SqlParameter[] { Database.MakeInParam("@MD_Sort", SqlDbType.Int, 4, sort), Database.MakeInParam("@MD_ID", SqlDbType.Int, 4, row["MD_ID"].ToString()) };
                 Database.ExecuteNonQuery(CommandType.Text, cmdText, parameterValues);
             }
             base.Response.Write("<script>alert('服务器修改排序已成功');location.href='MirDivisionManage.aspx';</script>");
@@ -75,12 +74,12 @@ namespace WebPay.User
 
         protected void ddlmgroup_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int id = int.Parse(this.ddlmgroup.SelectedValue);
-            if (id > 0)
+            int groupId = int.Parse(this.ddlmgroup.SelectedValue);
+            if (groupId > 0)
             {
-                DataTable mDbyGIDtypelike = MirDivisionFactory.GetMDbyGIDtypelike(id, "c");
-                mDbyGIDtypelike.Columns.Add("mirstuas");
-                foreach (DataRow row in mDbyGIDtypelike.Rows)
+                DataTable divisions = MirDivisionFactory.GetMDbyGIDtypelike(groupId, "c");
+                divisions.Columns.Add("mirstuas");
+                foreach (DataRow row in divisions.Rows)
                 {
                     if (TCPserver.Mir_Connect(row["MD_IP"].ToString(), int.Parse(row["MD_Port"].ToString()), 1000) == "1")
                     {
@@ -91,7 +90,7 @@ namespace WebPay.User
                         row["mirstuas"] = "3.gif";
                     }
                 }
-                this.Repeater1.DataSource = mDbyGIDtypelike;
+                this.Repeater1.DataSource = divisions;
                 this.Repeater1.DataBind();
             }
             else
@@ -102,8 +101,8 @@ namespace WebPay.User
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            WebInfo webinfoBystring = WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost());
-            if (webinfoBystring.ID > 0)
+            WebInfo webInfo = WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost());
+            if (webInfo.ID > 0)
             {
                 this._url = Configuration.GetConfig().SiteDomain;
             }

@@ -22,7 +22,7 @@ namespace WebPay.User
         {
             this.PBox1.Clear();
             int total = 0;
-            int groupid = int.Parse(this.ChannelList.SelectedValue);
+            int mdId = int.Parse(this.ChannelList.SelectedValue);
             DateTime StartTime, EndTime;
             if (!DateTime.TryParse(this.StimeBox.Text.Trim(), out StartTime) || !DateTime.TryParse(this.EtimeBox.Text.Trim(), out EndTime))
             {
@@ -30,7 +30,7 @@ namespace WebPay.User
                 return;
             }
             EndTime = EndTime.AddDays(1.0);
-            DataTable list = TCPserver.Getsendmsg(base.UserId, groupid, this.PBox1.CurrentPage, 40, StartTime, EndTime, ref total);
+            DataTable list = TCPserver.Getsendmsg(base.UserId, mdId, this.PBox1.CurrentPage, 40, StartTime, EndTime, ref total);
             this.PBox1.Total = total;
             this.Repeater1.DataSource = list.DefaultView;
             this.Repeater1.DataBind();
@@ -45,9 +45,9 @@ namespace WebPay.User
         {
             if (!base.IsPostBack)
             {
-                DataTable mDbyGmid = MirDivisionFactory.GetMDbyGmid(base.UserId);
+                DataTable divisions = MirDivisionFactory.GetMDbyGmid(base.UserId);
                 this.ChannelList.Items.Add(new ListItem("选择分区", "0"));
-                foreach (DataRow row in mDbyGmid.Rows)
+                foreach (DataRow row in divisions.Rows)
                 {
                     this.ChannelList.Items.Add(new ListItem(row["MD_Name"].ToString(), row["MD_ID"].ToString()));
                 }
