@@ -26,13 +26,13 @@ namespace WebPay.User
             int recordCount = 0;
             double totalPaid = 0.0;
             double totalIncome = 0.0;
-            int uid = 0;
-            int status = 0;
-            string pay_name = string.Empty;
+            int payType = 0;
+            int mdId = 0;
+            string userName = string.Empty;
             DateTime startTime = Convert.ToDateTime(DateTime.Now.ToString("yyyy-MM-dd"));
             DateTime endTime = DateTime.Now.AddDays(1.0);
             endTime = Convert.ToDateTime(endTime.ToString("yyyy-MM-dd"));
-            DataTable table = OrderFactory.GetList(base.UserId, uid, 0, status, pay_name, 0, 20, startTime, endTime, 2, ref recordCount, ref totalAmount, ref totalPaid, ref totalIncome);
+            DataTable table = OrderFactory.GetList(base.UserId, payType, 0, mdId, userName, 0, 20, startTime, endTime, 2, ref recordCount, ref totalAmount, ref totalPaid, ref totalIncome);
             table.Columns.Add("payname");
             table.Columns.Add("gmmoney");
             foreach (DataRow row in table.Rows)
@@ -61,11 +61,11 @@ namespace WebPay.User
             {
                 if (row["isred"].ToString() == "1")
                 {
-                    row["newstitle"] = "<span style=\"color:Red;\">" + Utils.CutString(row["newstitle"].ToString(), 0, 0x19) + "</span>";
+                    row["newstitle"] = "<span style=\"color:Red;\">" + Utils.CutString(row["newstitle"].ToString(), 0, 25) + "</span>";
                 }
                 else
                 {
-                    row["newstitle"] = Utils.CutString(row["newstitle"].ToString(), 0, 0x19);
+                    row["newstitle"] = Utils.CutString(row["newstitle"].ToString(), 0, 25);
                 }
             }
             this.Repeater1.DataSource = table.DefaultView;
