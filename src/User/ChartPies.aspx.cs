@@ -28,17 +28,17 @@ namespace WebPay.User
         
         
         
-                string str = "";
+                string percent = "";
                 Decimal[] times = new Decimal[] { 20M, 40M, 50M, 30M ,100M,20M};
-                foreach (Decimal dt in times)
+                foreach (Decimal time in times)
                 {
-                    str = (GetPercent(dt, 260) * 100).ToString();
-                    if (str.Length > 5)
+                    percent = (GetPercent(time, 260) * 100).ToString();
+                    if (percent.Length > 5)
                     {
-                        str = str.Substring(0, 5);
+                        percent = percent.Substring(0, 5);
                     }
 
-                    Response.Write("<img src='http://new.cnzz.com/v1/images/bar1.gif' height=10 width='" + str + "'/>" + str);
+                    Response.Write("<img src='http://new.cnzz.com/v1/images/bar1.gif' height=10 width='" + percent + "'/>" + percent);
                 
                 
                 

@@ -33,12 +33,12 @@ namespace WebPay.User
             builder.Append("<chart caption='' xAxisName='Month' yAxisName='Units' baseFont='宋体'  baseFontSize='12' baseFontColor='#000000'  showValues='0' formatNumberScale='0' showBorder='1'>");
             foreach (DataRow row in table.Rows)
             {
-                string str = Enum.GetName(typeof(PayMentFactory.PayType), int.Parse(row["PayType"].ToString()));
-                if (str == null)
+                string payname = Enum.GetName(typeof(PayMentFactory.PayType), int.Parse(row["PayType"].ToString()));
+                if (payname == null)
                 {
-                    str = "短信充值";
+                    payname = "短信充值";
                 }
-                builder.Append("<set label='" + str + "," + Convert.ToDecimal(row["UM"]).ToString() + "元' value='" + Convert.ToDecimal(row["UM"]).ToString() + "' />");
+                builder.Append("<set label='" + payname + "," + Convert.ToDecimal(row["UM"]).ToString() + "元' value='" + Convert.ToDecimal(row["UM"]).ToString() + "' />");
             }
             builder.Append("</chart>");
             return FusionCharts.RenderChartHTML(@"../Chart/Pie2D.swf", "", builder.ToString(), "myNext", "100%", "300", false);

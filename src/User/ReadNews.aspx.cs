@@ -18,14 +18,14 @@ namespace WebPay.User
         protected void Page_Load(object sender, System.EventArgs e)
         {
 
-            int i = OKXRRequest.GetInt("newsid", 0);
-            if (i > 0)
+            int newsId = OKXRRequest.GetInt("newsid", 0);
+            if (newsId > 0)
             {
                 string sql = "select * from News where newsid = @newsid";
 
                 SqlParameter[] pars = new SqlParameter[]
 			    {
-				     Database.MakeInParam("@newsid",SqlDbType.Int,4,i)
+				     Database.MakeInParam("@newsid",SqlDbType.Int,4,newsId)
 			    };
 
                 DataTable dt = Database.ExecuteDataset(CommandType.Text, sql, pars).Tables[0];

@@ -22,14 +22,14 @@ namespace WebPay.User
 
         protected void Button1_Click(object sender, EventArgs e)
         {
-            DateTime now, now2;
-            if (!DateTime.TryParse(this.StimeBox.Text.Trim(), out now) || !DateTime.TryParse(this.EtimeBox.Text.Trim(), out now2))
+            DateTime start, end;
+            if (!DateTime.TryParse(this.StimeBox.Text.Trim(), out start) || !DateTime.TryParse(this.EtimeBox.Text.Trim(), out end))
             {
                 OKXR.Utils.MessageObject.Show("请输入正确的日期！");
                 return;
             }
             DataTable model = null;
-            model = DayData.GetDayData(now, now2, UserId);
+            model = DayData.GetDayData(start, end, UserId);
             this.GridView2.DataSource = model;
             this.GridView2.DataBind();
         }
@@ -42,13 +42,13 @@ namespace WebPay.User
 
         protected void GridView2_Sorting(object sender, System.Web.UI.WebControls.GridViewSortEventArgs e)
         {
-            DateTime now, now2;
-            if (!DateTime.TryParse(this.StimeBox.Text.Trim(), out now) || !DateTime.TryParse(this.EtimeBox.Text.Trim(), out now2))
+            DateTime start, end;
+            if (!DateTime.TryParse(this.StimeBox.Text.Trim(), out start) || !DateTime.TryParse(this.EtimeBox.Text.Trim(), out end))
             {
                 OKXR.Utils.MessageObject.Show("请输入正确的日期！");
                 return;
             }
-            DataView view = DayData.GetDayData(now, now2, UserId).DefaultView;
+            DataView view = DayData.GetDayData(start, end, UserId).DefaultView;
             view.Sort = e.SortExpression;
             this.GridView2.DataSource = view;
             this.GridView2.DataBind();

@@ -40,10 +40,10 @@ namespace WebPay.User
             UserInfo muser = AdUnion.Web.UserFactory.GetUserInfoById(this.UserId);
             mymoney = muser.Money.ToString("c2");
             string query = "SELECT * FROM [PayList] WHERE [Uid] = " + this.UserId+" ORDER BY ID DESC";
-            string userids = "select * from (select *,ROW_NUMBER() OVER(ORDER BY ID DESC) as RW from [paylist] where [Uid]="+this.UserId+")TG where TG.RW between "+(page*pagesize+1)+" and "+(page*pagesize+pagesize)+"";
+            string pageQuery = "select * from (select *,ROW_NUMBER() OVER(ORDER BY ID DESC) as RW from [paylist] where [Uid]="+this.UserId+")TG where TG.RW between "+(page*pagesize+1)+" and "+(page*pagesize+pagesize)+"";
             int count = 0;
             DataTable datatable = Database.ExecuteDataset(CommandType.Text, query).Tables[0];
-            DataTable data = Database.ExecuteDataset(CommandType.Text, userids).Tables[0];
+            DataTable data = Database.ExecuteDataset(CommandType.Text, pageQuery).Tables[0];
             if (datatable != null)
             {
                 count = datatable.Rows.Count;
