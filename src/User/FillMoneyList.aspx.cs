@@ -41,7 +41,7 @@ namespace WebPay.User
                 ddlpayType.Items.Add(new System.Web.UI.WebControls.ListItem("充值方式","0"));
                 foreach(int type in Enum.GetValues(typeof(PayMentFactory.PayType)))
                 {
-                     ddlpayType.Items.Add(new System.Web.UI.WebControls.ListItem(Enum.GetName(typeof(PayMentFactory.PayType), type).ToString(),type.ToString()));
+                     ddlpayType.Items.Add(new System.Web.UI.WebControls.ListItem(Enum.GetName(typeof(PayMentFactory.PayType), type),type.ToString()));
                 }
                 ddlpayType.Items.Add(new System.Web.UI.WebControls.ListItem("短信","300"));
                 BindData();

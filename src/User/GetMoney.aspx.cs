@@ -13,11 +13,11 @@ namespace WebPay.User
 {
     public partial class GetMoney : AdUnion.Web.UserBasePage
     {
-        public string minmoney = System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"].ToString();
+        public string minmoney = System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"];
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            decimal myMoney = decimal.Parse(OKXR.Common.Database.ExecuteScalarToStr(System.Data.CommandType.Text, "SELECT ISNULL([Money],0) FROM ADUser WHERE ID=" + UserId)); ;
+            decimal myMoney = decimal.Parse(OKXR.Common.Database.ExecuteScalarToStr(System.Data.CommandType.Text, "SELECT ISNULL([Money],0) FROM ADUser WHERE ID=" + UserId));
 
             MyMoneyLabel.Text = myMoney.ToString("c2");
             decimal paym = AdUnion.Web.PayFactory.Getpayingmoney(UserId);
@@ -34,7 +34,7 @@ namespace WebPay.User
                 GetmoneyButton.Text = "您今天已有提现记录。";
                 Label1.Text = "对不起每天只能提现一次...";
             }
-            else if (myMoney < int.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"].ToString()))
+            else if (myMoney < int.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"]))
             {
                 GetMoneyBox.Visible = false;
                 GetmoneyButton.Enabled = false;
@@ -60,7 +60,7 @@ namespace WebPay.User
 
             if (myMoney >= getMoney)
             {
-                if (myMoney < int.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"].ToString()))
+                if (myMoney < int.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"]))
                 {
                     errLabel.Text = "错误：余额不足以提现！";
                     return;
@@ -70,7 +70,7 @@ namespace WebPay.User
                     errLabel.Text = "错误：提现金额必须大于零！";
                     return;
                 }
-                else if (myMoney >= int.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"].ToString()))
+                else if (myMoney >= int.Parse(System.Web.Configuration.WebConfigurationManager.AppSettings["MixPayMoney"]))
                 {
                     PayListInfo pi = new PayListInfo();
                     pi.AddTime = System.DateTime.Now;

@@ -182,8 +182,7 @@ namespace WebPay.User
         }
         protected void btnok_Click(object sender, EventArgs e)
         {
-            int sid = 0;
-            int.TryParse(OKXRRequest.GetInt("sid", 0).ToString(), out sid);
+            int sid = OKXRRequest.GetInt("sid", 0);
             if (sid != 0)
             {
                 MirDivisionInfo mdInfo = new MirDivisionInfo();

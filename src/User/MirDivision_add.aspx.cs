@@ -41,7 +41,7 @@ namespace WebPay.User
                 {
                     ddlgametype.Items.Add(new ListItem(item.Split(',')[0], item.Split(',')[1]));
                 }
-                foreach (int item in (Enum.GetValues(typeof(PayMentFactory.PayType))))
+                foreach (int item in Enum.GetValues(typeof(PayMentFactory.PayType)))
                 {
                     count++;
                 }
@@ -81,8 +81,7 @@ namespace WebPay.User
                                 var zengsong = item.Split(',')[3];
                             }
                         }
-                        var a = _js;
-                        this._js = a + "document.getElementById(\"bili" + type + "\").value=\"" + HttpUtility.JavaScriptStringEncode(bili) + "\";";
+                        this._js += "document.getElementById(\"bili" + type + "\").value=\"" + HttpUtility.JavaScriptStringEncode(bili) + "\";";
                     }
 
                 }
@@ -147,7 +146,7 @@ namespace WebPay.User
 
                 //添加分区
                 int result = AdUnion.Web.MirDivisionFactory.MD_add(md);
-                OKXR.Payment.BaseFactory.WriteLogs((Session["UserId"] + "添加分区"), "MirDivisionManage", "目录：" + this.txtenvir.Text + ":mdip=" + this.txtgameip.Text + "," + OKXRRequest.GetIP(), "");
+                OKXR.Payment.BaseFactory.WriteLogs(Session["UserId"] + "添加分区", "MirDivisionManage", "目录：" + this.txtenvir.Text + ":mdip=" + this.txtgameip.Text + "," + OKXRRequest.GetIP(), "");
                 if (result > 0)
                 {
                     string sendstr = "Config," + md.MD_Envir + "," + md.MD_Port + "," + md.MD_PassWord + "," + md.MD_Bili + "," + result.ToString() + "," + ddlgametype.Text + "," + ddlNpcFlag.SelectedValue + "," + txtExtRatio.Text;

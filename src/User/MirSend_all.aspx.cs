@@ -36,7 +36,7 @@ namespace WebPay.User
                         {
                             Response.Redirect("MirDivisionManage.aspx");
                         }
-                        if(TCPserver.Mir_Connect(md.MD_IP,int.Parse(md.MD_Port.ToString()),1000) == "-1") {
+                        if(TCPserver.Mir_Connect(md.MD_IP,int.Parse(md.MD_Port),1000) == "-1") {
                             Response.Write("<script>alert('检查该服务器端口失败！');window.location='MirDivisionManage.aspx';</script>");
                         }
                         this.txtmdname.Text = md.MD_Name;

@@ -58,7 +58,7 @@ namespace WebPay.User
                     bilinum = bilinum.Substring(0, 5);
                 }
                 decimal imgnum = Convert.ToDecimal(bilinum);
-                buyrow["Bili"] = "<img src='images/bar1.gif' height=10 width='" + Convert.ToDecimal(imgnum + 20) + "'/>&nbsp;&nbsp;" + imgnum.ToString("f2") + "%";
+                buyrow["Bili"] = "<img src='images/bar1.gif' height=10 width='" + (imgnum + 20) + "'/>&nbsp;&nbsp;" + imgnum.ToString("f2") + "%";
             }
 
             this.lbmoney.Text = szmoney.ToString("f2");

@@ -29,7 +29,7 @@ namespace WebPay.User
                 }
                 if (current.Items["absoluteurl"] == null)
                 {
-                    current.Items["absoluteurl"] = new Uri(current.Request.Url.GetLeftPart(UriPartial.Authority)); ;
+                    current.Items["absoluteurl"] = new Uri(current.Request.Url.GetLeftPart(UriPartial.Authority));
                 }
                 return current.Items["absoluteurl"] as Uri;
             }
@@ -126,7 +126,7 @@ namespace WebPay.User
                 System.IO.FileInfo fi;
                 foreach (string f in files)
                 {
-                    fname = (string)f;
+                    fname = f;
                     ext = fname.Substring(fname.LastIndexOf(".") + 1);
                     if (".rar".IndexOf(ext) > -1)
                     {

@@ -39,7 +39,7 @@ namespace WebPay.User
                     }
                     else
                     {
-                        if (Request.Form["CCode"].ToString().Trim() != Session["CCode"].ToString())
+                        if (Request.Form["CCode"].Trim() != Session["CCode"].ToString())
                         {
                             Response.Write("<script>alert('验证码错误！');</script>");
                         }

@@ -66,7 +66,7 @@ namespace WebPay.User
                                sendStr += "Pay," + mdmodel.MD_PassWord + "," + mdmodel.MD_Envir + "," + dtSendErr.Rows[0]["UserName"].ToString() + "," + sendMoney + ",2," + dtSendErr.Rows[0]["UserName"].ToString() + "  失败重发:" + dtSendErr.Rows[0]["Money"].ToString();
                                break;
                        }
-                        if (TCPserver.SendConfig(mdmodel.MD_IP.ToString(), int.Parse(mdmodel.MD_Port),sendStr) == "0")
+                        if (TCPserver.SendConfig(mdmodel.MD_IP, int.Parse(mdmodel.MD_Port),sendStr) == "0")
                         {
                             OKXR.Common.Database.ExecuteNonQuery(System.Data.CommandType.Text, "delete SendErr where ID = " + OKXRRequest.GetInt("id", 0) + " and GM_ID = " + UserId);
                         }

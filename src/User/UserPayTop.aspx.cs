@@ -42,7 +42,7 @@ namespace WebPay.User
 			}
 			Etime = Etime.AddDays(1);
 			
-			DataTable dt = UserPayTop.GetList(Convert.ToDateTime(Stime).ToString(), Convert.ToDateTime(Etime).ToString(), this.UserId).Tables[0];
+			DataTable dt = UserPayTop.GetList(Stime.ToString(), Etime.ToString(), this.UserId).Tables[0];
 
 			this.Repeater1.DataSource = dt.DefaultView;
 			this.Repeater1.DataBind();

@@ -16,7 +16,7 @@ namespace WebPay.User
     public partial class PayLog : UserBasePage
     {
         public decimal allmoney = 0;
-        public string minmoney = WebConfigurationManager.AppSettings["MixPayMoney"].ToString();
+        public string minmoney = WebConfigurationManager.AppSettings["MixPayMoney"];
         protected string mymoney = string.Empty;
         protected void Page_Load(object sender, EventArgs e)
         {
