@@ -52,8 +52,8 @@ namespace WebPay.User
             PBox1.Clear();
             double TotalAmount=0;
             int TotalRow=0;
-            double TotalAmount2 = 0;
-            double TotalMoney = 0;
+            double totalPaid = 0;
+            double totalIncome = 0;
             
             int payType = int.Parse(ddlpayType.SelectedValue);
             int mdid = int.Parse(ddlMdlist.SelectedValue);
@@ -69,10 +69,9 @@ namespace WebPay.User
                 return;
             }
             otime=otime.AddDays(1);
-            DataTable dt=OrderFactory.GetList(base.UserId,payType,0,mdid,username,PBox1.CurrentPage,20,stime,otime,2,ref TotalRow,ref TotalAmount,ref TotalAmount2,ref TotalMoney);
+            DataTable dt=OrderFactory.GetList(base.UserId,payType,0,mdid,username,PBox1.CurrentPage,20,stime,otime,2,ref TotalRow,ref TotalAmount,ref totalPaid,ref totalIncome);
             dt.Columns.Add("payname");
             PBox1.Total=TotalRow;
-            int i=1;
             dt.Columns.Add("gmmoney");    //代理商费用
             foreach(DataRow dr in dt.Rows)
             {
@@ -87,14 +86,11 @@ namespace WebPay.User
                 dr["Amount"]=Convert.ToDouble(dr["Amount"].ToString()).ToString("f2");
                 dr["Pay_Price"]=Convert.ToDouble(dr["Pay_Price"].ToString());
                 dr["gmmoney"]=(Convert.ToDouble(dr["Amount"].ToString())*Convert.ToDouble(dr["Pay_Price"].ToString())).ToString("f2");
-                i=i+1;
             }
-            DateTime.Parse(StimeBox.Text.Trim());
-            DateTime.Parse(EtimeBox.Text.Trim());
             Repeater1.DataSource=dt.DefaultView;
             Repeater1.DataBind();
-            this.TotalMoney=TotalMoney.ToString("f2")+"元";
-            this.TotalMoney2=TotalAmount2.ToString("f2")+"元";
+            this.TotalMoney=totalIncome.ToString("f2")+"元";
+            this.TotalMoney2=totalPaid.ToString("f2")+"元";
         }
         protected void Button1_Click(object sender, EventArgs e)
         {
