@@ -85,7 +85,6 @@ namespace WebPay.User
             string path = Server.MapPath("/");
             string spath = "Pakage" + this.UserId;
 
-            Random rd = new Random();
             string newname = spath + ".rar";
             try
             {
@@ -131,10 +130,10 @@ namespace WebPay.User
                     if (".rar".IndexOf(ext) > -1)
                     {
                         fi = new FileInfo(fname);
-                        TimeSpan ts2 = new System.TimeSpan(System.DateTime.Now.Ticks);
-                        TimeSpan ts = new TimeSpan(fi.CreationTime.Ticks);
-                        TimeSpan ts1 = ts2.Subtract(ts);
-                        if (ts1.Days >= 1)
+                        TimeSpan now = new System.TimeSpan(System.DateTime.Now.Ticks);
+                        TimeSpan created = new TimeSpan(fi.CreationTime.Ticks);
+                        TimeSpan age = now.Subtract(created);
+                        if (age.Days >= 1)
                         {
                             File.Delete(fi.FullName);
                         }
@@ -152,7 +151,6 @@ namespace WebPay.User
         public string PackageWrite(int gmid)
         {
             string adurl = WebInfoFactory.GetWebInfoBystring(OKXR.Common.OKXRRequest.GetHost()).PayUrl;
-            System.Text.StringBuilder s1 = new StringBuilder();
             StreamReader sr = new StreamReader(Server.MapPath(@"/soft/package.txt"), System.Text.Encoding.GetEncoding("GB2312"));
             string str = string.Empty;
             while (sr.Peek() != -1)
@@ -166,7 +164,6 @@ namespace WebPay.User
         public string SelectWrite(int gmid)
         {
             string adurl = WebInfoFactory.GetWebInfoBystring(OKXR.Common.OKXRRequest.GetHost()).PayUrl;
-            System.Text.StringBuilder s1 = new StringBuilder();
             StreamReader sr = new StreamReader(Server.MapPath(@"/soft/ADSelect.txt"), System.Text.Encoding.GetEncoding("GB2312"));
             string str = string.Empty;
             while (sr.Peek() != -1)
