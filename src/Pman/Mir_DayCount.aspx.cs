@@ -28,9 +28,9 @@ namespace WebPay.Pman
             try
             {
                 PromotionUserInfo piu = PromotionUserFactory.GetModel(int.Parse(gmid.Text));
-                int gmid1 = piu.PID;//商户的PID
+                int pid = piu.PID;//商户的PID
                 int userid=piu.RegId; //所属管理员
-                if (this.UserId == gmid1)
+                if (this.UserId == pid)
                 {
                     databind(userid);
                 }
@@ -47,7 +47,7 @@ namespace WebPay.Pman
         private void databind(int userid)
         {
             decimal sumgm = 0;
-            string B = "";
+            string bilinum = "";
             DateTime stime = DateTime.Parse(StimeBox.Text.Trim());
             DateTime etime = DateTime.Parse(EtimeBox.Text.Trim());
             DataTable dt = DayData.GetGMDayData(stime, etime,userid);
@@ -62,13 +62,13 @@ namespace WebPay.Pman
             {
                 sums += Convert.ToDouble(dr["money"].ToString());
                 sumgms += Convert.ToDouble(dr["gmmoney"].ToString());
-                B = (GetPercent(Convert.ToDecimal(dr["gmmoney"].ToString()), sumgm) * 100).ToString();
-                if (B.Length > 5)
+                bilinum = (GetPercent(Convert.ToDecimal(dr["gmmoney"].ToString()), sumgm) * 100).ToString();
+                if (bilinum.Length > 5)
                 {
-                    B = B.Substring(0, 5);
+                    bilinum = bilinum.Substring(0, 5);
                 }
-                decimal bi = Convert.ToDecimal(B);
-                dr["Bili"] = "<img src='images/bar1.gif' height=10 width='" + Convert.ToDecimal((bi + 20)) + "'/>&nbsp;&nbsp;" + bi.ToString("f2") + "%";
+                decimal bi = Convert.ToDecimal(bilinum);
+                dr["Bili"] = "<img src='images/bar1.gif' height=10 width='" + (bi + 20) + "'/>&nbsp;&nbsp;" + bi.ToString("f2") + "%";
             }
             lbmoney.Text = sums.ToString("f2");
             lbchumoney.Text = sumgms.ToString("f2"); //成功的支出
