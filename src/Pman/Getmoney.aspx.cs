@@ -30,7 +30,7 @@ namespace WebPay.Pman
             {
                 MyMoneyLabel.Text = MyMoneyLabel.Text + "，其中有" + yrmoney.ToString("c2") + "正在提现处理中。";
             }
-            if (mymoney - yrmoney < (decimal)Int32.Parse(WebConfigurationManager.AppSettings["MixPayMoney"].ToString()))
+            if (mymoney - yrmoney < Int32.Parse(WebConfigurationManager.AppSettings["MixPayMoney"]))
             {
                 GetMoneyBox.Visible = false;
                 GetmoneyButton.Enabled = false;
@@ -59,7 +59,7 @@ namespace WebPay.Pman
             {
                 
 
-                if (mymoney < (decimal)Int32.Parse(WebConfigurationManager.AppSettings["MixPayMoney"].ToString()))
+                if (mymoney < Int32.Parse(WebConfigurationManager.AppSettings["MixPayMoney"]))
                 {
                     errLabel.Text = "错误：余额不足以提现！";
                 }
@@ -70,7 +70,7 @@ namespace WebPay.Pman
 
                 else
                 {
-                    if (mymoney > (decimal)Int32.Parse(WebConfigurationManager.AppSettings["MixPayMoney"].ToString()))
+                    if (mymoney > Int32.Parse(WebConfigurationManager.AppSettings["MixPayMoney"]))
                     {
 
                         PayListInfo info = new PayListInfo();
