@@ -19,18 +19,18 @@ namespace WebPay.Pman
 
 				if (Request["pid"] != null)
 				{
-					Session["pid"] = Request["pid"].ToString();
+					Session["pid"] = Request["pid"];
 				}
 				if (Request["aid"] != null)
 				{
-					Session["aid"] = Request["aid"].ToString();
+					Session["aid"] = Request["aid"];
 				}
 				if (this.Session["CCode"] == null)
 				{
 					Response.Write("<script>alert('验证码失效！');</script>");
 					return;
 				}
-				else if (this.Request.Form["CCode"].ToString().Trim() != this.Session["CCode"].ToString())
+				else if (this.Request.Form["CCode"].Trim() != this.Session["CCode"].ToString())
 				{
 					Response.Write("<script>alert('验证码错误！');</script>");
 					return;
