@@ -38,7 +38,7 @@ namespace WebPay.Pman
         {
             UserInfo userinfo = UserFactory.GetUserInfoById(this.UserId);
             mymoney = userinfo.Money.ToString("c2");
-            string allsql = "SELECT * FROM [PayList] WHERE [Uid] = " + this.UserId + " ORDER BY ID DESC"; ;
+            string allsql = "SELECT * FROM [PayList] WHERE [Uid] = " + this.UserId + " ORDER BY ID DESC";
             string sql = "select * from (select *,ROW_NUMBER() OVER(ORDER BY ID DESC) as RW from [paylist] where [Uid]=" + this.UserId + ")TG where TG.RW between " + (page * pagesize + 1) + " and " + (page * pagesize + pagesize) + "";
             int totalallnum = 0;
             DataTable dtn = OKXR.Common.Database.ExecuteDataset(CommandType.Text, allsql).Tables[0];
