@@ -39,15 +39,15 @@ namespace WebPay.Pman
             double szmoney = 0;//消费总额
             foreach (DataRow buyrow in dt.Rows)
             {
-                bool delrowstatus = false;
+                bool isp = false;
                 foreach (DataRow eziuserrow in dteziuser.Rows)
                 {
                     if (int.Parse(buyrow["ID"].ToString()) == int.Parse(eziuserrow["RegId"].ToString()))
                     {
-                        delrowstatus = true;
+                        isp = true;
                     }
                 }
-                if (!delrowstatus)
+                if (!isp)
                 {
                     buyrow.Delete();
                 }
