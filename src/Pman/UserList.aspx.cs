@@ -29,11 +29,11 @@ namespace WebPay.Pman
                     UserInfo muser = UserFactory.GetUserInfoById(OKXRRequest.GetInt("ID", 0));
                     if (OKXRRequest.GetString("cmd") == "ok")
                     {
-                        muser.Status = 1;
+                        muser.Status = (int)UserStatusEnum.Active;
                     }
                     else if (OKXRRequest.GetString("cmd") == "del")
                     {
-                        muser.Status = 2;
+                        muser.Status = (int)UserStatusEnum.Del;
                     }
                     UserFactory.UpdateUserInfo(muser);
                 }
@@ -70,17 +70,17 @@ namespace WebPay.Pman
             foreach (DataRow dr in dataquery.Rows)
             {
                 dr["StatusText"] = Enum.GetName(typeof(UserStatusEnum), (int)dr["Status"]);
-                if ((int)dr["Status"] == 0)
+                if ((int)dr["Status"] == (int)UserStatusEnum.InActive)
                 {
                     dr["Mystr"] = "<a onclick=\"return confirm('你确定要通过该用户吗？')\" href=\"?cmd=ok&ID=" + dr["ID"].ToString()
                         + "\" style=\"color:Green;\">通过</a> <a onclick=\"return confirm('你确定要锁定该用户吗？')\" href=\"?cmd=del&ID=" + dr["ID"].ToString()
                         + "\" style=\"color:red;\">锁定</a>";
                 }
-                else if ((int)dr["Status"] == 1)
+                else if ((int)dr["Status"] == (int)UserStatusEnum.Active)
                 {
                     dr["Mystr"] = "<a onclick=\"return confirm('你确定要锁定该用户吗？')\" href=\"?cmd=del&ID=" + dr["ID"].ToString() + "\" style=\"color:red;\">锁定</a>";
                 }
-                else if ((int)dr["Status"] == 2)
+                else if ((int)dr["Status"] == (int)UserStatusEnum.Del)
                 {
                     dr["Mystr"] = "<a onclick=\"return confirm('你确定要恢复该用户吗？')\" href=\"?cmd=ok&ID=" + dr["ID"].ToString() + "\">恢复</a>";
                 }
