@@ -107,7 +107,7 @@ namespace WebPay.Pman
             foreach (DataRow dr in dt.Rows)
             {
                 dr["stuasname"] = Enum.GetName(typeof(OKXR.Payment.PayMentFactory.OrderStatusEnum), dr["Status"]); 
-                if (int.Parse(dr["Status"].ToString()) == 2)
+                if (int.Parse(dr["Status"].ToString()) == (int)OKXR.Payment.PayMentFactory.OrderStatusEnum.支付成功)
                 {
                     foreach (DataRow dtdr in dttime.Rows)
                     {
@@ -136,7 +136,7 @@ namespace WebPay.Pman
                         dr["koutxt"] = "<a onclick=\"return confirm('是否确定扣量？')\" href=\"Kou_List.aspx?action=prokou&okxrorderid=" + dr["OkxrOrderId"].ToString() + "\">扣</a> ";
                     }
                 }
-                if (int.Parse(dr["Status"].ToString()) == 3)
+                if (int.Parse(dr["Status"].ToString()) == (int)OKXR.Payment.PayMentFactory.OrderStatusEnum.已扣量)
                 {
                     dr["koutxt"] = "<a onclick=\"return confirm('是否确定退还？')\" href=\"Kou_List.aspx?action=prohuan&okxrorderid=" + dr["OkxrOrderId"].ToString() + "\">还</a>";
                 }
