@@ -328,16 +328,16 @@ namespace WebPay.Pman
         public string QQwrite(int length, AdUnion.Web.WebInfo _webinfo)
         {
             StreamReader sr = new StreamReader(Server.MapPath("/Template/default/QQTemplate.html"), Encoding.GetEncoding("GB2312"));
-            string aa = string.Empty;
+            string html = string.Empty;
             while (sr.Peek() != -1)
             {
-                aa = aa + sr.ReadLine().Replace("{$JSQQ$}", JSQQ(_webinfo))
+                html = html + sr.ReadLine().Replace("{$JSQQ$}", JSQQ(_webinfo))
                             .Replace("{$KFQQ$}", KFQQ(_webinfo))
                             .Replace("{$phone$}", HttpUtility.HtmlEncode(txtPhone.Text))
                             .Replace("{$length$}", length.ToString()) + "\r\n";
             }
             sr.Close();
-            return aa;
+            return html;
 
         }
         /// <summary>
