@@ -40,8 +40,7 @@ namespace WebPay.Pman
             jifen = user.Integral.ToString();
             username = user.PayeeName;//游戏登陆帐号
             Pay_PriceFactory pricelist = new Pay_PriceFactory();
-            DataTable typelist = null;
-            typelist = pricelist.GetList("Pri_Type =" + user.Member_Type).Tables[0];
+            DataTable typelist = pricelist.GetList("Pri_Type =" + user.Member_Type).Tables[0];
             membertype = typelist.Rows[0]["Pay_Name"].ToString();//会员类型
 
 
