@@ -23,13 +23,13 @@ namespace WebPay.Manage.User
 
         private void BindData()
         {
-            string str = "select sum(money) from aduser";
-            this.wzfmoney = Database.ExecuteScalar(CommandType.Text, str).ToString();
-            string text = "SELECT sum(P.Money) FROM ADUser AS A INNER JOIN PayList AS P ON A.ID = P.Uid WHERE 1=1 and P.Status=" + 3;
-            this.yzfmoney = Database.ExecuteScalar(CommandType.Text, text).ToString();
+            string balanceSql = "select sum(money) from aduser";
+            this.wzfmoney = Database.ExecuteScalar(CommandType.Text, balanceSql).ToString();
+            string paidSql = "SELECT sum(P.Money) FROM ADUser AS A INNER JOIN PayList AS P ON A.ID = P.Uid WHERE 1=1 and P.Status=" + (int)PayStatus.PaySuccess;
+            this.yzfmoney = Database.ExecuteScalar(CommandType.Text, paidSql).ToString();
             this.PBox1.Clear();
             int total = 0;
-            int status = 0x3e7;
+            int status = 999;
             int uid = 0;
             string userName = "";
             if (this.StatusList.SelectedValue != "999")
@@ -47,7 +47,7 @@ namespace WebPay.Manage.User
                     userName = OKXRRequest.GetString("KeyWordBox");
                 }
             }
-            DataTable list = new Pay_PriceFactory().GetList(" 1=1").Tables[0];
+            DataTable priceTable = new Pay_PriceFactory().GetList(" 1=1").Tables[0];
             DataTable userList = UserFactory.GetUserList(uid, 0, userName, status, this.PBox1.CurrentPage, ref total);
             this.PBox1.Total = total;
             userList.Columns.Add("StatusText");
@@ -58,26 +58,26 @@ namespace WebPay.Manage.User
 
             foreach (DataRow row in userList.Rows)
             {
-                foreach (DataRow row2 in list.Rows)
+                foreach (DataRow priceRow in priceTable.Rows)
                 {
                     int memberType = (int)row["Member_Type"];
-                    int priceType = (int)row2["Pri_Type"];
+                    int priceType = (int)priceRow["Pri_Type"];
                     if (memberType == priceType)
                     {
-                        row["MerName"] = row2["Pay_Name"].ToString();
+                        row["MerName"] = priceRow["Pay_Name"].ToString();
                     }
                 }
                 row["GroupText"] = Enum.GetName(typeof(UserType), (int)row["U_Group"]);
                 row["StatusText"] = Enum.GetName(typeof(UserStatusEnum), (int)row["Status"]);
-                if ((int)row["Status"] == 0)
+                if ((int)row["Status"] == (int)UserStatusEnum.InActive)
                 {
                     row["Mystr"] = "<a onclick=\"return confirm('你确定要通过该用户吗？')\" href=\"?cmd=ok&ID=" + row["ID"].ToString() + "\" style=\"color:Green;\">通过</a> <a onclick=\"return confirm('你确定要锁定该用户吗？')\" href=\"?cmd=del&ID=" + row["ID"].ToString() + "\" style=\"color:red;\">锁定</a>";
                 }
-                else if ((int)row["Status"] == 1)
+                else if ((int)row["Status"] == (int)UserStatusEnum.Active)
                 {
                     row["Mystr"] = "<a onclick=\"return confirm('你确定要锁定该用户吗？')\" href=\"?cmd=del&ID=" + row["ID"].ToString() + "\" style=\"color:red;\">锁定</a>";
                 }
-                else if ((int)row["Status"] == 2)
+                else if ((int)row["Status"] == (int)UserStatusEnum.Del)
                 {
                     row["Mystr"] = "<a onclick=\"return confirm('你确定要恢复该用户吗？')\" href=\"?cmd=ok&ID=" + row["ID"].ToString() + "\">恢复</a>";
                 }
@@ -85,11 +85,11 @@ namespace WebPay.Manage.User
                 {
                     row["Mystr"] = "";
                 }
-                if ((int)row["U_Group"] == 0)
+                if ((int)row["U_Group"] == (int)UserType.General)
                 {
                     row["agstr"] = "<a onclick=\"return confirm('你确定要设为代理吗？')\" href=\"?cmd=pok&ID=" + row["ID"].ToString() + "\" style=\"color:red;\">设为代理</a>";
                 }
-                else if ((int)row["U_Group"] == 2)
+                else if ((int)row["U_Group"] == (int)UserType.Dali)
                 {
                     row["agstr"] = "<a onclick=\"return confirm('你确定要取消该用户的代理权限吗？')\" href=\"?cmd=pdel&ID=" + row["ID"].ToString() + "\" style=\"color:red;\">取消代理权限</a>";
                 }
@@ -100,13 +100,13 @@ namespace WebPay.Manage.User
 
         private void BindDataOrderby()
         {
-            string str = "select sum(money) from aduser";
-            this.wzfmoney = Database.ExecuteScalar(CommandType.Text, str).ToString();
-            string text = "SELECT sum(P.Money) FROM ADUser AS A INNER JOIN PayList AS P ON A.ID = P.Uid WHERE 1=1 and P.Status=" + 3;
-            this.yzfmoney = Database.ExecuteScalar(CommandType.Text, text).ToString();
+            string balanceSql = "select sum(money) from aduser";
+            this.wzfmoney = Database.ExecuteScalar(CommandType.Text, balanceSql).ToString();
+            string paidSql = "SELECT sum(P.Money) FROM ADUser AS A INNER JOIN PayList AS P ON A.ID = P.Uid WHERE 1=1 and P.Status=" + (int)PayStatus.PaySuccess;
+            this.yzfmoney = Database.ExecuteScalar(CommandType.Text, paidSql).ToString();
             this.PBox1.Clear();
             int total = 0;
-            int status = 0x3e7;
+            int status = 999;
             int uid = 0;
             string userName = "";
             string where = string.Empty;
@@ -145,15 +145,15 @@ namespace WebPay.Manage.User
                 row["MerName"] = Enum.GetName(typeof(MemberType), (int)row["Member_Type"]);
                 row["GroupText"] = Enum.GetName(typeof(UserType), (int)row["U_Group"]);
                 row["StatusText"] = Enum.GetName(typeof(UserStatusEnum), (int)row["Status"]);
-                if ((int)row["Status"] == 0)
+                if ((int)row["Status"] == (int)UserStatusEnum.InActive)
                 {
                     row["Mystr"] = "<a onclick=\"return confirm('你确定要通过该用户吗？')\" href=\"?cmd=ok&ID=" + row["ID"].ToString() + "\" style=\"color:Green;\">通过</a> <a onclick=\"return confirm('你确定要锁定该用户吗？')\" href=\"?cmd=del&ID=" + row["ID"].ToString() + "\" style=\"color:red;\">锁定</a>";
                 }
-                else if ((int)row["Status"] == 1)
+                else if ((int)row["Status"] == (int)UserStatusEnum.Active)
                 {
                     row["Mystr"] = "<a onclick=\"return confirm('你确定要锁定该用户吗？')\" href=\"?cmd=del&ID=" + row["ID"].ToString() + "\" style=\"color:red;\">锁定</a>";
                 }
-                else if ((int)row["Status"] == 2)
+                else if ((int)row["Status"] == (int)UserStatusEnum.Del)
                 {
                     row["Mystr"] = "<a onclick=\"return confirm('你确定要恢复该用户吗？')\" href=\"?cmd=ok&ID=" + row["ID"].ToString() + "\">恢复</a>";
                 }
@@ -161,11 +161,11 @@ namespace WebPay.Manage.User
                 {
                     row["Mystr"] = "";
                 }
-                if ((int)row["U_Group"] == 0)
+                if ((int)row["U_Group"] == (int)UserType.General)
                 {
                     row["agstr"] = "<a onclick=\"return confirm('你确定要设为代理吗？')\" href=\"?cmd=pok&ID=" + row["ID"].ToString() + "\" style=\"color:red;\">设为代理</a>";
                 }
-                else if ((int)row["U_Group"] == 2)
+                else if ((int)row["U_Group"] == (int)UserType.Dali)
                 {
                     row["agstr"] = "<a onclick=\"return confirm('你确定要取消该用户的代理权限吗？')\" href=\"?cmd=pdel&ID=" + row["ID"].ToString() + "\" style=\"color:red;\">取消代理权限</a>";
                 }
@@ -195,7 +195,7 @@ namespace WebPay.Manage.User
             }
             else
             {
-                Admin.chkAdmin(new int[1]);
+                Admin.chkAdmin(0);
                 if (!base.IsPostBack)
                 {
                     if (base.Request["UserStatus"] != null)
@@ -204,26 +204,26 @@ namespace WebPay.Manage.User
                     }
                     if ((OKXRRequest.GetString("cmd") != null) && (OKXRRequest.GetInt("ID", 0) > 0) && OKXRRequest.IsFromThisSite())
                     {
-                        UserInfo userInfoById = UserFactory.GetUserInfoById(OKXRRequest.GetInt("ID", 0));
+                        UserInfo userInfo = UserFactory.GetUserInfoById(OKXRRequest.GetInt("ID", 0));
                         if (OKXRRequest.GetString("cmd") == "ok")
                         {
-                            userInfoById.Status = 1;
+                            userInfo.Status = (int)UserStatusEnum.Active;
                         }
                         else if (OKXRRequest.GetString("cmd") == "del")
                         {
-                            userInfoById.Status = 2;
+                            userInfo.Status = (int)UserStatusEnum.Del;
                         }
                         else if (OKXRRequest.GetString("cmd") == "pok")
                         {
-                            userInfoById.U_Group = 2;
-                            userInfoById.Member_Type = 100;
+                            userInfo.U_Group = (int)UserType.Dali;
+                            userInfo.Member_Type = (int)MemberType.vDaiLi;
                         }
                         else if (OKXRRequest.GetString("cmd") == "pdel")
                         {
-                            userInfoById.U_Group = 0;
-                            userInfoById.Member_Type = 0;
+                            userInfo.U_Group = (int)UserType.General;
+                            userInfo.Member_Type = (int)MemberType.PuTong;
                         }
-                        UserFactory.UpdateUserInfo(userInfoById);
+                        UserFactory.UpdateUserInfo(userInfo);
                     }
                     if ((OKXRRequest.GetString("action") != null) && (OKXRRequest.GetString("action") == "moneyorderby"))
                     {
