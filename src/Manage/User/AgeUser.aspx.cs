@@ -23,7 +23,7 @@ namespace WebPay.Manage.User
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            AdUnion.Web.Admin.chkAdmin(new int[1]);
+            AdUnion.Web.Admin.chkAdmin(0);
             if (!IsPostBack)
             {
                 if (OKXRRequest.GetString("cmd") != null && OKXRRequest.GetInt("ID", 0) > 0 && OKXRRequest.IsFromThisSite())
@@ -31,7 +31,6 @@ namespace WebPay.Manage.User
                     AdUnion.Web.UserInfo ui = AdUnion.Web.UserFactory.GetUserInfoById(OKXRRequest.GetInt("ID", 0));
                     if (OKXRRequest.GetString("cmd") == "ok")
                     {
-                        int status = ui.Status;
                         ui.Status = (int)AdUnion.Web.UserStatusEnum.Active;
                     }
                     else if (OKXRRequest.GetString("cmd") == "del")
@@ -80,9 +79,7 @@ namespace WebPay.Manage.User
 
             Pay_PriceFactory PF = new Pay_PriceFactory();
             DataTable MemberTypeInfo = PF.GetList(" 1=1").Tables[0];
-            DataTable dt = null;
-
-            dt = OKXR.Common.Database.ExecuteDataset(System.Data.CommandType.Text, "select * from aduser where u_group = " + ((int)AdUnion.Web.UserType.Dali) + sqlwhere + " order by id desc", Database.MakeInParam("@UserName", SqlDbType.NVarChar, 50, _UserName)).Tables[0];
+            DataTable dt = OKXR.Common.Database.ExecuteDataset(System.Data.CommandType.Text, "select * from aduser where u_group = " + ((int)AdUnion.Web.UserType.Dali) + sqlwhere + " order by id desc", Database.MakeInParam("@UserName", SqlDbType.NVarChar, 50, _UserName)).Tables[0];
 
             DataTable webinfodt = OKXR.Common.Database.ExecuteDataset(System.Data.CommandType.Text, "select * from webinfo").Tables[0];
 

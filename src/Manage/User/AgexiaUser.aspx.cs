@@ -29,7 +29,6 @@ namespace WebPay.Manage.User
 
                     if(OKXRRequest.GetString("cmd")=="ok")
                     {
-                        int status=info.Status;
                         info.Status=1;
                     }
                     else if(OKXRRequest.GetString("cmd")=="del")
