@@ -69,10 +69,10 @@ namespace WebPay.Manage.User
 						UserStatusList.Items.Add(new ListItem(Enum.GetName(typeof(UserStatusEnum), status), status.ToString()));
 					}
 					UserStatusList.Items.FindByValue(_user.Status.ToString()).Selected = true;
-                    DataTable DT_selectsql = OKXR.Common.Database.ExecuteDataset(CommandType.Text, "SELECT ADUser.* FROM ADUser inner join PromotionUser on ADUser.ID = PromotionUser.PID where regid = " + id).Tables[0];
-					if (DT_selectsql.Rows.Count == 1)
+                    DataTable proxyTable = OKXR.Common.Database.ExecuteDataset(CommandType.Text, "SELECT ADUser.* FROM ADUser inner join PromotionUser on ADUser.ID = PromotionUser.PID where regid = " + id).Tables[0];
+					if (proxyTable.Rows.Count == 1)
 					{
-						this.txtproxy.Text = DT_selectsql.Rows[0]["UserName"].ToString();
+						this.txtproxy.Text = proxyTable.Rows[0]["UserName"].ToString();
 					}
 					else
 					{
@@ -111,26 +111,26 @@ namespace WebPay.Manage.User
                     }
                     else
                     {
-                        object selct1 = OKXR.Common.Database.ExecuteScalar(CommandType.Text, "SELECT PromotionUser.RegId FROM ADUser inner join PromotionUser on ADUser.ID = PromotionUser.RegId where regid = " + id);
+                        object promotedRegId = OKXR.Common.Database.ExecuteScalar(CommandType.Text, "SELECT PromotionUser.RegId FROM ADUser inner join PromotionUser on ADUser.ID = PromotionUser.RegId where regid = " + id);
                         System.Data.SqlClient.SqlParameter[] parms = new System.Data.SqlClient.SqlParameter[]
                         {
                             OKXR.Common.Database.MakeInParam("@username", SqlDbType.NVarChar, 50, this.txtproxy.Text.Trim())
                         };
-                        object selct2 = OKXR.Common.Database.ExecuteScalar(CommandType.Text, "select ADUser.ID from ADUser  where username=@username and U_Group=2", parms);
-                        if (selct1 != null)
+                        object proxyId = OKXR.Common.Database.ExecuteScalar(CommandType.Text, "select ADUser.ID from ADUser  where username=@username and U_Group=2", parms);
+                        if (promotedRegId != null)
                         {
-                            if (selct2 != null)
+                            if (proxyId != null)
                             {
-                                OKXR.Common.Database.ExecuteNonQuery(CommandType.Text, "update PromotionUser set PID = " + Convert.ToInt32(selct2) + " where RegId=" + _user.ID);
+                                OKXR.Common.Database.ExecuteNonQuery(CommandType.Text, "update PromotionUser set PID = " + Convert.ToInt32(proxyId) + " where RegId=" + _user.ID);
                             }
                         }
                         else
                         {
-                            if (selct2 != null)
+                            if (proxyId != null)
                             {
                                 PromotionUserInfo pui = new PromotionUserInfo();
                                 pui.RegId = _user.ID;
-                                pui.PID = Convert.ToInt32(selct2);
+                                pui.PID = Convert.ToInt32(proxyId);
                                 pui.Prices = 0.5m;
                                 pui.P_Status = 1;
                                 pui.P_Time = System.DateTime.Now;
