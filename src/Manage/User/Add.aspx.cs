@@ -20,8 +20,8 @@ namespace WebPay.Manage.User
 		{
 			string username = txtUserName.Text.Trim();
 			string userpwd = OKXR.Common.Utils.MD5(txtUserPwd.Text.Trim());
-			int usercout = int.Parse(txtUserCount.Text.Trim());
-			for(int i=1;i<=usercout;i++)
+			int userCount = int.Parse(txtUserCount.Text.Trim());
+			for(int i=1;i<=userCount;i++)
 			{
                 UserInfo info = new UserInfo();
                 info.UserName = username+i.ToString();
@@ -40,7 +40,7 @@ namespace WebPay.Manage.User
                 info.CPADrate = 0;
                 info.CPSDrate = 0;
                 info.Agent_Id = 0;
-                int userid = UserFactory.AddUser(info);
+                UserFactory.AddUser(info);
 			}
 			Response.Write("<script language=\"JavaScript\" type=\"text/javascript\">alert('添加商户成功！');location.href='UserList.aspx';</script>");
 		}

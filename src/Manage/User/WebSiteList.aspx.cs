@@ -36,7 +36,7 @@ namespace WebPay.Manage.User
             }
             if (Request.QueryString["ID"] != null && OKXRRequest.IsFromThisSite())
             {
-                AdUnion.Web.WebSiteInfo ws = AdUnion.Web.WebSiteFactory.GetWebSiteInfoById(int.Parse(Request.QueryString["ID"].ToString()));
+                AdUnion.Web.WebSiteInfo ws = AdUnion.Web.WebSiteFactory.GetWebSiteInfoById(int.Parse(Request.QueryString["ID"]));
                 if (ws.Status == 0)
                 {
                     ws.Status = 1;
