@@ -39,7 +39,6 @@ namespace WebPay.Manage.Ads
 
             if (ai.ID > 0)
             {
-                AdsPicInfo apinfo = new AdsPicInfo();
                 AdsPicFactory.SaveAdsPic(ai.ID, "postfile");
                 Response.Redirect("List.aspx");
             }

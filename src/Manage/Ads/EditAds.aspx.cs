@@ -26,11 +26,11 @@ namespace WebPay.Manage.Ads
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Admin.chkAdmin(new int[1]);
+            Admin.chkAdmin(0);
             if (!IsPostBack && Request.QueryString["AdsId"] != null)
             {
                 int AdsId = 0;
-                int.TryParse(Request.QueryString["AdsId"].ToString(), out AdsId);
+                int.TryParse(Request.QueryString["AdsId"], out AdsId);
                 if (AdsId > 0)
                 {
                     AdsInfo info = AdsFactory.GetInfo(AdsId);
@@ -70,7 +70,7 @@ namespace WebPay.Manage.Ads
             if (Request.QueryString["AdsId"] != null)
             {
                 int AdsId = 0;
-                int.TryParse(Request.QueryString["AdsId"].ToString(), out AdsId);
+                int.TryParse(Request.QueryString["AdsId"], out AdsId);
                 if (AdsId > 0)
                 {
                     AdsInfo info = AdsFactory.GetInfo(AdsId);

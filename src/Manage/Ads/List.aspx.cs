@@ -20,9 +20,9 @@ namespace WebPay.Manage.Ads
 
             if (!IsPostBack && Request.QueryString["cmd"] != null && Request.QueryString["ID"] != null && OKXRRequest.IsFromThisSite())
             {
-                int ID = int.Parse(Request.QueryString["ID"].ToString());
+                int ID = int.Parse(Request.QueryString["ID"]);
                 AdUnion.Web.AdsInfo adsinfo = AdUnion.Web.AdsFactory.GetInfo(ID);
-                if (Request.QueryString["cmd"].ToString() == "status")
+                if (Request.QueryString["cmd"] == "status")
                 {
                     if (adsinfo.AdsStatus == AdUnion.Web.AdsStatusEnum.审核)
                         adsinfo.AdsStatus = AdUnion.Web.AdsStatusEnum.下架;
@@ -32,7 +32,7 @@ namespace WebPay.Manage.Ads
                         adsinfo.AdsStatus = AdUnion.Web.AdsStatusEnum.下架;
                     AdUnion.Web.AdsFactory.Update(adsinfo);
                 }
-                else if (Request.QueryString["cmd"].ToString() == "del")
+                else if (Request.QueryString["cmd"] == "del")
                 {
                     AdUnion.Web.AdsFactory.DelAds(ID);
                 }
