@@ -48,8 +48,8 @@ namespace WebPay.Manage.Ads
                         // checklist for the .aspx to output.
                         foreach (int st in Enum.GetValues(typeof(SiteType)))
                         {
-                            string[] s = info.TargetType.Split(',');
-                            if (Array.IndexOf<string>(s, st.ToString()) > -1)
+                            string[] targetTypes = info.TargetType.Split(',');
+                            if (Array.IndexOf<string>(targetTypes, st.ToString()) > -1)
                                 checklist += "<input id=\"TargetType_" + st.ToString() + "\" type=\"checkbox\" checked=\"checked\" name=\"TargetType\" value=\"" + st.ToString() + "\" /><label for=\"TargetType_" + st.ToString() + "\">" + Enum.GetName(typeof(SiteType), st) + "</label>";
                             else
                                 checklist += "<input id=\"TargetType_" + st.ToString() + "\" type=\"checkbox\" name=\"TargetType\" value=\"" + st.ToString() + "\" /><label for=\"TargetType_" + st.ToString() + "\">" + Enum.GetName(typeof(SiteType), st) + "</label>";

@@ -66,25 +66,25 @@ namespace WebPay.Manage.Ads
         private void BindData()
         {
            
-            string sqlwhere = "SELECT * FROM Ads WHERE 1=1 ";
+            string sql = "SELECT * FROM Ads WHERE 1=1 ";
             if (AdsStatusList.SelectedValue != "999")
             {
-                sqlwhere = sqlwhere + " AND AdsStatus=" + AdsStatusList.SelectedValue;
+                sql = sql + " AND AdsStatus=" + AdsStatusList.SelectedValue;
             }
             if(AdsTypeList.SelectedValue!="999")
             {
-                sqlwhere = sqlwhere + " AND AdsType=" + AdsTypeList.SelectedValue;
+                sql = sql + " AND AdsType=" + AdsTypeList.SelectedValue;
             }
             if(ShowStyleList.SelectedValue!="999")
             {
-                sqlwhere = sqlwhere + " AND ShowStyle=" + ShowStyleList.SelectedValue;
+                sql = sql + " AND ShowStyle=" + ShowStyleList.SelectedValue;
             }
             if (SeachType.SelectedValue != "999" && KeyWords.Text.Trim() != "")
             {
-                sqlwhere = sqlwhere + " AND " + SeachType.SelectedValue + " LIKE '%" + KeyWords.Text.Trim().Replace("'", "''") + "%'";
+                sql = sql + " AND " + SeachType.SelectedValue + " LIKE '%" + KeyWords.Text.Trim().Replace("'", "''") + "%'";
             }
-            sqlwhere = sqlwhere + " ORDER BY ID DESC";
-            DataTable datatable = OKXR.Common.Database.ExecuteDataset(CommandType.Text, sqlwhere).Tables[0];
+            sql = sql + " ORDER BY ID DESC";
+            DataTable datatable = OKXR.Common.Database.ExecuteDataset(CommandType.Text, sql).Tables[0];
             datatable.Columns.Add("AdsTypeName");
             datatable.Columns.Add("ShowStyleName");
             datatable.Columns.Add("StatusText");
