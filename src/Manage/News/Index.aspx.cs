@@ -87,14 +87,14 @@ namespace WebPay.Manage.News
         }
 
 
-        public void CreateRss(int ID)
+        public void CreateRss(int type)
         {
 
-            string strSql = "SELECT * FROM [News] WHERE NewsType=" + ID + " ORDER BY NewsID DESC";
+            string strSql = "SELECT * FROM [News] WHERE NewsType=" + type + " ORDER BY NewsID DESC";
             System.Text.StringBuilder strb = new System.Text.StringBuilder();
             strb.AppendLine("<?xml version=\"1.0\" encoding=\"GB2312\"?>");
             strb.AppendLine("<rss version=\"2.0\">");
-            strb.AppendLine("<channel><title>"+System.Enum.GetName(typeof(newsType),ID)+"</title><copyright>Copyright 2000 - 2010 Dranelia Inc. All Rights Reserved</copyright>");
+            strb.AppendLine("<channel><title>"+System.Enum.GetName(typeof(newsType),type)+"</title><copyright>Copyright 2000 - 2010 Dranelia Inc. All Rights Reserved</copyright>");
             strb.AppendLine("<language>zh-cn</language>");
             strb.AppendLine("<generator>www.dranelia.com</generator>");
            
@@ -104,7 +104,7 @@ namespace WebPay.Manage.News
                 strb.AppendLine("<item>");
                 strb.AppendLine("<title>" + dr["NewsTitle"].ToString() + "</title>");
                 strb.AppendLine(" <link>/ReadNews.aspx?newsid="+dr["NewsID"].ToString()+"</link>");
-                strb.AppendLine("<author>" + System.Enum.GetName(typeof(newsType), ID) + "</author>");
+                strb.AppendLine("<author>" + System.Enum.GetName(typeof(newsType), type) + "</author>");
                 strb.AppendLine("<category/>");
                 strb.AppendLine("<pubDate>" + dr["AddTime"].ToString() + "</pubDate>");
                 strb.AppendLine("<comments/>");
@@ -113,7 +113,7 @@ namespace WebPay.Manage.News
             }
             strb.AppendLine("</channel>");
             strb.AppendLine("</rss>");
-            DirFile.CreateFile("/rss/rss_" + ID + ".xml", strb.ToString());
+            DirFile.CreateFile("/rss/rss_" + type + ".xml", strb.ToString());
         }
     }
 }

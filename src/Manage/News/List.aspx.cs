@@ -76,15 +76,15 @@ namespace WebPay.Manage.News
         protected void Button2_Click(object sender, EventArgs e)
         {
 
-            string title, content;
+            string title, addTime;
             title = DateTime.Now.Month + "月" + DateTime.Now.Day + "日提现已出款请商户查收";
 
-            int type = 5;
-            content = DateTime.Now.ToString();
+            int type = (int)newsType.结算公告;
+            addTime = DateTime.Now.ToString();
             int iRed = 0, iTop = 0;
             string sqlAdd = string.Empty;
 
-            sqlAdd = string.Format("INSERT INTO [news] (newstitle,newstype,newscontent,isred,istop,addtime) VALUES('{0}',{1},'{2}',{3},{4},'{5}')", title, type, title, iRed, iTop, content);
+            sqlAdd = string.Format("INSERT INTO [news] (newstitle,newstype,newscontent,isred,istop,addtime) VALUES('{0}',{1},'{2}',{3},{4},'{5}')", title, type, title, iRed, iTop, addTime);
 
             int i = Database.ExecuteNonQuery(CommandType.Text, sqlAdd);
             if (i > 0)
