@@ -26,11 +26,11 @@ namespace WebPay.Manage.Ads
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Admin.chkAdmin(new int[1]);
+            Admin.chkAdmin(0);
             if (!IsPostBack && Request.QueryString["AdsId"] != null)
             {
                 int AdsId = 0;
-                int.TryParse(Request.QueryString["AdsId"].ToString(), out AdsId);
+                int.TryParse(Request.QueryString["AdsId"], out AdsId);
                 if (AdsId > 0)
                 {
                     AdsInfo info = AdsFactory.GetInfo(AdsId);
@@ -48,8 +48,8 @@ namespace WebPay.Manage.Ads
                         // checklist for the .aspx to output.
                         foreach (int st in Enum.GetValues(typeof(SiteType)))
                         {
-                            string[] s = info.TargetType.Split(',');
-                            if (Array.IndexOf<string>(s, st.ToString()) > -1)
+                            string[] targetTypes = info.TargetType.Split(',');
+                            if (Array.IndexOf<string>(targetTypes, st.ToString()) > -1)
                                 checklist += "<input id=\"TargetType_" + st.ToString() + "\" type=\"checkbox\" checked=\"checked\" name=\"TargetType\" value=\"" + st.ToString() + "\" /><label for=\"TargetType_" + st.ToString() + "\">" + Enum.GetName(typeof(SiteType), st) + "</label>";
                             else
                                 checklist += "<input id=\"TargetType_" + st.ToString() + "\" type=\"checkbox\" name=\"TargetType\" value=\"" + st.ToString() + "\" /><label for=\"TargetType_" + st.ToString() + "\">" + Enum.GetName(typeof(SiteType), st) + "</label>";
@@ -70,7 +70,7 @@ namespace WebPay.Manage.Ads
             if (Request.QueryString["AdsId"] != null)
             {
                 int AdsId = 0;
-                int.TryParse(Request.QueryString["AdsId"].ToString(), out AdsId);
+                int.TryParse(Request.QueryString["AdsId"], out AdsId);
                 if (AdsId > 0)
                 {
                     AdsInfo info = AdsFactory.GetInfo(AdsId);

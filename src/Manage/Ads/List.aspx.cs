@@ -20,9 +20,9 @@ namespace WebPay.Manage.Ads
 
             if (!IsPostBack && Request.QueryString["cmd"] != null && Request.QueryString["ID"] != null && OKXRRequest.IsFromThisSite())
             {
-                int ID = int.Parse(Request.QueryString["ID"].ToString());
+                int ID = int.Parse(Request.QueryString["ID"]);
                 AdUnion.Web.AdsInfo adsinfo = AdUnion.Web.AdsFactory.GetInfo(ID);
-                if (Request.QueryString["cmd"].ToString() == "status")
+                if (Request.QueryString["cmd"] == "status")
                 {
                     if (adsinfo.AdsStatus == AdUnion.Web.AdsStatusEnum.审核)
                         adsinfo.AdsStatus = AdUnion.Web.AdsStatusEnum.下架;
@@ -32,7 +32,7 @@ namespace WebPay.Manage.Ads
                         adsinfo.AdsStatus = AdUnion.Web.AdsStatusEnum.下架;
                     AdUnion.Web.AdsFactory.Update(adsinfo);
                 }
-                else if (Request.QueryString["cmd"].ToString() == "del")
+                else if (Request.QueryString["cmd"] == "del")
                 {
                     AdUnion.Web.AdsFactory.DelAds(ID);
                 }
@@ -66,25 +66,25 @@ namespace WebPay.Manage.Ads
         private void BindData()
         {
            
-            string sqlwhere = "SELECT * FROM Ads WHERE 1=1 ";
+            string sql = "SELECT * FROM Ads WHERE 1=1 ";
             if (AdsStatusList.SelectedValue != "999")
             {
-                sqlwhere = sqlwhere + " AND AdsStatus=" + AdsStatusList.SelectedValue;
+                sql = sql + " AND AdsStatus=" + AdsStatusList.SelectedValue;
             }
             if(AdsTypeList.SelectedValue!="999")
             {
-                sqlwhere = sqlwhere + " AND AdsType=" + AdsTypeList.SelectedValue;
+                sql = sql + " AND AdsType=" + AdsTypeList.SelectedValue;
             }
             if(ShowStyleList.SelectedValue!="999")
             {
-                sqlwhere = sqlwhere + " AND ShowStyle=" + ShowStyleList.SelectedValue;
+                sql = sql + " AND ShowStyle=" + ShowStyleList.SelectedValue;
             }
             if (SeachType.SelectedValue != "999" && KeyWords.Text.Trim() != "")
             {
-                sqlwhere = sqlwhere + " AND " + SeachType.SelectedValue + " LIKE '%" + KeyWords.Text.Trim().Replace("'", "''") + "%'";
+                sql = sql + " AND " + SeachType.SelectedValue + " LIKE '%" + KeyWords.Text.Trim().Replace("'", "''") + "%'";
             }
-            sqlwhere = sqlwhere + " ORDER BY ID DESC";
-            DataTable datatable = OKXR.Common.Database.ExecuteDataset(CommandType.Text, sqlwhere).Tables[0];
+            sql = sql + " ORDER BY ID DESC";
+            DataTable datatable = OKXR.Common.Database.ExecuteDataset(CommandType.Text, sql).Tables[0];
             datatable.Columns.Add("AdsTypeName");
             datatable.Columns.Add("ShowStyleName");
             datatable.Columns.Add("StatusText");
