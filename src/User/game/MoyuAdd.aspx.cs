@@ -29,11 +29,11 @@ namespace WebPay.User.game
                 DataTable dt = GameModelFactory.GetList(" gamestatus = 1").Tables[0];
 
                 AdUnion.Web.Mir_Group Mir_db = new AdUnion.Web.Mir_Group();
-                DataTable dt1 = Mir_db.GetList("Uid=" + UserId).Tables[0];
+                DataTable groupdt = Mir_db.GetList("Uid=" + UserId).Tables[0];
 
                 ddlmgroup.Items.Add(new ListItem("选择分组", "0"));
 
-                foreach (DataRow dr in dt1.Rows)
+                foreach (DataRow dr in groupdt.Rows)
                 {
                     ddlmgroup.Items.Add(new ListItem(dr["G_Name"].ToString(), dr["G_ID"].ToString()));
                 }
@@ -61,13 +61,13 @@ namespace WebPay.User.game
                     if (mdinfo.MD_Encourage != null && mdinfo.MD_Encourage != "")
                         ShowEncourage(mdinfo.MD_Encourage);
 
-                    mdsqlmodel madlsql = mdsqlmodelFactory.GetModel(OKXRRequest.GetInt("sid", 0));
-                    txtdbname.Text = madlsql.dbname;
-                    dbmoneyname.Text = madlsql.dbmoneyname;
-                    txtdbuser.Text = madlsql.dbuser;
-                    txtsqlport.Text = madlsql.dbport;
-                    txtdbpwd.Text = madlsql.dbpass;
-                    vipok = madlsql.gamevip.ToString();
+                    mdsqlmodel mdsql = mdsqlmodelFactory.GetModel(OKXRRequest.GetInt("sid", 0));
+                    txtdbname.Text = mdsql.dbname;
+                    dbmoneyname.Text = mdsql.dbmoneyname;
+                    txtdbuser.Text = mdsql.dbuser;
+                    txtsqlport.Text = mdsql.dbport;
+                    txtdbpwd.Text = mdsql.dbpass;
+                    vipok = mdsql.gamevip.ToString();
                     setedita(OKXRRequest.GetInt("sid", 0));
 
                     string[] payArr = mdinfo.MD_Pay.Split('|');
@@ -79,14 +79,14 @@ namespace WebPay.User.game
 
                     foreach (int _payType in Enum.GetValues(typeof(PayMentFactory.PayType)))
                     {
-                        string _ischeck = string.Empty;
+                        string _paystatus = string.Empty;
                         string _isck = string.Empty;
                         string _fei = string.Empty;
                         foreach (string pay in payArr)
                         {
                             if (int.Parse(pay.Split(',')[0]) == _payType)
                             {
-                                _ischeck = pay.Split(',')[1];
+                                _paystatus = pay.Split(',')[1];
                                 _fei = pay.Split(',')[2];
                                 _isck = pay.Split(',')[3];
                             }
@@ -113,7 +113,7 @@ namespace WebPay.User.game
 
                     mdsqlmodel model = mdsqlmodelFactory.GetModel(OKXRRequest.GetInt("sid", 0));
 
-                    object upstr = string.Empty + "Config|" + mdinfo.MD_PassWord + "|" + mdinfo.MD_Type + "|";
+                    string upstr = "Config|" + mdinfo.MD_PassWord + "|" + mdinfo.MD_Type + "|";
                     string str = upstr + mdinfo.MD_IP + "," + mdinfo.MD_Id + "," + mdinfo.MD_Bili + "|";
                     string dwstr = str + model.dbname + "," + model.dbmoneyname + "|" + model.dbport + "|"
                                  + model.dbuser + "|" + model.dbpass + "|" + model.sqltype + "|" + model.sqlquery + "|" + gettovip(OKXRRequest.GetInt("sid", 0));
@@ -309,7 +309,7 @@ namespace WebPay.User.game
 
                 mdsqlmodelFactory.Update(model);
 
-                object upstr = string.Empty + "Config|" + mdinfo.MD_PassWord + "|" + mdinfo.MD_Type + "|";
+                string upstr = "Config|" + mdinfo.MD_PassWord + "|" + mdinfo.MD_Type + "|";
                 string str = upstr + mdinfo.MD_IP + "," + mdinfo.MD_Id + "," + mdinfo.MD_Bili + "|";
                 string dwstr = str + model.dbname + "," + model.dbmoneyname + "|" + model.dbport + "|"
                              + model.dbuser + "|" + model.dbpass + "|" + model.sqltype + "|" + model.sqlquery + "|" + vip(sid);
@@ -343,11 +343,9 @@ namespace WebPay.User.game
                 model.mdid = sid;
                 model.sqltype = "mysql";
 
-                GameModel gm = new GameModel();
-
                 mdsqlmodelFactory.Add(model);
 
-                object upstr = string.Empty + "Config|" + mdinfo.MD_PassWord + "|" + mdinfo.MD_Type + "|";
+                string upstr = "Config|" + mdinfo.MD_PassWord + "|" + mdinfo.MD_Type + "|";
                 string str = upstr + mdinfo.MD_IP + "," + mdinfo.MD_Id + "," + mdinfo.MD_Bili + "|";
                 string dwstr = str + model.dbname + "," + model.dbmoneyname + "|" + model.dbport + "|"
                              + model.dbuser + "|" + model.dbpass + "|" + model.sqltype + "|" + model.sqlquery + "|"
@@ -478,11 +476,11 @@ namespace WebPay.User.game
 
             if (!CheckBox1.Checked)
             {
-                string sq6 = "delete advip where woooid= @woooid";
+                string sql = "delete advip where woooid= @woooid";
                 SqlParameter[] parms = new SqlParameter[]{
                 Database.MakeInParam("@woooid",SqlDbType.Int,4,sid)
             };
-                Database.ExecuteNonQuery(CommandType.Text, sq6, parms);
+                Database.ExecuteNonQuery(CommandType.Text, sql, parms);
                 return "0|";
             }
             else
@@ -531,11 +529,10 @@ namespace WebPay.User.game
 
         protected void ShowEncourage(string StrEncourage)
         {
-            string str = StrEncourage;
             string[] strlist;
             string strw;
             string[] strw2;
-            strlist = str.Split('|');
+            strlist = StrEncourage.Split('|');
             for (int i = 0; i < strlist.Length; i++)
             {
                 strw = strlist[i];
