@@ -53,19 +53,19 @@ namespace WebPay.User.game
                     this.txtyb.Text = _mirdivision.MD_Bili.ToString();
                     this.txtbz.Text = _mirdivision.MD_BZ;
                     if (_mirdivision.MD_Encourage != null && _mirdivision.MD_Encourage != "") ShowEncourage(_mirdivision.MD_Encourage);
-                    string[] game1 = _mirdivision.MD_Envir.Split(',');
-                    this.txtdataip.Text = game1[0];
-                    this.txtsqlport.Text = game1[1];
-                    this.txtdbname.Text = game1[2];
-                    this.txtdbuser.Text = game1[3];
-                    this.txtdbpwd.Text = game1[4];
-                    this.txtgametable.Text = game1[5];
-                    this.txtgamefield.Text = game1[6];
-                    this.txtuserfield.Text = game1[7];
+                    string[] envir = _mirdivision.MD_Envir.Split(',');
+                    this.txtdataip.Text = envir[0];
+                    this.txtsqlport.Text = envir[1];
+                    this.txtdbname.Text = envir[2];
+                    this.txtdbuser.Text = envir[3];
+                    this.txtdbpwd.Text = envir[4];
+                    this.txtgametable.Text = envir[5];
+                    this.txtgamefield.Text = envir[6];
+                    this.txtuserfield.Text = envir[7];
 
-                    this.txtquid.Text = game1[8];
-                    this.txtqtable.Text = game1[9];
-                    this.txtquname.Text = game1[10];
+                    this.txtquid.Text = envir[8];
+                    this.txtqtable.Text = envir[9];
+                    this.txtquname.Text = envir[10];
 
                     //游戏充值支付方式
                     string[] paylist = _mirdivision.MD_Pay.Split('|');
@@ -77,18 +77,18 @@ namespace WebPay.User.game
                     //输出配置 
                     foreach (int type in System.Enum.GetValues(typeof(PayMentFactory.PayType)))
                     {
-                        string bns = string.Empty, bli = string.Empty, bz = string.Empty;
+                        string bili = string.Empty, paystatus = string.Empty, ischeck = string.Empty;
                         foreach (string s in paylist)
                         {
                             if (int.Parse(s.Split(',')[0]) == type)
                             {
-                                bli = s.Split(',')[1];
-                                bns = s.Split(',')[2];
-                                bz = s.Split(',')[3];
+                                paystatus = s.Split(',')[1];
+                                bili = s.Split(',')[2];
+                                ischeck = s.Split(',')[3];
                             }
                         }
-                        _js += "document.getElementById(\"bili" + type.ToString() + "\").value=\"" + HttpUtility.JavaScriptStringEncode(bns) + "\";";
-                        _js += "document.getElementsByName(\"Ischeckok" + type.ToString() + "\")[0].checked=" + (bz == "1" ? "true" : "false") + ";";
+                        _js += "document.getElementById(\"bili" + type.ToString() + "\").value=\"" + HttpUtility.JavaScriptStringEncode(bili) + "\";";
+                        _js += "document.getElementsByName(\"Ischeckok" + type.ToString() + "\")[0].checked=" + (ischeck == "1" ? "true" : "false") + ";";
 
 
                     }
@@ -105,9 +105,9 @@ namespace WebPay.User.game
                     AdUnion.Web.MirDivisionInfo _mirdivision = AdUnion.Web.MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
                     if (_mirdivision.GM_ID != this.UserId) Response.Redirect("zxlist.aspx");
                     
-                    string result = string.Empty + "Config" + "," + _mirdivision.MD_PassWord + "," + _mirdivision.MD_Envir;
-                    string str = AdUnion.Web.TCPserver.SendConfig(_mirdivision.MD_IP, int.Parse(_mirdivision.MD_Port), result);
-                    if (str == "-1")
+                    string sendstr = "Config" + "," + _mirdivision.MD_PassWord + "," + _mirdivision.MD_Envir;
+                    string reply = AdUnion.Web.TCPserver.SendConfig(_mirdivision.MD_IP, int.Parse(_mirdivision.MD_Port), sendstr);
+                    if (reply == "-1")
                     {
                         MessageObject.ShowRedirect("连接网关失败，查看充值网关信息", "zxlist.aspx");
                     }
@@ -137,30 +137,18 @@ namespace WebPay.User.game
 
                 //发送金额设置方式
                 StringBuilder sbjine = new StringBuilder();
-                string jine10 = txt10.Text.Trim();
-                sbjine.Append("10," + jine10 + "|");
-                string jine20 = txt20.Text.Trim();
-                sbjine.Append("20," + jine20 + "|");
-                string jine30 = txt30.Text.Trim();
-                sbjine.Append("30," + jine30 + "|");
-                string jine50 = txt50.Text.Trim();
-                sbjine.Append("50," + jine50 + "|");
-                string jine100 = txt100.Text.Trim();
-                sbjine.Append("100," + jine100 + "|");
-                string jine150 = txt150.Text.Trim();
-                sbjine.Append("150," + jine150 + "|");
-                string jine200 = txt200.Text.Trim();
-                sbjine.Append("200," + jine200 + "|");
-                string jine300 = txt300.Text.Trim();
-                sbjine.Append("300," + jine300 + "|");
-                string jine500 = txt500.Text.Trim();
-                sbjine.Append("500," + jine500 + "|");
-                string jine1000 = txt1000.Text.Trim();
-                sbjine.Append("1000," + jine1000 + "|");
-                string jine1500 = txt1500.Text.Trim();
-                sbjine.Append("1500," + jine1500 + "|");
-                string jine2000 = txt2000.Text.Trim();
-                sbjine.Append("2000," + jine2000);
+                sbjine.Append("10," + txt10.Text.Trim() + "|");
+                sbjine.Append("20," + txt20.Text.Trim() + "|");
+                sbjine.Append("30," + txt30.Text.Trim() + "|");
+                sbjine.Append("50," + txt50.Text.Trim() + "|");
+                sbjine.Append("100," + txt100.Text.Trim() + "|");
+                sbjine.Append("150," + txt150.Text.Trim() + "|");
+                sbjine.Append("200," + txt200.Text.Trim() + "|");
+                sbjine.Append("300," + txt300.Text.Trim() + "|");
+                sbjine.Append("500," + txt500.Text.Trim() + "|");
+                sbjine.Append("1000," + txt1000.Text.Trim() + "|");
+                sbjine.Append("1500," + txt1500.Text.Trim() + "|");
+                sbjine.Append("2000," + txt2000.Text.Trim());
                 
                 //需要发送的金额倍数
                 _md.MD_Encourage = sbjine.ToString();
@@ -172,15 +160,14 @@ namespace WebPay.User.game
 
 
                 string str = string.Empty;
-                string bili = string.Empty;
                 //循环现实支持的支付方式
                 foreach (int type in System.Enum.GetValues(typeof(PayMentFactory.PayType)))
                 {
-                    bili = bili + type.ToString() + ",0," + Request.Form["bili" + type.ToString()] + "," + Request.Form["Ischeckok" + type.ToString()]+"|";
+                    str = str + type.ToString() + ",0," + Request.Form["bili" + type.ToString()] + "," + Request.Form["Ischeckok" + type.ToString()]+"|";
                 }
 
-                bili = bili.Substring(0, bili.Length - 1);
-                _md.MD_Pay = bili;
+                str = str.Substring(0, str.Length - 1);
+                _md.MD_Pay = str;
                 _md.MD_Straus = 1;
                 _md.MD_BZ = this.txtbz.Text;
                 _md.MD_Time=DateTime.Now;
@@ -215,30 +202,18 @@ namespace WebPay.User.game
 
                 //发送金额设置方式
                 StringBuilder sbjine = new StringBuilder();
-                string jine10 = txt10.Text.Trim();
-                sbjine.Append("10," + jine10+ "|");
-                string jine20 = txt20.Text.Trim();
-                sbjine.Append("20," + jine20 + "|");
-                string jine30 = txt30.Text.Trim();
-                sbjine.Append("30," + jine30 + "|");
-                string jine50 = txt50.Text.Trim();
-                sbjine.Append("50," + jine50 + "|");
-                string jine100 = txt100.Text.Trim();
-                sbjine.Append("100," + jine100 + "|");
-                string jine150 = txt150.Text.Trim();
-                sbjine.Append("150," + jine150 + "|");
-                string jine200 = txt200.Text.Trim();
-                sbjine.Append("200," + jine200 + "|");
-                string jine300 = txt300.Text.Trim();
-                sbjine.Append("300," + jine300 + "|");
-                string jine500 = txt500.Text.Trim();
-                sbjine.Append("500," + jine500 + "|");
-                string jine1000 = txt1000.Text.Trim();
-                sbjine.Append("1000," + jine1000 + "|");
-                string jine1500 = txt1500.Text.Trim();
-                sbjine.Append("1500," + jine1500 + "|");
-                string jine2000 = txt2000.Text.Trim();
-                sbjine.Append("2000," + jine2000);
+                sbjine.Append("10," + txt10.Text.Trim() + "|");
+                sbjine.Append("20," + txt20.Text.Trim() + "|");
+                sbjine.Append("30," + txt30.Text.Trim() + "|");
+                sbjine.Append("50," + txt50.Text.Trim() + "|");
+                sbjine.Append("100," + txt100.Text.Trim() + "|");
+                sbjine.Append("150," + txt150.Text.Trim() + "|");
+                sbjine.Append("200," + txt200.Text.Trim() + "|");
+                sbjine.Append("300," + txt300.Text.Trim() + "|");
+                sbjine.Append("500," + txt500.Text.Trim() + "|");
+                sbjine.Append("1000," + txt1000.Text.Trim() + "|");
+                sbjine.Append("1500," + txt1500.Text.Trim() + "|");
+                sbjine.Append("2000," + txt2000.Text.Trim());
                 
                 //需要发送的金额倍数
                 _md.MD_Encourage = sbjine.ToString();
@@ -283,49 +258,48 @@ namespace WebPay.User.game
 
         protected void ShowEncourage(string StrEncourage)
         {
-            string str = StrEncourage;
-            string[] band = str.Split('|');
+            string[] items = StrEncourage.Split('|');
 
-            foreach (string encourage in band)
+            foreach (string encourage in items)
             {
-                string[] banda = encourage.Split(',');
-                switch (banda[0])
+                string[] parts = encourage.Split(',');
+                switch (parts[0])
                 {
                     case "10":
-                        this.txt10.Text = banda[1];
+                        this.txt10.Text = parts[1];
                         break;
                     case "20":
-                        this.txt20.Text = banda[1];
+                        this.txt20.Text = parts[1];
                         break;
                     case "30":
-                        this.txt30.Text = banda[1];
+                        this.txt30.Text = parts[1];
                         break;
                     case "50":
-                        this.txt50.Text = banda[1];
+                        this.txt50.Text = parts[1];
                         break;
                     case "100":
-                        this.txt100.Text = banda[1];
+                        this.txt100.Text = parts[1];
                         break;
                     case "150":
-                        this.txt150.Text = banda[1];
+                        this.txt150.Text = parts[1];
                         break;
                     case "200":
-                        this.txt200.Text = banda[1];
+                        this.txt200.Text = parts[1];
                         break;
                     case "300":
-                        this.txt300.Text = banda[1];
+                        this.txt300.Text = parts[1];
                         break;
                     case "500":
-                        this.txt500.Text = banda[1];
+                        this.txt500.Text = parts[1];
                         break;
                     case "1000":
-                        this.txt1000.Text = banda[1];
+                        this.txt1000.Text = parts[1];
                         break;
                     case "1500":
-                        this.txt1500.Text = banda[1];
+                        this.txt1500.Text = parts[1];
                         break;
                     case "2000":
-                        this.txt2000.Text = banda[1];
+                        this.txt2000.Text = parts[1];
                         break;
                   
                 }
