@@ -66,44 +66,44 @@ namespace WebPay.User.game
 
                 txtgameip.Text = OKXRRequest.GetIP();
                 //生成checkbox
-                System.Collections.IEnumerator num = Enum.GetValues(typeof(PayMentFactory.PayType)).GetEnumerator();
-                int numone;
-                while (num.MoveNext())
+                System.Collections.IEnumerator payTypes = Enum.GetValues(typeof(PayMentFactory.PayType)).GetEnumerator();
+                int payType;
+                while (payTypes.MoveNext())
                 {
-                    numone = (int)num.Current;
+                    payType = (int)payTypes.Current;
                     count++;
                 }
                 //修改
                 if (OKXRRequest.GetString("action") == "copy" || OKXRRequest.GetString("action") == "edit")
                 {
-                    MirDivisionInfo bznc = MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
-                    if (bznc.GM_ID != UserId)
+                    MirDivisionInfo mdinfo = MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
+                    if (mdinfo.GM_ID != UserId)
                     {
                         Response.Redirect("aulist.aspx");
                     }
-                    this.ddlmgroup.SelectedIndex = this.ddlmgroup.Items.IndexOf(this.ddlmgroup.Items.FindByValue(bznc.G_ID.ToString()));
-                    txtgamename.Text = bznc.MD_Name;
-                    txtgameduan.Text = bznc.MD_Port;
-                    txtkey.Text = bznc.MD_PassWord;
-                    txtgameip.Text = bznc.MD_IP;
-                    txtyb.Text = bznc.MD_Bili.ToString();
-                    rdtypelist.SelectedValue = bznc.MD_XY;
+                    this.ddlmgroup.SelectedIndex = this.ddlmgroup.Items.IndexOf(this.ddlmgroup.Items.FindByValue(mdinfo.G_ID.ToString()));
+                    txtgamename.Text = mdinfo.MD_Name;
+                    txtgameduan.Text = mdinfo.MD_Port;
+                    txtkey.Text = mdinfo.MD_PassWord;
+                    txtgameip.Text = mdinfo.MD_IP;
+                    txtyb.Text = mdinfo.MD_Bili.ToString();
+                    rdtypelist.SelectedValue = mdinfo.MD_XY;
 
-                    txtbz.Text = bznc.MD_BZ;
-                    if (bznc.MD_Encourage != null && bznc.MD_Encourage != "")
-                        ShowEncourage(bznc.MD_Encourage);
+                    txtbz.Text = mdinfo.MD_BZ;
+                    if (mdinfo.MD_Encourage != null && mdinfo.MD_Encourage != "")
+                        ShowEncourage(mdinfo.MD_Encourage);
 
                     try
                     {
-                        string[] abc = bznc.MD_Envir.Split(',');
-                        txtdbname.Text = abc[0];
-                        txtdbjsname.Text = abc[1];
-                        dbgonggao.Text = abc[2];
-                        ggjftable.Text = abc[3];
-                        ggjfzd.Text = abc[4];
-                        txtdbport.Text = abc[5];
-                        txtdbuser.Text = abc[6];
-                        txtdbpwd.Text = abc[7];
+                        string[] envir = mdinfo.MD_Envir.Split(',');
+                        txtdbname.Text = envir[0];
+                        txtdbjsname.Text = envir[1];
+                        dbgonggao.Text = envir[2];
+                        ggjftable.Text = envir[3];
+                        ggjfzd.Text = envir[4];
+                        txtdbport.Text = envir[5];
+                        txtdbuser.Text = envir[6];
+                        txtdbpwd.Text = envir[7];
                     }
                     catch (Exception)
                     {
@@ -119,7 +119,7 @@ namespace WebPay.User.game
 
 
                     //修改读取  充值方式
-                    string[] strlist = bznc.MD_Pay.Split('|');
+                    string[] strlist = mdinfo.MD_Pay.Split('|');
                     foreach (string a in strlist)
                     {
                         int type = 0;
@@ -145,8 +145,8 @@ namespace WebPay.User.game
                 }
                 else if (OKXRRequest.GetString("action") == "del" && OKXRRequest.IsFromThisSite())
                 {
-                    MirDivisionInfo bz1 = MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
-                    if (bz1.GM_ID != UserId)
+                    MirDivisionInfo mdinfo = MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
+                    if (mdinfo.GM_ID != UserId)
                     {
                         Response.Redirect("aulist.aspx");
                     }
@@ -155,15 +155,15 @@ namespace WebPay.User.game
                 }
                 else if (OKXRRequest.GetString("action") == "jiance")//检测是否已经做成功
                 {
-                    MirDivisionInfo bz1 = MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
-                    if (bz1.GM_ID != UserId)
+                    MirDivisionInfo mdinfo = MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
+                    if (mdinfo.GM_ID != UserId)
                     {
                         Response.Redirect("aulist.aspx");
                     }
-                    object sendbb = String.Empty + "Config" + "," + bz1.MD_PassWord + ",";
-                    string sendstr = sendbb + bz1.MD_Envir;
-                    string ff = TCPserver.SendConfig(bz1.MD_IP, int.Parse(bz1.MD_Port), sendstr);
-                    if (ff == "-1")
+                    string sendbb = "Config" + "," + mdinfo.MD_PassWord + ",";
+                    string sendstr = sendbb + mdinfo.MD_Envir;
+                    string reply = TCPserver.SendConfig(mdinfo.MD_IP, int.Parse(mdinfo.MD_Port), sendstr);
+                    if (reply == "-1")
                     {
                         MessageObject.ShowRedirect("加载失败。", "aulist.aspx");
                     }
@@ -178,25 +178,25 @@ namespace WebPay.User.game
         {
             if (OKXRRequest.GetString("action") == "edit")
             {
-                MirDivisionInfo bz = new MirDivisionInfo();
-                bz = MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
-                if (bz.GM_ID != UserId)
+                MirDivisionInfo md = new MirDivisionInfo();
+                md = MirDivisionFactory.GetMDbyid(OKXRRequest.GetInt("sid", 0));
+                if (md.GM_ID != UserId)
                 {
                     Response.Redirect("aulist.aspx");
                     return;
                 }
 
-                bz.GM_ID = UserId;
-                bz.MD_Name = txtgamename.Text;//分区名字
-                bz.MD_IP = txtgameip.Text;//分区IP
-                bz.MD_Port = txtgameduan.Text;
-                bz.MD_PassWord = txtkey.Text.Trim();
-                bz.MD_XY = rdtypelist.SelectedValue;
-                bz.MD_Type = "au";
-                bz.MD_NpcName = "短信元宝使者";
-                bz.MD_Bili = int.Parse(txtyb.Text);
-                bz.MD_Url = "http://";
-                bz.G_ID = ddlmgroup.SelectedValue;
+                md.GM_ID = UserId;
+                md.MD_Name = txtgamename.Text;//分区名字
+                md.MD_IP = txtgameip.Text;//分区IP
+                md.MD_Port = txtgameduan.Text;
+                md.MD_PassWord = txtkey.Text.Trim();
+                md.MD_XY = rdtypelist.SelectedValue;
+                md.MD_Type = "au";
+                md.MD_NpcName = "短信元宝使者";
+                md.MD_Bili = int.Parse(txtyb.Text);
+                md.MD_Url = "http://";
+                md.G_ID = ddlmgroup.SelectedValue;
                 //充值比例 新增BankName
                 string str = string.Empty;//比例字符串
                 foreach (int i in Enum.GetValues(typeof(PayMentFactory.PayType)))
@@ -204,12 +204,12 @@ namespace WebPay.User.game
                     str = str + i.ToString() + ",0," + Request.Form["bili" + i.ToString()] + "," + Request.Form["Ischeckok" + i.ToString()] + "|";
                 }
                 str = str.Substring(0, str.Length - 1);//去掉最后一个|
-                bz.MD_Pay = str;
-                bz.MD_Straus = 1;
-                bz.MD_BZ = txtbz.Text;
+                md.MD_Pay = str;
+                md.MD_Straus = 1;
+                md.MD_BZ = txtbz.Text;
 
-                bz.MD_Time = DateTime.Now;
-                bz.MD_Envir = txtdbname.Text.Trim() + "," + txtdbjsname.Text.Trim() + "," + dbgonggao.Text.Trim() + "," +
+                md.MD_Time = DateTime.Now;
+                md.MD_Envir = txtdbname.Text.Trim() + "," + txtdbjsname.Text.Trim() + "," + dbgonggao.Text.Trim() + "," +
                     ggjftable.Text.Trim() + "," + ggjfzd.Text.Trim() + "," + txtdbport.Text.Trim() + "," + txtdbuser.Text.Trim() + "," +
                     txtdbpwd.Text.Trim();
                 StringBuilder pvalues = new StringBuilder();
@@ -225,9 +225,9 @@ namespace WebPay.User.game
                 pvalues.Append("1000," + txt1000.Text.Trim() + "|");
                 pvalues.Append("1500," + txt1500.Text.Trim() + "|");
                 pvalues.Append("2000," + txt2000.Text.Trim());
-                bz.MD_Encourage = pvalues.ToString();
+                md.MD_Encourage = pvalues.ToString();
 
-                int msg = MirDivisionFactory.MD_edit(bz);
+                int msg = MirDivisionFactory.MD_edit(md);
                 if (msg > 0)
                 {
                     mmsqladd(OKXRRequest.GetInt("sid", 0));
@@ -243,20 +243,20 @@ namespace WebPay.User.game
             }
             else
             {
-                MirDivisionInfo bz = new MirDivisionInfo();
-                bz.GM_ID = UserId;
-                bz.MD_Name = txtgamename.Text;//分区名字
-                bz.MD_IP = txtgameip.Text;//分区IP
-                bz.MD_Port = txtgameduan.Text;
-                bz.MD_PassWord = txtkey.Text.Trim();
-                bz.MD_XY = rdtypelist.SelectedValue; ;
-                bz.MD_Type = "au";
-                bz.MD_NpcName = "短信元宝使者";
-                bz.MD_Bili = int.Parse(txtyb.Text);
-                bz.MD_Url = "http://";
-                bz.G_ID = ddlmgroup.SelectedValue;
+                MirDivisionInfo md = new MirDivisionInfo();
+                md.GM_ID = UserId;
+                md.MD_Name = txtgamename.Text;//分区名字
+                md.MD_IP = txtgameip.Text;//分区IP
+                md.MD_Port = txtgameduan.Text;
+                md.MD_PassWord = txtkey.Text.Trim();
+                md.MD_XY = rdtypelist.SelectedValue;
+                md.MD_Type = "au";
+                md.MD_NpcName = "短信元宝使者";
+                md.MD_Bili = int.Parse(txtyb.Text);
+                md.MD_Url = "http://";
+                md.G_ID = ddlmgroup.SelectedValue;
 
-                bz.MD_Envir = txtdbname.Text.Trim() + "," + txtdbjsname.Text.Trim() + "," + dbgonggao.Text.Trim() + "," +
+                md.MD_Envir = txtdbname.Text.Trim() + "," + txtdbjsname.Text.Trim() + "," + dbgonggao.Text.Trim() + "," +
                     ggjftable.Text.Trim() + "," + ggjfzd.Text.Trim() + "," + txtdbport.Text.Trim() + "," + txtdbuser.Text.Trim() + "," +
                     txtdbpwd.Text.Trim();
                 StringBuilder pvalues = new StringBuilder();
@@ -272,7 +272,7 @@ namespace WebPay.User.game
                 pvalues.Append("1000," + txt1000.Text.Trim() + "|");
                 pvalues.Append("1500," + txt1500.Text.Trim() + "|");
                 pvalues.Append("2000," + txt2000.Text.Trim());
-                bz.MD_Encourage = pvalues.ToString();
+                md.MD_Encourage = pvalues.ToString();
                 //充值比例 新增BankName
                 string str = string.Empty;//比例字符串
                 foreach (int i in Enum.GetValues(typeof(PayMentFactory.PayType)))
@@ -280,12 +280,12 @@ namespace WebPay.User.game
                     str = str + i.ToString() + ",0," + Request.Form["bili" + i.ToString()] + "," + Request.Form["Ischeckok" + i.ToString()] + "|";
                 }
                 str = str.Substring(0, str.Length - 1);//去掉最后一个|
-                bz.MD_Pay = str;
-                bz.MD_Straus = 1;
-                bz.MD_BZ = txtbz.Text;
+                md.MD_Pay = str;
+                md.MD_Straus = 1;
+                md.MD_BZ = txtbz.Text;
 
-                bz.MD_Time = DateTime.Now;
-                int msg = MirDivisionFactory.MD_add(bz);
+                md.MD_Time = DateTime.Now;
+                int msg = MirDivisionFactory.MD_add(md);
                 if (msg > 0)
                 {
                     mmsqladd(msg);
@@ -303,11 +303,11 @@ namespace WebPay.User.game
         }
         private void mmsqladd(int sid)
         {
-            MirDivisionInfo bz1 = MirDivisionFactory.GetMDbyid(sid);
-            object sendbb = String.Empty + "Config" + "," + bz1.MD_PassWord + ",";
-            string sendstr = sendbb + bz1.MD_Envir;
-            string ff = TCPserver.SendConfig(bz1.MD_IP, int.Parse(bz1.MD_Port), sendstr);
-            if (ff == "-1")
+            MirDivisionInfo mdinfo = MirDivisionFactory.GetMDbyid(sid);
+            string sendbb = "Config" + "," + mdinfo.MD_PassWord + ",";
+            string sendstr = sendbb + mdinfo.MD_Envir;
+            string reply = TCPserver.SendConfig(mdinfo.MD_IP, int.Parse(mdinfo.MD_Port), sendstr);
+            if (reply == "-1")
             {
                 MessageObject.ShowRedirect("加载失败，查看充值网关信息", "aulist.aspx");
             }
