@@ -22,7 +22,7 @@ namespace WebPay.User.game
             {
                 DataTable dt = GameModelFactory.GetList(" gamestatus = 1").Tables[0];
                 AdUnion.Web.Mir_Group mg = new AdUnion.Web.Mir_Group();
-                DataTable dtg = mg.GetList("Uid=" + Convert.ToString(UserId)).Tables[0];
+                DataTable dtg = mg.GetList("Uid=" + UserId).Tables[0];
                 ddlmgroup.Items.Add(new ListItem("选择分组", "0"));
                 foreach (DataRow dr in dtg.Rows)
                 {
@@ -31,8 +31,7 @@ namespace WebPay.User.game
 
                 txtgameip.Text = OKXRRequest.GetIP();
 
-                var parr = Enum.GetValues(typeof(OKXR.Payment.PayMentFactory.PayType));
-                foreach (OKXR.Payment.PayMentFactory.PayType p in parr)
+                foreach (OKXR.Payment.PayMentFactory.PayType p in Enum.GetValues(typeof(OKXR.Payment.PayMentFactory.PayType)))
                 {
                     count++;
                 }
@@ -107,7 +106,7 @@ namespace WebPay.User.game
                     {
                         Response.Redirect("mir3list.aspx");
                     }
-                    object msgContent = string.Empty + "Config," + mdModel.MD_PassWord + ",";
+                    string msgContent = "Config," + mdModel.MD_PassWord + ",";
                     string contentString = msgContent + mdModel.MD_Envir;
                     if (TCPserver.SendConfig(mdModel.MD_IP, int.Parse(mdModel.MD_Port), contentString) == "-1")
                     {
@@ -163,14 +162,11 @@ namespace WebPay.User.game
                 model.MD_Encourage = sbEncourage.ToString();
                 model.MD_Envir = txtdataip.Text.Trim() + "," + txtsqlport.Text.Trim() + "," + txtdbname.Text.Trim() + "," + txtdbuser.Text.Trim() + ",";
                 model.MD_Envir = model.MD_Envir + txtdbpwd.Text.Trim() + "," + txtgametable.Text.Trim() + "," + txtgamefield.Text.Trim() + "," + txtuserfield.Text.Trim();
-                string paystr = string.Empty;
                 string retpay = string.Empty;
 
-                //enum and loop
                 foreach (int i in Enum.GetValues(typeof(OKXR.Payment.PayMentFactory.PayType)))
                 {
-                    string payment = retpay;
-                    retpay = payment + i + ",0," + Request.Form["bili" + i.ToString()] + "," + Request.Form["Ischeckok" + i.ToString()] + "|";
+                    retpay = retpay + i + ",0," + Request.Form["bili" + i.ToString()] + "," + Request.Form["Ischeckok" + i.ToString()] + "|";
                 }
                 retpay = retpay.Substring(0, retpay.Length - 1);
                 model.MD_Pay = retpay;
@@ -223,11 +219,9 @@ namespace WebPay.User.game
                 model.MD_Envir = model.MD_Envir + txtdbpwd.Text.Trim() + "," + txtgametable.Text.Trim() + "," + txtgamefield.Text.Trim() + "," + txtuserfield.Text.Trim();
                 string paystr = string.Empty;
 
-                //enum and loop
                 foreach (int i in Enum.GetValues(typeof(OKXR.Payment.PayMentFactory.PayType)))
                 {
-                    string payment = paystr;
-                    paystr = payment + i + ",0," + Request.Form["bili" + i.ToString()] + "," + Request.Form["Ischeckok" + i.ToString()] + "|";
+                    paystr = paystr + i + ",0," + Request.Form["bili" + i.ToString()] + "," + Request.Form["Ischeckok" + i.ToString()] + "|";
                 }
                 paystr = paystr.Substring(0, paystr.Length - 1);
                 model.MD_Pay = paystr;
@@ -252,16 +246,13 @@ namespace WebPay.User.game
 
         protected void ShowEncourage(string StrEncourage)
         {
-            StrEncourage = StrEncourage.ToString();
             string[] items;
             string[] parts;
-            string item;
 
             items = StrEncourage.Split('|');
 
-            foreach (string s0 in items)
+            foreach (string item in items)
             {
-                item = s0;
                 parts = item.Split(',');
                 switch (parts[0])
                 {
