@@ -35,12 +35,12 @@ namespace WebPay.User.game
 
             if (!IsPostBack)
             {
-                AdUnion.Web.Mir_Group googom = new AdUnion.Web.Mir_Group();
-                DataTable dtGogou = googom.GetList("Uid=" + this.UserId).Tables[0];
+                AdUnion.Web.Mir_Group mgroup = new AdUnion.Web.Mir_Group();
+                DataTable dtGroup = mgroup.GetList("Uid=" + this.UserId).Tables[0];
                 ddlmgroup.Items.Add(new ListItem("选择分组", "0"));
-                foreach (DataRow gouro in dtGogou.Rows)
+                foreach (DataRow dr in dtGroup.Rows)
                 {
-                    this.ddlmgroup.Items.Add(new ListItem(gouro["G_Name"].ToString(), gouro["G_ID"].ToString()));
+                    this.ddlmgroup.Items.Add(new ListItem(dr["G_Name"].ToString(), dr["G_ID"].ToString()));
                 }
                 if (UserFactory.GetUserInfoById(this.UserId).CPADrate==1)
                 {
@@ -53,7 +53,7 @@ namespace WebPay.User.game
         protected void BindData()
         {
             DataTable dt = null;
-            dt = (DataTable)MirDivisionFactory.GetMDbyGmidtype(this.UserId,"zx");
+            dt = MirDivisionFactory.GetMDbyGmidtype(this.UserId,"zx");
             dt.Columns.Add("mirjiazai");
             this.Repeater1.DataSource = dt;
             this.Repeater1.DataBind();
@@ -61,14 +61,14 @@ namespace WebPay.User.game
 
         protected void btndel_Click(object sender, EventArgs e)
         {
-            string mydbid = Request.Form["ischecked"];
+            string ids = Request.Form["ischecked"];
 
-            if (string.IsNullOrEmpty(mydbid))
+            if (string.IsNullOrEmpty(ids))
             {
                 return;
             }
 
-            string[] fenduan = mydbid.Split(',');
+            string[] fenduan = ids.Split(',');
 
             foreach (string sonid in fenduan)
             {
@@ -83,25 +83,25 @@ namespace WebPay.User.game
             int gid = int.Parse(ddlmgroup.SelectedValue);
             if (gid > 0)
             {
-                dt = (DataTable)MirDivisionFactory.GetMdbyGID(gid);
+                dt = MirDivisionFactory.GetMdbyGID(gid);
             }
             else
             {
-                dt = (DataTable)MirDivisionFactory.GetMDbyGmid(this.UserId);
+                dt = MirDivisionFactory.GetMDbyGmid(this.UserId);
             }
             int mirsort;
-            foreach (DataRow strsorttemp in dt.Rows)
+            foreach (DataRow dr in dt.Rows)
             {
                 mirsort = 0;
-                string txt = strsorttemp["MD_ID"].ToString();
-                if (OKXRRequest.GetString("txt" + txt) != "")
+                string mdid = dr["MD_ID"].ToString();
+                if (OKXRRequest.GetString("txt" + mdid) != "")
                 {
-                    int.TryParse(Request.Form["txt" + strsorttemp["MD_ID"].ToString()].ToString(), out mirsort);
+                    int.TryParse(Request.Form["txt" + dr["MD_ID"].ToString()].ToString(), out mirsort);
 
                     string sql = "update Mirdivision set MD_Sort = @MD_Sort where MD_ID = @MD_ID";
                     SqlParameter[] par = {
                                                  Database.MakeInParam("@MD_Sort", SqlDbType.Int, 4, mirsort),
-                                                 Database.MakeInParam("@MD_ID", SqlDbType.Int, 4, strsorttemp["MD_ID"].ToString())
+                                                 Database.MakeInParam("@MD_ID", SqlDbType.Int, 4, dr["MD_ID"].ToString())
                                              };
                     Database.ExecuteNonQuery(CommandType.Text, sql, par);
 
@@ -116,9 +116,9 @@ namespace WebPay.User.game
             int gid = int.Parse(ddlmgroup.SelectedValue);
             if (gid > 0)
             {
-                DataTable dd = MirDivisionFactory.GetMdbyGID(gid, "zx");
-                dd.Columns.Add("mirjiazai");
-                foreach (DataRow mirjiadr in dd.Rows)
+                DataTable dt = MirDivisionFactory.GetMdbyGID(gid, "zx");
+                dt.Columns.Add("mirjiazai");
+                foreach (DataRow mirjiadr in dt.Rows)
                 {
                     if (mirjiadr["MD_Type"].ToString() == "cq" || mirjiadr["MD_Type"].ToString() == "cs")
                     {
@@ -129,7 +129,7 @@ namespace WebPay.User.game
 
                 }
 
-                this.Repeater1.DataSource = dd;
+                this.Repeater1.DataSource = dt;
                 this.Repeater1.DataBind();
             }
             else
