@@ -93,7 +93,7 @@ namespace WebPay.User.game
                     return;
                 }
                 string b, u, s;//b命令，u数据,s发送内容组合
-                b = string.Empty + "Vip|" + midiv.MD_PassWord + "|" + midiv.MD_Type + "|";
+                b = "Vip|" + midiv.MD_PassWord + "|" + midiv.MD_Type + "|";
                 u = (midiv.MD_IP + ",") + (TxtUser.Text.Trim() + ",") + (this.vip + ",") + (levela + ",") + (voa + ",") + (meina + ",") + (tga + ",") + (lya) + "|";
                 s = b + u + (mdsql.dbname + ",") + mdsql.dbmoneyname + "|" + mdsql.dbport + "|" + mdsql.dbuser + "|" + mdsql.dbpass + "|" + mdsql.sqltype + "|" + mdsql.sqlquery + "|";
                 if (TCPserver.SendConfig(midiv.MD_IP, int.Parse(midiv.MD_Port), s) == "-1")
