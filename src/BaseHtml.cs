@@ -102,8 +102,8 @@ namespace WebPay
         /// </summary>
         private string GetContentList(string[] Parameter)
         {
-            string addtxt = string.Empty;
-            int num = 0;
+            string lines = string.Empty;
+            int i = 0;
             // Needs at least three parameters: news type, title length and line count. Each must
             // be a number or -1.
             if (Parameter.Length < 3)
@@ -111,19 +111,19 @@ namespace WebPay
                 return "<li>标签参数应该有1个，即有10个英文逗号</li>";
             }
 
-            for (num = 0; num < 3; num++)
+            for (i = 0; i < 3; i++)
             {
-                if (Utils.IsNumberId(Parameter[num]) == false && Parameter[num] != "-1")
+                if (Utils.IsNumberId(Parameter[i]) == false && Parameter[i] != "-1")
                 {
-                    return "<li>第 " + (num + 1) + " 个参数应为数字</li>";
+                    return "<li>第 " + (i + 1) + " 个参数应为数字</li>";
                 }
             }
 
             string NewsType = Parameter[0];
             string wordsum = Parameter[1];
-            addtxt = Parameter[2];
+            lines = Parameter[2];
 
-            return BindNews(int.Parse(NewsType), int.Parse(wordsum), int.Parse(addtxt));
+            return BindNews(int.Parse(NewsType), int.Parse(wordsum), int.Parse(lines));
         }
 
         protected String htmlContact()
@@ -197,9 +197,9 @@ namespace WebPay
                 temp = PageStr.Substring(pos - 18, posEnd - pos + 37);
                 string addTemp = string.Empty;
                 string[] jsArray = webinfo.Jsqq.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-                foreach (string ss in jsArray)
+                foreach (string qq in jsArray)
                 {
-                    addTemp += loopTemp.Replace("{$QQ$}", ss.Split(',')[1]).Replace("{$QQName$}", ss.Split(',')[0]);
+                    addTemp += loopTemp.Replace("{$QQ$}", qq.Split(',')[1]).Replace("{$QQName$}", qq.Split(',')[0]);
                 }
                 PageStr = PageStr.Replace(temp, addTemp);
             }
@@ -222,9 +222,9 @@ namespace WebPay
                 temp = PageStr.Substring(pos - 18, posEnd - pos + 37);
                 string addTemp = string.Empty;
                 string[] kfArray = webinfo.Kfqq.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries);
-                foreach (string ss in kfArray)
+                foreach (string qq in kfArray)
                 {
-                    addTemp += loopTemp.Replace("{$QQ$}", ss.Split(',')[1]).Replace("{$QQName$}", ss.Split(',')[0]);
+                    addTemp += loopTemp.Replace("{$QQ$}", qq.Split(',')[1]).Replace("{$QQName$}", qq.Split(',')[0]);
                 }
                 PageStr = PageStr.Replace(temp, addTemp);
             }
@@ -261,12 +261,12 @@ namespace WebPay
                 {
                     startpos = pos;
                     int tempendPos = PageStr.IndexOf(")$}", startpos);
-                    string cc = PageStr.Substring(startpos + tagtemp.Length, tempendPos - (startpos + tagtemp.Length));
-                    string[] yy = cc.Split(',');
-                    string s = GetContentList(yy);
-                    int ss = s.Length;
-                    PageStr = PageStr.Substring(0, startpos) + s + PageStr.Substring(tempendPos + 3);
-                    startpos = startpos + ss;
+                    string args = PageStr.Substring(startpos + tagtemp.Length, tempendPos - (startpos + tagtemp.Length));
+                    string[] parameters = args.Split(',');
+                    string list = GetContentList(parameters);
+                    int listLength = list.Length;
+                    PageStr = PageStr.Substring(0, startpos) + list + PageStr.Substring(tempendPos + 3);
+                    startpos = startpos + listLength;
 
                 }
             }
