@@ -95,15 +95,15 @@ namespace WebPay.vip
 		private void getstr()
 		{
 			int wwid = OKXRRequest.GetInt("sid", 0);
-			System.Text.StringBuilder strSql11 = new System.Text.StringBuilder();
-			strSql11.Append("select SUM(Amount) as umoney from User_Pay_Order");
-			strSql11.Append(" where username=@username and MD_ID=@MD_ID and Status=2");
-			SqlParameter[] parameters11 = {
+			System.Text.StringBuilder strSql = new System.Text.StringBuilder();
+			strSql.Append("select SUM(Amount) as umoney from User_Pay_Order");
+			strSql.Append(" where username=@username and MD_ID=@MD_ID and Status=2");
+			SqlParameter[] parameters = {
 					OKXR.Common.Database.MakeInParam("@username ", SqlDbType.VarChar, 50,number),
 					OKXR.Common.Database.MakeInParam("@MD_ID ", SqlDbType.Int, 4,wwid)};
-			DataTable dt11 = Database.ExecuteDataset(CommandType.Text, strSql11.ToString(), parameters11).Tables[0];
+			DataTable dt = Database.ExecuteDataset(CommandType.Text, strSql.ToString(), parameters).Tables[0];
 
-			string umoneystr = dt11.Rows[0]["umoney"].ToString();
+			string umoneystr = dt.Rows[0]["umoney"].ToString();
 			double umoneyd = 0;
 			double.TryParse(umoneystr, out umoneyd);
 			if (umoneyd > 0)
@@ -118,9 +118,9 @@ namespace WebPay.vip
 
 
 				//判断这个区是否有VIP
-				mdsqlmodel msqlmodle = mdsqlmodelFactory.GetModel(wwid);
+				mdsqlmodel msqlmodel = mdsqlmodelFactory.GetModel(wwid);
 
-				if (msqlmodle.gamevip == 1)
+				if (msqlmodel.gamevip == 1)
 				{
 					string vipsql = "Select * From [advip] Where vipa=1 and woooid= @woooid and iiexjma<=@iiexjma order by iiexjma desc";
 					SqlParameter[] partvip = {
