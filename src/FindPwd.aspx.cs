@@ -14,13 +14,13 @@ namespace WebPay
             if (OKXRRequest.IsPost())
             {
                 UserInfo _userinfo = GetUserInfoByName(Request.Form["txtUserName"].ToString());
-                int i = 0;
+                int logId = 0;
                 string key = Guid.NewGuid().ToString("N");
                 if (_userinfo.ID > 0)
                 {
-                    SqlParameter _var1 = Database.MakeOutParam("@ID", System.Data.SqlDbType.Int, 4);
-                    SqlParameter[] _var ={
-				        _var1,
+                    SqlParameter idParam = Database.MakeOutParam("@ID", System.Data.SqlDbType.Int, 4);
+                    SqlParameter[] parameters ={
+				        idParam,
 						    Database.MakeInParam("@uid",System.Data.SqlDbType.Int,4,_userinfo.ID),
 						    Database.MakeInParam("@username",System.Data.SqlDbType.VarChar,50,_userinfo.UserName),
 						    Database.MakeInParam("@oldpwd",System.Data.SqlDbType.VarChar,100,_userinfo.Password),
@@ -29,9 +29,9 @@ namespace WebPay
 						    Database.MakeInParam("@addtimer",System.Data.SqlDbType.DateTime,4,DateTime.Now),
 						    Database.MakeInParam("@token",System.Data.SqlDbType.VarChar,50,key)};
 
-                    if (Database.ExecuteNonQuery(System.Data.CommandType.StoredProcedure, "UP_PwdLog_ADD", _var) == 1)
+                    if (Database.ExecuteNonQuery(System.Data.CommandType.StoredProcedure, "UP_PwdLog_ADD", parameters) == 1)
                     {
-                        i = (int)_var1.Value;
+                        logId = (int)idParam.Value;
                         //记录成功后发送重设密码链接到用户邮箱
 
                         StringBuilder _html = new StringBuilder();
@@ -80,7 +80,7 @@ namespace WebPay
                         _html.Append("</tr>");
                         _html.Append("<tr>");
                         _html.Append(" <td style='padding-left: 10px' colspan='2'>");
-                        _html.Append(" <font style='font-size: 14px'><a style='color: #0000cc; text-decoration: underline' href='http://" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + "/pwd.aspx?ID=" + i + "&key=" + key + "' target='_blank'>http://" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + "/pwd.aspx?ID=" + i + "&key=" + key + "</a></font></td>");
+                        _html.Append(" <font style='font-size: 14px'><a style='color: #0000cc; text-decoration: underline' href='http://" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + "/pwd.aspx?ID=" + logId + "&key=" + key + "' target='_blank'>http://" + WebInfoFactory.GetWebInfoBystring(OKXRRequest.GetHost()).Domain + "/pwd.aspx?ID=" + logId + "&key=" + key + "</a></font></td>");
                         _html.Append("</tr>");
                         _html.Append("<tr>");
                         _html.Append(" <td style='padding-left: 10px; height: 40px;' colspan='2'>");
@@ -104,7 +104,7 @@ namespace WebPay
                     }
                     else
                     {
-                        i = 0;
+                        logId = 0;
                     }
                 }
             }
