@@ -20,24 +20,24 @@ namespace WebPay.Controls
         }
         private void BindNews()
     {
-        DefaultCacheStrategy oDefaultCacheStrategy = new DefaultCacheStrategy();
-        System.Data.DataTable objList = null;
+        DefaultCacheStrategy cache = new DefaultCacheStrategy();
+        System.Data.DataTable dt = null;
         
-        if (oDefaultCacheStrategy.RetrieveObject("newlist" + 5) != null)
+        if (cache.RetrieveObject("newlist" + 5) != null)
         {
-            objList = oDefaultCacheStrategy.RetrieveObject("newlist" + 5) as System.Data.DataTable;
+            dt = cache.RetrieveObject("newlist" + 5) as System.Data.DataTable;
         }
         else
         {
-            string selectAutoNewsQuery = string.Format("SELECT TOP 6 newsid,newstitle,isred,AddTime FROM [News] WHERE newstype={0} ORDER BY istop desc,newsid desc", 5);
-            objList = Database.ExecuteDataset(System.Data.CommandType.Text, selectAutoNewsQuery).Tables[0];
-            oDefaultCacheStrategy.AddObject("newlist" + 5, objList);
+            string strSql = string.Format("SELECT TOP 6 newsid,newstitle,isred,AddTime FROM [News] WHERE newstype={0} ORDER BY istop desc,newsid desc", 5);
+            dt = Database.ExecuteDataset(System.Data.CommandType.Text, strSql).Tables[0];
+            cache.AddObject("newlist" + 5, dt);
         }
-        foreach (DataRow row in objList.Rows)
+        foreach (DataRow row in dt.Rows)
         {
             row["newstitle"] = Utils.CutString(row["newstitle"].ToString(), 0, 22);
         }
-            Repeater1.DataSource = objList.DefaultView;
+            Repeater1.DataSource = dt.DefaultView;
             Repeater1.DataBind();
 
     }
