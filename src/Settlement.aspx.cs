@@ -25,16 +25,16 @@ namespace WebPay
 
                 DataTable dt = Database.ExecuteDataset(CommandType.Text, _sql).Tables[0];
 
-                string b = String.Empty;
+                string rate = String.Empty;
 
                 for (int i = 100; i <= 114; i++)
                 {
-                    b = Convert.ToString((Convert.ToDouble(dt.Rows[0]["Pay_" + i.ToString()].ToString()) * 100)) + "%";
-                    _js = _js + "document.getElementById(\"price_" + i.ToString() + "\").innerHTML='" + b + "';";
+                    rate = Convert.ToString((Convert.ToDouble(dt.Rows[0]["Pay_" + i.ToString()].ToString()) * 100)) + "%";
+                    _js = _js + "document.getElementById(\"price_" + i.ToString() + "\").innerHTML='" + rate + "';";
 
                 }
-                b = Convert.ToString((Convert.ToDouble(dt.Rows[0]["Pay_300"].ToString()) * 100)) + "%";
-                _js = _js + "document.getElementById(\"price_300\").innerHTML='" + b + "';";
+                rate = Convert.ToString((Convert.ToDouble(dt.Rows[0]["Pay_300"].ToString()) * 100)) + "%";
+                _js = _js + "document.getElementById(\"price_300\").innerHTML='" + rate + "';";
                 
             }
 
