@@ -30,7 +30,7 @@ namespace WebPay
             }
             else
             {
-                string strQuery = @"SELECT newstitle,newstype,newscontent,addtime FROM News WHERE newsid=" + "@newsid" + "";
+                string strQuery = "SELECT newstitle,newstype,newscontent,addtime FROM News WHERE newsid=@newsid";
                 if (newsid == 0)
                 {
                     strQuery = "SELECT TOP 1 newstitle,newstype,newscontent,addtime FROM News ORDER BY newsid DESC";

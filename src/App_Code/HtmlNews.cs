@@ -35,7 +35,7 @@ namespace WebPay.App_Code
             {
                 // The id goes in as the @newsid parameter; newsid 0 instead loads the latest news
                 // row and ignores the parameter.
-                string sql = string.Format("SELECT newstitle,newstype,newscontent,addtime FROM News WHERE newsid={0}","@newsid");
+                string sql = "SELECT newstitle,newstype,newscontent,addtime FROM News WHERE newsid=@newsid";
                 if (newsid == 0)
                 {
                     sql = "SELECT TOP 1 newstitle,newstype,newscontent,addtime FROM News ORDER BY newsid DESC";
