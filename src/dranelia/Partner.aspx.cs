@@ -20,8 +20,8 @@ namespace WebPay.dranelia
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            Htmleypartner hagent = new Htmleypartner();
-            hagent.LoadTemplate();
+            Htmleypartner partner = new Htmleypartner();
+            partner.LoadTemplate();
         }
 }
 }
