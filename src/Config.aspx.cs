@@ -32,7 +32,7 @@ namespace WebPay
                     {
                         UserInfo mud = UserFactory.Login(Utils.GetCookie("userName"), Utils.GetCookie("pawd"));
                         // A wrong password, or an account not approved or locked, logs nobody in (as btnLogin_Click).
-                        if (mud.ID > 0 && mud.Status == 1)
+                        if (mud.ID > 0 && mud.Status == (int)UserStatusEnum.Enable)
                         {
                             Session["UserId"] = mud.ID;
                             Session["UserStatus"] = mud.Status;
@@ -54,12 +54,12 @@ namespace WebPay
             UserInfo mud = UserFactory.Login(name, Utils.MD5(password));
             if (mud.ID > 0)
             {
-                if (mud.Status == 2)
+                if (mud.Status == (int)UserStatusEnum.Disable)
                 {
                     Response.Write("<script>alert('对不起！您的帐户已被锁定，请与管理员联系。');window.location='/Default.aspx';</script>");
                     Response.End();
                 }
-                else if (mud.Status == 0)
+                else if (mud.Status == (int)UserStatusEnum.ToExamine)
                 {
                     Response.Write("<script>alert('对不起！您的帐户未通过审核，请与管理员或者客服联系。');history.go(-1);</script>");
                     Response.End();
