@@ -18,7 +18,7 @@ namespace WebPay
         {
             if (!IsPostBack)
             {
-                bindview(6);
+                bindview((int)newsType.帮助中心);
             }
         }
         private void bindview(int newstype)
