@@ -46,7 +46,7 @@ namespace WebPay
             DataTable dt = null;
             string addtxt = string.Empty;
             // Type 5 always lists 5 lines and shows plain titles without links or dates.
-            if (ID == 5)
+            if (ID == (int)newsType.结算公告)
             {
                 line = 5;
             }
@@ -66,7 +66,7 @@ namespace WebPay
             {
                 row["newstitle"] = Utils.CutString(row["newstitle"].ToString(), 0, wordsum);
 
-                if (ID == 5)
+                if (ID == (int)newsType.结算公告)
                 {
                     addtxt += "<p>" + row["newstitle"] + "</p>\n";
                 }

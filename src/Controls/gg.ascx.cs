@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using OKXR.Common;
+using AdUnion.Web;
 namespace WebPay.Controls
 {
     public partial class gg : System.Web.UI.UserControl
@@ -30,7 +31,7 @@ namespace WebPay.Controls
             }
             else
             {
-                string strSql = string.Format("SELECT TOP 5 * FROM [News] WHERE newstype={0} ORDER BY istop desc,newsid desc", 4);
+                string strSql = string.Format("SELECT TOP 5 * FROM [News] WHERE newstype={0} ORDER BY istop desc,newsid desc", (int)newsType.网站公告);
                 dt = OKXR.Common.Database.ExecuteDataset(CommandType.Text, strSql).Tables[0];
                 _cs.AddObject("newlist6", dt);
             }

@@ -7,6 +7,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using OKXR.Common;
+using AdUnion.Web;
 
 namespace WebPay.Controls
 {
@@ -29,7 +30,7 @@ namespace WebPay.Controls
         }
         else
         {
-            string strSql = string.Format("SELECT TOP 6 newsid,newstitle,isred,AddTime FROM [News] WHERE newstype={0} ORDER BY istop desc,newsid desc", 5);
+            string strSql = string.Format("SELECT TOP 6 newsid,newstitle,isred,AddTime FROM [News] WHERE newstype={0} ORDER BY istop desc,newsid desc", (int)newsType.结算公告);
             dt = Database.ExecuteDataset(System.Data.CommandType.Text, strSql).Tables[0];
             cache.AddObject("newlist" + 5, dt);
         }
