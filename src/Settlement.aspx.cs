@@ -29,11 +29,11 @@ namespace WebPay
 
                 for (int i = 100; i <= 114; i++)
                 {
-                    rate = Convert.ToString((Convert.ToDouble(dt.Rows[0]["Pay_" + i.ToString()].ToString()) * 100)) + "%";
+                    rate = Convert.ToString(Convert.ToDouble(dt.Rows[0]["Pay_" + i.ToString()].ToString()) * 100) + "%";
                     _js = _js + "document.getElementById(\"price_" + i.ToString() + "\").innerHTML='" + rate + "';";
 
                 }
-                rate = Convert.ToString((Convert.ToDouble(dt.Rows[0]["Pay_300"].ToString()) * 100)) + "%";
+                rate = Convert.ToString(Convert.ToDouble(dt.Rows[0]["Pay_300"].ToString()) * 100) + "%";
                 _js = _js + "document.getElementById(\"price_300\").innerHTML='" + rate + "';";
                 
             }

@@ -14,13 +14,13 @@ namespace WebPay.App_Code
 
         public HtmlIssue(string path):base()
         {
-            this.PageStr = FileHelp.ReadFile(("Template\\" + this.webinfo.TemplateId + "\\Issue.html"));
+            this.PageStr = FileHelp.ReadFile("Template\\" + this.webinfo.TemplateId + "\\Issue.html");
         }
 
         public void LoadTemplate()
         {
-            this.PageStr = this.PageStr.Replace("{$header$}", FileHelp.ReadFile(("Template\\" + this.webinfo.TemplateId + "\\header.html")));
-            this.PageStr = this.PageStr.Replace("{$footer$}", FileHelp.ReadFile(("Template\\" + this.webinfo.TemplateId + "\\footer.html")));
+            this.PageStr = this.PageStr.Replace("{$header$}", FileHelp.ReadFile("Template\\" + this.webinfo.TemplateId + "\\header.html"));
+            this.PageStr = this.PageStr.Replace("{$footer$}", FileHelp.ReadFile("Template\\" + this.webinfo.TemplateId + "\\footer.html"));
             this.BindTag();
             this.SingepageTag();
             System.Web.HttpContext.Current.Response.Write(this.PageStr);
