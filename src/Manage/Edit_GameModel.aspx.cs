@@ -34,8 +34,7 @@ namespace WebPay.Manage
         protected Button btnok;
         protected void Page_Load(object sender, EventArgs e)
         {
-            // new int[1] passes a single zero to chkAdmin.
-            Admin.chkAdmin(new int[1]);
+            Admin.chkAdmin(new int[] { 0 });
             if (!IsPostBack)
             {
                 if (OKXRRequest.GetString("gamebs") != "")

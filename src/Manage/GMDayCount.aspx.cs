@@ -28,7 +28,7 @@ namespace WebPay.Manage
             }
             else
             {
-                AdUnion.Web.Admin.chkAdmin(new int[1]);
+                AdUnion.Web.Admin.chkAdmin(new int[] { 0 });
                 if (!IsPostBack)
                 {
                     this.StimeBox.Text = DateTime.Now.ToString("yyyy-MM-dd");

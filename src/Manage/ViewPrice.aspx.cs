@@ -35,7 +35,7 @@ namespace WebPay.Manage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            AdUnion.Web.Admin.chkAdmin(new int[1]);
+            AdUnion.Web.Admin.chkAdmin(new int[] { 0 });
             if (!IsPostBack && Request["Pri_Type"] != null)
             {
                 ShowInfo();

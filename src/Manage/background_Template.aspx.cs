@@ -27,7 +27,7 @@ namespace WebPay.Manage
             }
             else
             {
-                AdUnion.Web.Admin.chkAdmin(new int[1]);
+                AdUnion.Web.Admin.chkAdmin(new int[] { 0 });
                 if (!IsPostBack)
                 {
                     ParseDirectory(Server.MapPath("/Template"));
