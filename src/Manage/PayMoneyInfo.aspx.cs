@@ -47,7 +47,7 @@ namespace WebPay.Manage
                 AccountLabel.Text = uinfo.Account;
                 BankLabel.Text = uinfo.PayeeBank;
                 UserStatusLabel.Text = Enum.GetName(typeof(UserStatusEnum), uinfo.Status);
-                if (plinfo.Status != 1)
+                if (plinfo.Status != (int)PayStatus.审核通过)
                 {
                     TaxBox.Enabled = false;
                     TaxBox.ReadOnly = true;
@@ -62,7 +62,7 @@ namespace WebPay.Manage
         protected void PaymoneyButton_Click(object sender, EventArgs e)
         {
             PayListInfo plinfo = PayFactory.GetModel(OKXR.Common.OKXRRequest.GetInt("ID", 0));
-            if (plinfo.Status != 1)
+            if (plinfo.Status != (int)PayStatus.审核通过)
             {
                 Response.Redirect("PayMoney.aspx");
             }
@@ -74,10 +74,10 @@ namespace WebPay.Manage
                 plinfo.PayTime = DateTime.Now;
                 plinfo.Tax = tax;
                 plinfo.Charges = charges;
-                plinfo.Status = 3;
+                plinfo.Status = (int)PayStatus.结算成功;
                 if (!AdUnion.Web.PayFactory.Update(plinfo))
                 {
-                    plinfo.Status = 1;
+                    plinfo.Status = (int)PayStatus.审核通过;
                     AdUnion.Web.PayFactory.Update(plinfo);
                 }
                 Response.Redirect("PayMoney.aspx");

@@ -114,19 +114,19 @@ namespace WebPay.Manage
 
             foreach (DataRow dr in dt.Rows)
             {
-                if ((int)dr["Status"] == 0)
+                if ((int)dr["Status"] == (int)PayStatus.等待审核)
                 {
                     dr["StatusText"] = "<font color='#66CC00'>" + Enum.GetName(typeof(PayStatus), (int)dr["Status"]) + "</font>";
                 }
-                else if ((int)dr["Status"] == 2)
+                else if ((int)dr["Status"] == (int)PayStatus.审核未通过)
                 {
                     dr["StatusText"] = "<font color='red'>" + Enum.GetName(typeof(PayStatus), (int)dr["Status"]) + "</font>";
                 }
-                else if ((int)dr["Status"] == 1)
+                else if ((int)dr["Status"] == (int)PayStatus.审核通过)
                 {
                     dr["StatusText"] = "<a href=\"PayMoneyInfo.aspx?ID=" + dr["ID"].ToString() + "\">进行支付</a>";
                 }
-                else if ((int)dr["Status"] == 3)
+                else if ((int)dr["Status"] == (int)PayStatus.结算成功)
                 {
                     dr["StatusText"] = "<font color='blue'>" + Enum.GetName(typeof(PayStatus), (int)dr["Status"]) + "</font>";
                 }
