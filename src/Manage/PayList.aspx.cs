@@ -71,25 +71,25 @@ namespace WebPay.Manage
             {
                 switch (Convert.ToInt32(dr["Status"]))
                 {
-                    case 2:
+                    case (int)CPS.FillMoneyStatusEnum.扣量:
                         dr["PayStatus"] = "扣量";
                         break;
-                    case 1:
+                    case (int)CPS.FillMoneyStatusEnum.渠道锁定:
                         dr["PayStatus"] = "渠道锁定";
                         break;
-                    case 0:
+                    case (int)CPS.FillMoneyStatusEnum.正常:
                         dr["PayStatus"] = "正常";
                         break;
                 }
                 switch (Convert.ToInt32(dr["AdsType"]))
                 {
-                    case 0 :
+                    case (int)AdsTypeEnum.CPA:
                         dr["UserType"] = "CPA";
                         break;
-                    case 1 :
+                    case (int)AdsTypeEnum.CPS:
                         dr["UserType"] = "CPS";
                         break;
-                    case 2 :
+                    case (int)AdsTypeEnum.SCPS:
                         dr["UserType"] = "SCPS";
                         break;
                 }

@@ -61,13 +61,13 @@ namespace WebPay.Manage
             foreach (System.Data.DataRow dr in dataquery.Rows)
             {
                 switch (Convert.ToInt32(dr["AdsType"])) { 
-                    case 0:
+                    case (int)AdsTypeEnum.CPA:
                         dr["AdsTypeName"] = "CPA";
                         break;
-                    case 1:
+                    case (int)AdsTypeEnum.CPS:
                         dr["AdsTypeName"] = "CPS";
                         break;
-                    case 2:
+                    case (int)AdsTypeEnum.SCPS:
                         dr["AdsTypeName"] = "CPS";
                         break;
                 
