@@ -97,11 +97,11 @@ namespace WebPay.Manage
             // column and the money block, and 3 also hides the game money span.
             switch (status)
             {
-                case 2:
+                case (int)PayMentFactory.OrderStatusEnum.支付成功:
                     tdcaozuo = "<td>操作</td>";
                     divmoney.Visible = true;
                     break;
-                case 3:
+                case (int)PayMentFactory.OrderStatusEnum.已扣量:
                     tdcaozuo = "<td>操作</td>";
                     divmoney.Visible = true;
                     spangmmoney.Visible = false;
@@ -184,7 +184,7 @@ namespace WebPay.Manage
             {
                 // For status 2 orders, the order's UserId is matched against the user time table, and
                 // minutes from that user's endtime to the order's CompleteTime set the link label.
-                if (int.Parse(dr["Status"].ToString()) == 2)
+                if (int.Parse(dr["Status"].ToString()) == (int)PayMentFactory.OrderStatusEnum.支付成功)
                 {
                     foreach (DataRow dr1 in dt1.Rows)
                     {
@@ -242,11 +242,11 @@ namespace WebPay.Manage
                 // Platform share for status 2 is Amount*Ag_money - Amount*Pay_Price - Pro_money,
                 // e.g. 100*0.9 - 100*0.8 - 5 = 5. Status 3 leaves out the Pay_Price term and gets
                 // a refund link instead. Other statuses stay at 0.
-                if (int.Parse(dr["Status"].ToString()) == 2)
+                if (int.Parse(dr["Status"].ToString()) == (int)PayMentFactory.OrderStatusEnum.支付成功)
                 {
                     tt = Convert.ToDouble(dr["Amount"]) * Convert.ToDouble(dr["Ag_money"]) - Convert.ToDouble(dr["Amount"]) * Convert.ToDouble(dr["Pay_Price"]) - Convert.ToDouble(dr["Pro_money"]);
                 }
-                else if (int.Parse(dr["Status"].ToString()) == 3)
+                else if (int.Parse(dr["Status"].ToString()) == (int)PayMentFactory.OrderStatusEnum.已扣量)
                 {
                     tt = Convert.ToDouble(dr["Amount"]) * Convert.ToDouble(dr["Ag_money"]) - Convert.ToDouble(dr["Pro_money"]);
                     dr["koutxt"] = "<a onclick=\"return confirm('是否确定退还？')\" href=\"Kou_List.aspx?action=prohuan&okxrorderid=" + dr["OkxrOrderId"].ToString() + "\">还</a>";
