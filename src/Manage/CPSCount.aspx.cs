@@ -83,7 +83,7 @@ namespace WebPay.Manage
             double totalMoney = 0, totalMoney2 = 0, totalMoney3 = 0, totalMoney4 = 0;
 
             int totalCount = 0;
-            double tt = 0;
+            double platformMoney = 0;
             // int.Parse on the dropdown value and the text boxes below throws on non-numeric
             // input; an empty text box means that filter is not applied.
             int payType = int.Parse(ddlpayType.SelectedValue);
@@ -214,12 +214,12 @@ namespace WebPay.Manage
                             //获取上级的时间如果比自己时间短不能扣除
                             if (ts.TotalMinutes > 0)
                             {
-                                PromotionUserInfo project = PromotionUserFactory.GetModel(int.Parse(dr1["userid"].ToString()));
-                                if (project.PID > 0)
+                                PromotionUserInfo promotionUser = PromotionUserFactory.GetModel(int.Parse(dr1["userid"].ToString()));
+                                if (promotionUser.PID > 0)
                                 {
-                                    string sjusertime = UserFactory.getuserendtime(project.PID);
+                                    string sjusertime = UserFactory.getuserendtime(promotionUser.PID);
                                     endtime = DateTime.Parse(dr["CompleteTime"].ToString());
-                                    if (endtime.Subtract(DateTime.Parse(sjusertime.ToString())).TotalMinutes <= 0)
+                                    if (endtime.Subtract(DateTime.Parse(sjusertime)).TotalMinutes <= 0)
                                     {
                                         dr["koutxt"] = "不能";
                                     }
@@ -238,20 +238,20 @@ namespace WebPay.Manage
                 }
 
                 dr["stuasname"] = Enum.GetName(typeof(PayMentFactory.OrderStatusEnum), dr["Status"]);
-                tt = 0;
+                platformMoney = 0;
                 // Platform share for status 2 is Amount*Ag_money - Amount*Pay_Price - Pro_money,
                 // e.g. 100*0.9 - 100*0.8 - 5 = 5. Status 3 leaves out the Pay_Price term and gets
                 // a refund link instead. Other statuses stay at 0.
                 if (int.Parse(dr["Status"].ToString()) == (int)PayMentFactory.OrderStatusEnum.支付成功)
                 {
-                    tt = Convert.ToDouble(dr["Amount"]) * Convert.ToDouble(dr["Ag_money"]) - Convert.ToDouble(dr["Amount"]) * Convert.ToDouble(dr["Pay_Price"]) - Convert.ToDouble(dr["Pro_money"]);
+                    platformMoney = Convert.ToDouble(dr["Amount"]) * Convert.ToDouble(dr["Ag_money"]) - Convert.ToDouble(dr["Amount"]) * Convert.ToDouble(dr["Pay_Price"]) - Convert.ToDouble(dr["Pro_money"]);
                 }
                 else if (int.Parse(dr["Status"].ToString()) == (int)PayMentFactory.OrderStatusEnum.已扣量)
                 {
-                    tt = Convert.ToDouble(dr["Amount"]) * Convert.ToDouble(dr["Ag_money"]) - Convert.ToDouble(dr["Pro_money"]);
+                    platformMoney = Convert.ToDouble(dr["Amount"]) * Convert.ToDouble(dr["Ag_money"]) - Convert.ToDouble(dr["Pro_money"]);
                     dr["koutxt"] = "<a onclick=\"return confirm('是否确定退还？')\" href=\"Kou_List.aspx?action=prohuan&okxrorderid=" + dr["OkxrOrderId"].ToString() + "\">还</a>";
                 }
-                dr["pintaimoney"] = tt.ToString();
+                dr["pintaimoney"] = platformMoney.ToString();
 
                 // The cast to int requires the PayType column to come back as an int; any other
                 // column type throws.
@@ -276,13 +276,13 @@ namespace WebPay.Manage
             // set, so only 0.00 would show from here.
             TotalMoney5 = daoMoney.ToString("f2") + "元";
 
-            DateTime a = DateTime.Now;
-            a = a.AddDays(-1);
+            DateTime yesterday = DateTime.Now;
+            yesterday = yesterday.AddDays(-1);
             // Yesterday's date without its time part, used as the start of the yesterday range.
             // The range ends at the current time one day back, not at midnight.
-            DateTime tmrBegin = Convert.ToDateTime(a.ToShortDateString());
+            DateTime yesterdayBegin = Convert.ToDateTime(yesterday.ToShortDateString());
 
-            TotalMoney5 = PromotionUserFactory.GetYesterdayMoney(tmrBegin, DateTime.Now.AddDays(-1)).ToString("f2");
+            TotalMoney5 = PromotionUserFactory.GetYesterdayMoney(yesterdayBegin, DateTime.Now.AddDays(-1)).ToString("f2");
 
         }
         protected void Button1_Click(object sender, EventArgs e)
