@@ -72,8 +72,8 @@ namespace WebPay.Manage
 
         private void bindview()
         {
-            Pay_PriceFactory List = new Pay_PriceFactory();
-            DataTable dt = List.GetList("1=1 order by id asc").Tables[0];
+            Pay_PriceFactory priceFactory = new Pay_PriceFactory();
+            DataTable dt = priceFactory.GetList("1=1 order by id asc").Tables[0];
             dt.Columns.Add("usetypename");
             dt.Columns.Add("MerName");
             foreach (DataRow it in dt.Rows)
@@ -181,7 +181,7 @@ namespace WebPay.Manage
             }
             if (strmeg == "")
             {
-                int PayType = OKXRRequest.GetInt("Pri_Type", 0);
+                int Pri_Type = OKXRRequest.GetInt("Pri_Type", 0);
                 string Pay_100 = Convert.ToString(Convert.ToDouble(this.txtPay_100.Text) / 100);
                 string Pay_101 = Convert.ToString(Convert.ToDouble(this.txtPay_101.Text) / 100);
                 string Pay_102 = Convert.ToString(Convert.ToDouble(this.txtPay_102.Text) / 100);
@@ -201,7 +201,7 @@ namespace WebPay.Manage
 
 
                 Pay_PriceFactory model = new Pay_PriceFactory();
-                model.Pri_Type = PayType;
+                model.Pri_Type = Pri_Type;
                 model.Pay_100 = Pay_100;
                 model.Pay_101 = Pay_101;
                 model.Pay_102 = Pay_102;
@@ -222,7 +222,7 @@ namespace WebPay.Manage
              
                 model.Update();
                 MessageObject.Show("保存成功");
-                Response.Redirect("Pay_PriceMan.aspx?Pri_Type=" + PayType);
+                Response.Redirect("Pay_PriceMan.aspx?Pri_Type=" + Pri_Type);
            }
         }
         protected void Button3_Click(object sender, EventArgs e)
