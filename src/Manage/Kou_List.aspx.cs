@@ -28,8 +28,7 @@ namespace WebPay.Manage
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            int[] LevelArr = new int[] { 9 };
-            Admin.chkAdmin(LevelArr);
+            Admin.chkAdmin(new int[] { 9 });
             if (!IsPostBack)
             {
                 StimeBox.Text = System.DateTime.Now.ToString("yyyy-MM-1");
@@ -88,8 +87,7 @@ namespace WebPay.Manage
             string keyword = string.Empty;
             DateTime Stime = DateTime.Parse(StimeBox.Text.Trim());
             DateTime Etime = DateTime.Parse(EtimeBox.Text.Trim()).AddDays(1);
-            DataTable dt = null;
-            dt = OKXR.Payment.PayMentKou.Get_kou_List(gid, stype, orderstate, MDID, keyword, PBox1.CurrentPage, 40, Stime, Etime, 2, out totalNum, out TotalFee, out sumMoney, out TotalPayMoney);
+            DataTable dt = OKXR.Payment.PayMentKou.Get_kou_List(gid, stype, orderstate, MDID, keyword, PBox1.CurrentPage, 40, Stime, Etime, 2, out totalNum, out TotalFee, out sumMoney, out TotalPayMoney);
             dt.Columns.Add("payname");
             dt.Columns.Add("stuasname");
             PBox1.Total = totalNum;

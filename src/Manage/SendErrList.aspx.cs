@@ -89,8 +89,7 @@ namespace WebPay.Manage
                         else if (MD_Type == "moyu")
                         {
                             mdsqlmodel sqlmodel = mdsqlmodelFactory.GetModel((int)Failuretable.Rows[0]["MD_ID"]);
-                            GameModel gmb = new GameModel();
-                            gmb = GameModelFactory.GetModelbybs(MD_Type);
+                            GameModel gmb = GameModelFactory.GetModelbybs(MD_Type);
                             sendmsg = "Pay|" + MD_PassWord + "|" + MD_Type + "|" + MD_IP + "," + Failuretable.Rows[0]["UserName"].ToString() + "," + realMoney + ",2," + Failuretable.Rows[0]["UserName"].ToString() + "  失败重发:" + Failuretable.Rows[0]["Money"].ToString() + "," + model.MD_Bili + "|" + sqlmodel.dbname + "," + sqlmodel.dbmoneyname + "|" + sqlmodel.dbport + "|" + sqlmodel.dbuser + "|" + sqlmodel.dbpass + "|" + sqlmodel.sqltype + "|" + sqlmodel.sqlquery;
                         }
                         //中星
@@ -98,13 +97,12 @@ namespace WebPay.Manage
                         {
                             realMoney = realMoney * model.MD_Bili;
                             mdsqlmodel sqlmodel = mdsqlmodelFactory.GetModel(OKXRRequest.GetInt("sid", 0));
-                            GameModel gmb = new GameModel();
-                            gmb = GameModelFactory.GetModelbybs(MD_Type);
+                            GameModel gmb = GameModelFactory.GetModelbybs(MD_Type);
                             sendmsg = "Pay," + MD_PassWord + "," + MD_Envir + "," + Failuretable.Rows[0]["UserName"].ToString() + "," + realMoney + ",2," + Failuretable.Rows[0]["UserName"].ToString() + "  失败重发:" + Failuretable.Rows[0]["Money"].ToString();
 
                         }
 
-                        if (TCPserver.SendConfig(MD_IP.ToString(), int.Parse(MD_Port), sendmsg) == "0")
+                        if (TCPserver.SendConfig(MD_IP, int.Parse(MD_Port), sendmsg) == "0")
                         {
                             Database.ExecuteNonQuery(System.Data.CommandType.Text, "delete SendErr where ID = " + OKXRRequest.GetInt("id", 0));
                         }
