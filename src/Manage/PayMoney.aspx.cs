@@ -124,11 +124,11 @@ namespace WebPay.Manage
         	}
         	if (ids.Count == 0)
         		return;
-	        string sqlwhere = "SELECT P.ID,A.UserName,A.PayeeName,A.Account,A.PayeeBank,A.LinkMan,A.Email,P.Money FROM ADUser AS A INNER JOIN PayList AS P ON A.ID = P.Uid WHERE 1=1 and P.Status = 1 and P.ID in (" + string.Join(",", ids) + ") ORDER BY P.ID DESC" ;
+	        string sqlstr = "SELECT P.ID,A.UserName,A.PayeeName,A.Account,A.PayeeBank,A.LinkMan,A.Email,P.Money FROM ADUser AS A INNER JOIN PayList AS P ON A.ID = P.Uid WHERE 1=1 and P.Status = 1 and P.ID in (" + string.Join(",", ids) + ") ORDER BY P.ID DESC" ;
 	        var sb=new StringBuilder();
             sb.Append("批次号;订单号;银行帐户名;银行帐号;开户银行;开户银行所在省;开户银行所在市;结算金额");
             sb.Append("\r\n");
-            DataTable datatable = OKXR.Common.Database.ExecuteDataset(CommandType.Text, sqlwhere).Tables[0];
+            DataTable datatable = OKXR.Common.Database.ExecuteDataset(CommandType.Text, sqlstr).Tables[0];
 
 			foreach (DataRow dr in datatable.Rows)
 			{
@@ -157,8 +157,8 @@ namespace WebPay.Manage
         		case "":
         			return;
         	}
-	        var str=value.Split(',');
-        	foreach(var s in str){
+	        var ids=value.Split(',');
+        	foreach(var s in ids){
         		var model= PayFactory.GetModel(int.Parse(s));
 				if (model.Status==(int)AdUnion.Web.PayStatus.审核通过)
                 {
