@@ -161,7 +161,7 @@ namespace WebPay.Manage
             if (str.Equals(this.TextBox2.Text))
             {
                 // The entered password is kept in the session for later pages in this session.
-                Session["OperationPwd"] = this.TextBox2.Text.ToString();
+                Session["OperationPwd"] = this.TextBox2.Text;
                 this.panel1.Visible = false;
                 this.panel2.Visible = true;
                 this.bindview();
@@ -175,8 +175,8 @@ namespace WebPay.Manage
         {
             // Clearing every row first, then setting one, leaves at most one active card gateway.
             // The two statements are separate, so a failure between them leaves none active.
-            string strqqqq = "update PayKey set pisok = 0";
-            Database.ExecuteNonQuery(CommandType.Text, strqqqq);
+            string resetSql = "update PayKey set pisok = 0";
+            Database.ExecuteNonQuery(CommandType.Text, resetSql);
             // int.Parse limits the value put into the SQL to a number.
             string str = "update PayKey set pisok = 1 where ptype=" + int.Parse(this.ddlisurl.Text);
             Database.ExecuteNonQuery(CommandType.Text, str);
@@ -187,8 +187,8 @@ namespace WebPay.Manage
         {
 
             // Same two-step reset as for the card gateway, applied to pbanisok.
-            string strpppp = "update PayKey set pbanisok = 0";
-            Database.ExecuteNonQuery(CommandType.Text,  strpppp);
+            string resetSql = "update PayKey set pbanisok = 0";
+            Database.ExecuteNonQuery(CommandType.Text,  resetSql);
             string str = "update PayKey set pbanisok = 1 where ptype=" + int.Parse(this.ddlbankurl.Text);
             Database.ExecuteNonQuery(CommandType.Text, str);
             this.bindview();
