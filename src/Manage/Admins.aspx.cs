@@ -33,8 +33,8 @@ namespace WebPay.Manage
 
                 if (Request.QueryString["cmd"] != null && Request.QueryString["ID"] != null)
                 {
-                    int ID = int.Parse(Request.QueryString["ID"].ToString());
-                    if (Request.QueryString["cmd"].ToString() == "edit")
+                    int ID = int.Parse(Request.QueryString["ID"]);
+                    if (Request.QueryString["cmd"] == "edit")
                     {
                         string sql = "SELECT * FROM [Admin] WHERE [ID] = " + ID;
                         System.Data.Common.DbDataReader dr = OKXR.Common.Database.ExecuteReader(CommandType.Text, sql);
@@ -46,7 +46,7 @@ namespace WebPay.Manage
                         }
                         dr.Close();
                     }
-                    else if (Request.QueryString["cmd"].ToString() == "del" && OKXR.Common.OKXRRequest.IsFromThisSite())
+                    else if (Request.QueryString["cmd"] == "del" && OKXR.Common.OKXRRequest.IsFromThisSite())
                     {
                         string sql2 = "UPDATE [Admin] SET [Status] = 1 WHERE [ID] = " + ID; 
                         OKXR.Common.Database.ExecuteNonQuery(CommandType.Text, sql2);
@@ -83,7 +83,7 @@ namespace WebPay.Manage
             };
             if (Request.QueryString["ID"] != null)
             {
-                int ID =int.Parse(Request.QueryString["ID"].ToString());
+                int ID =int.Parse(Request.QueryString["ID"]);
                 sql = "UPDATE [Admin] SET [UserName] = @UserName";
                 if (pass != "")
                 {

@@ -49,7 +49,7 @@ namespace WebPay.Manage
         }
         protected void Button3_Click(object sender, EventArgs e)
         {
-            if (System.Configuration.ConfigurationManager.AppSettings["OperationPwd"].ToString().Equals(TextBox2.Text))
+            if (System.Configuration.ConfigurationManager.AppSettings["OperationPwd"].Equals(TextBox2.Text))
             {
                 panel1.Visible = false;
                 panel2.Visible = true;

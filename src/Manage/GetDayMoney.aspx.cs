@@ -98,10 +98,10 @@ namespace WebPay.Manage
                         string uid=stringlist[i];
                         PayListInfo info=new PayListInfo();
                         info.AddTime=DateTime.Now;
-                        info.Money=decimal.Parse(Request.Form["tm"+uid].ToString().Trim());
+                        info.Money=decimal.Parse(Request.Form["tm"+uid].Trim());
                         info.Status=(int)PayStatus.PayToExamine;
                         info.Uid=int.Parse(uid);
-                        info.Charges=decimal.Parse(Request.Form["cg"+uid].ToString().Trim());
+                        info.Charges=decimal.Parse(Request.Form["cg"+uid].Trim());
                         info.PayTime=DateTime.Now;
                         info.ID=PayFactory.Add(info);
                         UserInfo user=UserFactory.GetUserInfoById(info.Uid);
@@ -160,7 +160,7 @@ namespace WebPay.Manage
                             if(str==dr["ID"].ToString())
                             {
                                 
-                                strxls.Append(dr["UserName"].ToString() + ";--;" + dr["PayeeName"] + ";" + dr["Account"] + ";" + dr["PayeeBank"] + ";--;--;" + Request.Form["tm"+str].ToString().Trim());
+                                strxls.Append(dr["UserName"].ToString() + ";--;" + dr["PayeeName"] + ";" + dr["Account"] + ";" + dr["PayeeBank"] + ";--;--;" + Request.Form["tm"+str].Trim());
                             }
                         }
                         strxls.Append("\r\n");		

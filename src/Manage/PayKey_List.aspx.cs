@@ -157,7 +157,7 @@ namespace WebPay.Manage
         {
             // A missing OperationPwd app setting makes this throw instead of rejecting the
             // password.
-            string str = System.Configuration.ConfigurationManager.AppSettings["OperationPwd"].ToString();
+            string str = System.Configuration.ConfigurationManager.AppSettings["OperationPwd"];
             if (str.Equals(this.TextBox2.Text))
             {
                 // The entered password is kept in the session for later pages in this session.

@@ -58,7 +58,7 @@ namespace WebPay.Manage
             if (!IsPostBack)
             {
                 bindview();
-                if (Request["Pri_Type"] != null && ConfigurationManager.AppSettings["OperationPwd"].ToString().Equals(Session["OperationPwd"]))
+                if (Request["Pri_Type"] != null && ConfigurationManager.AppSettings["OperationPwd"].Equals(Session["OperationPwd"]))
                 {
                     ShowInfo();
                     this.panel1.Visible = false;
@@ -227,7 +227,7 @@ namespace WebPay.Manage
         }
         protected void Button3_Click(object sender, EventArgs e)
         {
-            if (ConfigurationManager.AppSettings["OperationPwd"].ToString().Equals(TextBox2.Text))
+            if (ConfigurationManager.AppSettings["OperationPwd"].Equals(TextBox2.Text))
             {
                 Session["OperationPwd"] = TextBox2.Text;
                 panel1.Visible = false;
