@@ -80,20 +80,20 @@ namespace WebPay.Manage
             {
                 switch ((int)it["Pri_Type"])
                 {
-                    case -1:
+                    case (int)MemberType.Daili:
                         it["usetypename"] = "代理";
                         break;
                     case -2:
                         it["usetypename"] = "平台费率";
                         break;
                     default:
-                        if ((int)it["Pri_Type"] < 100 && (int)it["Pri_Type"] >= 0)
+                        if ((int)it["Pri_Type"] < (int)MemberType.vDaiLi && (int)it["Pri_Type"] >= (int)MemberType.PuTong)
                         {
                             it["usetypename"] = "会员";
                         }
                         else
                         {
-                            if ((int)it["Pri_Type"] >= 100)
+                            if ((int)it["Pri_Type"] >= (int)MemberType.vDaiLi)
                             {
                                 it["usetypename"] = "代理";
                             }
