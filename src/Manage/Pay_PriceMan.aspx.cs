@@ -58,7 +58,7 @@ namespace WebPay.Manage
             if (!IsPostBack)
             {
                 bindview();
-                if (Request["Pri_Type"] != null && ConfigurationManager.AppSettings["OperationPwd"].ToString().Equals(Session["OperationPwd"]))
+                if (Request["Pri_Type"] != null && ConfigurationManager.AppSettings["OperationPwd"].Equals(Session["OperationPwd"]))
                 {
                     ShowInfo();
                     this.panel1.Visible = false;
@@ -72,28 +72,28 @@ namespace WebPay.Manage
 
         private void bindview()
         {
-            Pay_PriceFactory List = new Pay_PriceFactory();
-            DataTable dt = List.GetList("1=1 order by id asc").Tables[0];
+            Pay_PriceFactory priceFactory = new Pay_PriceFactory();
+            DataTable dt = priceFactory.GetList("1=1 order by id asc").Tables[0];
             dt.Columns.Add("usetypename");
             dt.Columns.Add("MerName");
             foreach (DataRow it in dt.Rows)
             {
                 switch ((int)it["Pri_Type"])
                 {
-                    case -1:
+                    case (int)MemberType.Daili:
                         it["usetypename"] = "代理";
                         break;
                     case -2:
                         it["usetypename"] = "平台费率";
                         break;
                     default:
-                        if ((int)it["Pri_Type"] < 100 && (int)it["Pri_Type"] >= 0)
+                        if ((int)it["Pri_Type"] < (int)MemberType.vDaiLi && (int)it["Pri_Type"] >= (int)MemberType.PuTong)
                         {
                             it["usetypename"] = "会员";
                         }
                         else
                         {
-                            if ((int)it["Pri_Type"] >= 100)
+                            if ((int)it["Pri_Type"] >= (int)MemberType.vDaiLi)
                             {
                                 it["usetypename"] = "代理";
                             }
@@ -181,7 +181,7 @@ namespace WebPay.Manage
             }
             if (strmeg == "")
             {
-                int PayType = OKXRRequest.GetInt("Pri_Type", 0);
+                int Pri_Type = OKXRRequest.GetInt("Pri_Type", 0);
                 string Pay_100 = Convert.ToString(Convert.ToDouble(this.txtPay_100.Text) / 100);
                 string Pay_101 = Convert.ToString(Convert.ToDouble(this.txtPay_101.Text) / 100);
                 string Pay_102 = Convert.ToString(Convert.ToDouble(this.txtPay_102.Text) / 100);
@@ -201,7 +201,7 @@ namespace WebPay.Manage
 
 
                 Pay_PriceFactory model = new Pay_PriceFactory();
-                model.Pri_Type = PayType;
+                model.Pri_Type = Pri_Type;
                 model.Pay_100 = Pay_100;
                 model.Pay_101 = Pay_101;
                 model.Pay_102 = Pay_102;
@@ -222,12 +222,12 @@ namespace WebPay.Manage
              
                 model.Update();
                 MessageObject.Show("保存成功");
-                Response.Redirect("Pay_PriceMan.aspx?Pri_Type=" + PayType);
+                Response.Redirect("Pay_PriceMan.aspx?Pri_Type=" + Pri_Type);
            }
         }
         protected void Button3_Click(object sender, EventArgs e)
         {
-            if (ConfigurationManager.AppSettings["OperationPwd"].ToString().Equals(TextBox2.Text))
+            if (ConfigurationManager.AppSettings["OperationPwd"].Equals(TextBox2.Text))
             {
                 Session["OperationPwd"] = TextBox2.Text;
                 panel1.Visible = false;
